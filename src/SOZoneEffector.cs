@@ -1,0 +1,19 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class SOZoneEffector : SceneObject
+{
+
+
+
+    public SOZoneEffector(int id)
+        : base(id)
+    {
+    }
+
+
+
+    
+
+}

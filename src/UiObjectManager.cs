@@ -1,0 +1,51 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class UiObjectManager
+{
+    public UiObjectManager()
+    {
+    }
+
+    /// <summary>
+    /// Each factory returns null when CreateObj fails. Otherwise the object is put on layer 31
+    /// before being returned, the same for crafts, characters and pets.
+    /// </summary>
+    public static CraftObject CreateCraft(int id)
+    {
+        CraftObject craft = CraftObject.CreateObj(id);
+        if (craft == null)
+        {
+        	return null;
+        }
+        LayerManager.PutObj(craft.GetNativeObj(), 31);
+        return craft;
+    }
+
+    public static CharacterObject CreateCharacter(int id)
+    {
+        CharacterObject cha = CharacterObject.CreateObj(id);
+        if (cha == null)
+        {
+        	return null;
+        }
+        LayerManager.PutObj(cha.GetNativeObj(), 31);
+        return cha;
+    }
+
+    public static PetObject CreatePet(int id)
+    {
+        PetObject pet = PetObject.CreateObj(id);
+        if (pet == null)
+        {
+        	return null;
+        }
+        LayerManager.PutObj(pet.GetNativeObj(), 31);
+        return pet;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

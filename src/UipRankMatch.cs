@@ -1,0 +1,124 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class UipRankMatch : UiPageValteLin, IRanker
+{
+	public UiBox mBitch;
+
+	public UiBox mBox;
+
+	public UiLabel mContext;
+
+	public UiBox mB1;
+
+	public UiBox mBackground;
+
+	public UiBoxButton mConfirmBtn;
+
+	public UiLabel mRankInfo;
+
+	private UipRankList mUipRankList;
+
+	public override void CreateChild()
+	{
+		((UiPage)this).AddControl((UiControl)(object)mBackground);
+		((UiPage)this).AddControl((UiControl)(object)mBitch);
+		((UiPage)this).AddControl((UiControl)(object)mBox);
+		((UiPage)this).AddControl((UiControl)(object)mB1);
+		((UiPage)this).AddControl((UiControl)(object)mContext);
+		((UiPage)this).AddControl((UiControl)(object)mConfirmBtn);
+		((UiPage)this).AddControl((UiControl)(object)mRankInfo);
+	}
+
+	public override void Init()
+	{
+	}
+
+	public override void OnShow()
+	{
+		PlayerRankerManager.Instance().RegisterNotify(this);
+		mUipRankList = (UipRankList)(object)G.UiMgr.GetUiPage(typeof(UipRankList));
+		// The reply comes back through UpdateRankerText.
+		PlayerRankerManager.Instance().RequestInfo();
+	}
+
+	public override void OnHide()
+	{
+		PlayerRankerManager.Instance().UnRegisterNotify(this);
+	}
+
+	private bool DoButtonAction(UiControl button)
+	{
+		UipRankMatch uipRankMatch = this;
+		if (button == uipRankMatch.mConfirmBtn)
+		{
+			uipRankMatch.doConfirm();
+		}
+		return false;
+	}
+
+	private void doConfirm()
+	{
+		// If the code is already available, go straight to GetIMSI. Otherwise it is loaded first.
+		if (PlayerRankerManager.Instance().IsGetCode())
+		{
+			GetIMSI(PlayerRankerManager.Instance().GetIMSICode());
+		}
+		else
+		{
+			PlayerRankerManager.Instance().LoadIMSICode();
+		}
+	}
+
+	public override void OnButtonClick(UiButton button, int type)
+	{
+		UipRankMatch uipRankMatch = this;
+		if (type == 0)
+		{
+			uipRankMatch.DoButtonAction(button);
+		}
+	}
+
+	public override void UpdateRanker(G2C_TopList lisr)
+	{
+		// Swap to the list page only if it exists and is not already visible.
+		if ((bool)mUipRankList && !((UiPage)mUipRankList).IsVisible())
+		{
+			((UiPage)this).Hide();
+			((UiPage)mUipRankList).Show();
+		}
+	}
+
+	public override void GetIMSI(string str)
+	{
+		if (PlayerRankerManager.Instance().IsGetCode())
+		{
+			// The top list is requested only when OpenRankMatch allows it. Otherwise FailGetInfo
+			// is called.
+			if (CheatManager.Instance().OpenRankMatch())
+			{
+				PlayerRankerManager.Instance().GetTopList();
+			}
+			else
+			{
+				PlayerRankerManager.Instance().FailGetInfo();
+			}
+		}
+	}
+
+	public override void UpdateRankerText(G2C_RequestRankInfo info)
+	{
+		if (info != null)
+		{
+			mContext.SetTextSize(info.GetTitleFontSize());
+			mContext.SetText(info.GetTitle());
+			mRankInfo.SetTextSize(info.GetInfoFontSize());
+			mRankInfo.SetText(info.GetRankInfo());
+		}
+	}
+
+	public override void Main()
+	{
+	}
+}
