@@ -2,15 +2,7 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using EnumSpace;
-using ECMD;
-using ChanceCDLL;
 using System;
-using SimpleWP;
-using LineSpace;
-
-using AIMsgBody = CAIProxyMsgBody_Clt;
-using SACAiHelper;
 
 [Serializable]
 public class AiController : ControllerBase
@@ -125,7 +117,7 @@ public class AiController : ControllerBase
     /// 取得ai进入的检查点;
     /// </summary>
     /// <returns></returns>
-    protected virtual List<EngineCore.ComponentType.CheckPoint> GetTargetCheckPoints()
+    protected virtual List<CheckPoint> GetTargetCheckPoints()
     {
 		RaceInfo _RaceInfo = mCraftBase.GetPlayer().GetRaceInfo();
 		

@@ -255,5 +255,5 @@ public class BinaryFileWriter
 [System.Serializable]
 public class BinaryFile : MonoBehaviour 
 {
-	public override void Main() {}
+	public void Main() {}
 }

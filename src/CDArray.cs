@@ -17,7 +17,7 @@ public class CDArray : CfgData
 	/// <summary>
 	/// An out-of-range index yields 0, which looks the same as a stored zero.
 	/// </summary>
-	public override float GetFloat(int i)
+	public float GetFloat(int i)
 	{
 		if(i>=0&&i<mValue.Count)
 		{
@@ -25,7 +25,7 @@ public class CDArray : CfgData
 		}
 		return 0;
 	}
-	public override string GetString(int i)
+	public string GetString(int i)
 	{
 		if(i>=0 && i < mValue.Count)
 		{

@@ -1,4 +1,3 @@
-using GameEncodeTool;
 using System;
 using System.Text;
 using UnityEngine;

@@ -170,7 +170,7 @@ public class CharacterObject : ObjectBase
 	/// <summary>
 	/// mCurAnim records the requested id even when the clip is missing and nothing plays.
 	/// </summary>
-	public override void  PlayAnimation(ECharAnim id)
+	public void  PlayAnimation(ECharAnim id)
 	{
 		PlayAnimation(CharAnimTranslate.GetName(id));
 		mCurAnim = id;
@@ -183,19 +183,19 @@ public class CharacterObject : ObjectBase
 			GetNative().animation.Play(name);
 	}
 	
-	public override void StopAnimation(ECharAnim id)
+	public void StopAnimation(ECharAnim id)
 	{
 		StopAnimation(CharAnimTranslate.GetName(id));
 		mCurAnim = ECharAnim.none;
 	}
 	
-	public override void StopAnimation(int id)
+	public void StopAnimation(int id)
 	{
 		StopAnimation(CharAnimTranslate.GetName((ECharAnim)id));
 		mCurAnim = ECharAnim.none;
 	}
 	
-	public override void PlayAnimationSmooth(ECharAnim id)
+	public void PlayAnimationSmooth(ECharAnim id)
 	{
 		PlayAnimationSmooth(CharAnimTranslate.GetName(id));
 		mCurAnim = id;
@@ -209,7 +209,7 @@ public class CharacterObject : ObjectBase
 		}
 	}
 
-	public override void PlayAnimationSmooth(ECharAnim id, float fadeLength)
+	public void PlayAnimationSmooth(ECharAnim id, float fadeLength)
 	{
 		PlayAnimationSmooth(CharAnimTranslate.GetName(id), fadeLength);
 		mCurAnim = id;

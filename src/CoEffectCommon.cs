@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Module.Pattern;
-using SceneObject;
 
 #region Description blocks
 
@@ -921,7 +919,7 @@ public class CEARunTimeObject : CoEffectActor
 [Serializable]
 public class CEASceneObject : CEARunTimeObject
 {
-    protected SceneObject.SceneObject   mSO;
+    protected SceneObject   mSO;
 
     public CEASceneObject(CoEffect owner)
         : base(owner)
@@ -945,7 +943,7 @@ public class CEASceneObject : CEARunTimeObject
     /// The scene object is looked up again on every call, so a removed scene object yields null
     /// rather than an old reference.
     /// </summary>
-    public override SceneObject.SceneObject GetSceneObject() 
+    public override SceneObject GetSceneObject() 
     {
         mSO = G.SceneObjectMgr.GetSceneObject((int)mRunTimeID);
         return mSO; 

@@ -635,7 +635,7 @@ public class CraftObject : ObjectBase
     /// mCurAnim keeps the last requested animation. IsPlayingAnimation compares against it and does
     /// not ask whether the clip is still running.
     /// </summary>
-    public override void PlayAnimation(ECraftAnim id)
+    public void PlayAnimation(ECraftAnim id)
     {
         base.PlayAnimation(CraftAnimTranslate.GetName(id));
         this.mCurAnim = (int)id;
@@ -645,31 +645,31 @@ public class CraftObject : ObjectBase
     /// Stopping any animation starts FeiTingIdle right away, and that becomes the current
     /// animation.
     /// </summary>
-    public override void StopAnimation(ECraftAnim id)
+    public void StopAnimation(ECraftAnim id)
     {
         base.StopAnimation(CraftAnimTranslate.GetName(id));
         this.PlayAnimation(ECraftAnim.FeiTingIdle);
     }
 
-    public override void StopAnimation(int id)
+    public void StopAnimation(int id)
     {
         base.StopAnimation(CraftAnimTranslate.GetName((ECraftAnim)id));
         this.PlayAnimation(ECraftAnim.FeiTingIdle);
     }
 
-    public override void PlayAnimationSmooth(ECraftAnim id)
+    public void PlayAnimationSmooth(ECraftAnim id)
     {
         base.PlayAnimationSmooth(CraftAnimTranslate.GetName(id));
         this.mCurAnim = (int)id;
     }
 
-    public  override void PlayAnimationSmooth(ECraftAnim id, float fadeLength)
+    public  void PlayAnimationSmooth(ECraftAnim id, float fadeLength)
     {
         base.PlayAnimationSmooth(CraftAnimTranslate.GetName(id), fadeLength);
         this.mCurAnim = (int)id;
     }
 
-    public override void PlayAnimationSmooth(int id, float fadeLength)
+    public void PlayAnimationSmooth(int id, float fadeLength)
     {
         base.PlayAnimationSmooth(CraftAnimTranslate.GetName((ECraftAnim)id), fadeLength);
         this.mCurAnim = id;

@@ -25,6 +25,18 @@ public class DymanicFont
 
 	private Dictionary<char, DymanicCharInfo> mCharDict;
 
+	public DymanicFont(int texSize, int fontSize)
+	{
+		mFontTexSize = texSize;
+		mFontSize = fontSize;
+		mRowCharCount = texSize / fontSize;
+		mLineCharCount = texSize / fontSize;
+		mTotalCharCount = mRowCharCount * mLineCharCount;
+		mFontTexture = new Texture2D(texSize, texSize, TextureFormat.ARGB32, false);
+		mCharList = new char[mTotalCharCount];
+		mCharDict = new Dictionary<char, DymanicCharInfo>();
+	}
+
 	public virtual void SetName(string name)
 	{
 		mFontTexture.name = name;

@@ -1,5 +1,4 @@
 using System;
-using DataHelper;
 
 // 特效工厂
 public partial class EffectFactory

@@ -1,7 +1,4 @@
 using System;
-using CDataTable;
-using CSprotocol;
-using Helper;
 //存放所有程序内建粒子效果模板的地方
 public partial class EffectFactory
 {

@@ -43,6 +43,15 @@ public partial class EffectFactory
   public static int POPUP_START_ID = 4000;
   public static int ZO_START_ID = 5000;
   public static int TASK_START_ID = 6000;
+  /// <summary>
+  /// Offsets from AIM_START_ID: CreateEffectAim2 (being aimed) and CreateEffectAim3 (aim failed).
+  /// </summary>
+  public static int AIM_TO_AIMED = 1;
+  public static int AIM_TARGET_NOT_FOUND = 2;
+  /// <summary>
+  /// Offsets from OP_START_ID: CreateEffectOP6 (final count-down), OP9 (second lap), OP10 (last lap).
+  /// </summary>
+  public enum EFffectOp { PLAY_FINISH_COUNT_DOWN = 6, SHOW_LAP_2 = 9, SHOW_LAP_3 = 10 }
 	
   /// <summary>
   /// Every effect is built up front here, in this order. Because AddTable reuses keys, a later
@@ -248,6 +257,12 @@ public partial class EffectFactory
   {
     int num = (int)e;
     return (float)num;
+  }
+
+	
+  protected virtual float EnumToFloat(int e)
+  {
+    return (float)e;
   }
 
 	

@@ -247,6 +247,7 @@ public enum PropPipelineType {
 	PPT_None,
 	PPT_Aim,
 	PPT_Process,
+	NEED_AIM = PPT_Aim,	// the bit Prop tests in mPipelineType
 }
 
 public enum PropTargetType {
@@ -285,6 +286,7 @@ public enum SceneObjectType {
 	SOT_PropEffector,
 	SOT_TaskEffector,
 	SOT_ZoneEffector,
+	PROP_BOX = SOT_PropGiver,
 }
 
 /// <summary>

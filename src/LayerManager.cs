@@ -9,6 +9,11 @@ public class LayerManager
     {
     }
 
+    public class Layer
+    {
+        public const int Pilot = global::Layer.SmallMap;  // the small map's icons
+    }
+
     /// <summary>
     /// The root always gets the layer; descendants get it only when they have a renderer.
     /// </summary>
@@ -41,7 +46,7 @@ public class LayerManager
     }
 
     // Create LayerMask for WideArea Physic API， see also Unity help
-    public static LayerMask CreateInclusiveMask(int[] layers)
+    public static LayerMask CreateInclusiveMask(params int[] layers)
     {
         int layerMask = 0;
         for (int i = 0; i < layers.Length; i++)
@@ -53,7 +58,7 @@ public class LayerManager
         return layerMask;
     }
 
-    public static LayerMask CreateExclusiveMask(int[] layers)
+    public static LayerMask CreateExclusiveMask(params int[] layers)
     {
         int layerMask = 0;
         for (int i = 0; i < layers.Length; i++)

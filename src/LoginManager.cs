@@ -159,16 +159,17 @@ public class LoginManager
 		return true;
 	}
 	
-	private void OnCancelUpdateVersionClick(object obj)
+	private bool OnCancelUpdateVersionClick(object obj)
 	{
 		G2C_ServerInfo kInfo = obj as G2C_ServerInfo;
 		if(kInfo == null)
 		{
-			return;
+			return true;
 		}
 		
 		NetworkManager.SetGSAddr(kInfo.GetServerInfo());
 		G.NetworkMgr.ConnectWebGameHost();
+		return true;
 	}
 	
 	public virtual void Main ()

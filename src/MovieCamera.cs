@@ -20,6 +20,7 @@ public class MovieCamera
     // 功能函数
     //================================================================================
     public virtual Camera GetCamera() { return mCamera; }
+    public virtual bool IsBegin() { return mCamera != null; }
 
     //================================================================================
     // 流程函数

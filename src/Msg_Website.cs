@@ -28,6 +28,9 @@ public class G2C_ServerInfo : NetData
     
     public byte uchOPType;
     
+    // uchOPType's values, read by LoginManager.VersionNotMatch; 2 to 4 are _OP_TYPE's RemindUpdate, ForceUpdate and ForceQuit.
+    public enum EXECUTE_OPTYPE { OP_OPTIONAL_UPDATE = 2, OP_FORCE_UPDATE, OP_FORCE_CLOSE_WEBSITE, OP_OPTIONAL_UPDATE_WEBSITE, OP_FORCE_UPDATE_WEBSITE }
+    
     public static readonly int uchArrWebSite_SIZE = 512;
     
     public G2C_ServerInfo()

@@ -7,7 +7,7 @@ using System.Text;
 [System.Serializable]
 public class OnlineGameNetData : MonoBehaviour
 {
-	public override void Main() {}
+	public void Main() {}
 }
 
 [System.Serializable]

@@ -4,7 +4,7 @@ using System;
 [System.Serializable]
 public class Protocol : MonoBehaviour
 {
-    public override void Main() {}
+    public void Main() {}
 }
 
 /// <summary>

@@ -51,6 +51,7 @@ public partial class ObjectBase
     //================================================================================
     public virtual Transform GetNative() { return mNative; }
     public virtual GameObject GetNativeObj() { return mNativeObject; }
+    public virtual bool IsVaild() { return mNative ? true : false; }
 
     public virtual void SetObjectName(string name) { GetNativeObj().name = name; }
     public virtual Transform GetParentNative() { return GetNative().parent; }

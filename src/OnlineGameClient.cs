@@ -51,7 +51,7 @@ public class OnlineGameClient : GameClient
 		return SendData(cmd,userId,0,0,0,data);
     }
     
-    public override bool SendData(int cmd, int param1, int param2, int param3, NetData data)
+    public bool SendData(int cmd, int param1, int param2, int param3, NetData data)
     {
         return SendData(cmd, param1,param2,param3, data.GetBytes());
     }
@@ -61,7 +61,7 @@ public class OnlineGameClient : GameClient
     /// are part of the packed data. Encode runs on the packed result. Returns false with a log
     /// entry when there is no socket or when Pack or Encode fails.
     /// </summary>
-    public override bool SendData(int cmd, int param1, int param2, int param3, byte[] data)
+    public bool SendData(int cmd, int param1, int param2, int param3, byte[] data)
     {
         if( GetSocket() == null )
         {
@@ -93,7 +93,7 @@ public class OnlineGameClient : GameClient
 		return SendNetMessage( sendPacket ); 
     }
     
-    public override bool SendData(int cmd,uint userId, int param1, int param2, int param3, NetData data)
+    public bool SendData(int cmd,uint userId, int param1, int param2, int param3, NetData data)
     {
         return SendData(cmd, userId,param1,param2,param3,data.GetBytes());
     }
@@ -102,7 +102,7 @@ public class OnlineGameClient : GameClient
     /// Unlike the overload above, this sets no key code and skips Encode, so the packed packet is
     /// sent unencoded.
     /// </summary>
-    public override bool SendData(int cmd,uint userId,int param1, int param2, int param3, byte[] data)
+    public bool SendData(int cmd,uint userId,int param1, int param2, int param3, byte[] data)
     {
         if( GetSocket() == null )
         {

@@ -57,7 +57,7 @@ public class Prop
 		mExecutorID = desc.mExecutorID;
 		
 		/// if it's an self-apply type, set target type and id the same as executor'. otherwise they're settled while aiming
-		if((mTemplate.mPipelineType & PropPipelineType.NEED_AIM) == 0)
+		if((mTemplate.mPipelineType & (int)PropPipelineType.NEED_AIM) == 0)
 		{
 			mTargetType	= desc.mExecutorType;
 			mTargetID = desc.mExecutorID;
@@ -104,7 +104,7 @@ public class Prop
 		{
 			return false;
 		}
-		if((mTemplate.mPipelineType & PropPipelineType.NEED_AIM) == 0)
+		if((mTemplate.mPipelineType & (int)PropPipelineType.NEED_AIM) == 0)
 		{
 			return false;
 		}
@@ -163,7 +163,7 @@ public class Prop
 		{
 			return false;
 		}
-		if((mTemplate.mPipelineType & PropPipelineType.NEED_AIM) == 0)
+		if((mTemplate.mPipelineType & (int)PropPipelineType.NEED_AIM) == 0)
 		{
 			return false;
 		}

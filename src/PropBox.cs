@@ -140,7 +140,7 @@ public class PropBoxManager : ISceneObjectTriggerNotify
 	{
 		if ( !IsListenPropBox() )
 			return;
-		if ( sceneObj.GetTemplate().mType != SceneObjectType.PROP_BOX )
+		if ( sceneObj.GetTemplate().mType != (int)SceneObjectType.PROP_BOX )
 			return;
 		// Only prop boxes that carry the tag set by CreateSceneObject count.
 		if ( !sceneObj.GetUserParam().HasParam("sop_id") )

@@ -1,4 +1,3 @@
-using CVSKit;
 using Boo.Lang.Runtime;
 using System;
 using System.Diagnostics;

@@ -7,7 +7,7 @@ using UnityEngine;
 [Serializable]
 public class RacingGameData : MonoBehaviour
 {
-    public override void Main()
+    public void Main()
     {
     }
 }

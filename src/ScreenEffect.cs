@@ -214,9 +214,13 @@ public class ScreenEffect
 
 	}
 	
-	protected virtual void DoUpdate(float deltaTime)
+	public virtual void DoUpdate(float deltaTime)
 	{
 
+	}
+	
+	public virtual void Main()
+	{
 	}
 	
 	public virtual void DoRender()

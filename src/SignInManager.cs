@@ -1,5 +1,4 @@
 using System;
-using Calsara.NET;
 
 [Serializable]
 public class SignInManager

@@ -151,6 +151,11 @@ public class StringEx
 		}
 		return string.Format( format, args );
 	}
+
+	public static string ComposeString( string format, params object[] param )
+	{
+		return ComposeString( format, (Array)param );
+	}
 	
 	public static byte[] HexNumberToByte( string str )
 	{

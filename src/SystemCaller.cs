@@ -107,6 +107,14 @@ using UnityEngine;
         mShowLoading = true;
     }
 
+    public virtual void ShowLoadingDialog(String text) {
+        CreateLoadingDialog();
+        UipSystemBlock uip = (G.UiMgr.GetUiPage(typeof(UipSystemBlock)) as UipSystemBlock);
+        if (uip) {
+            uip.mContext.SetText(text);
+        }
+    }
+
     /// <summary>
     /// Leaves mShowLoading set, so Update keeps counting and calls this again when the limit is
     /// reached.

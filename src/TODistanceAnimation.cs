@@ -9,7 +9,7 @@ public class TODistanceAnimation : TagObject
 	/// Both the normal and the suspended update call SuspendAnimate on every tagged object, so
 	/// per-frame work belongs there.
 	/// </summary>
-	public override void InternalUpdate(float deltaTime)
+	protected override void InternalUpdate(float deltaTime)
 	{
 		using (List<GameObject>.Enumerator enumerator = mObjects.GetEnumerator())
 		{
@@ -20,7 +20,7 @@ public class TODistanceAnimation : TagObject
 		}
 	}
 
-	public override void InternalSuspendUpdate(float deltaTime)
+	protected override void InternalSuspendUpdate(float deltaTime)
 	{
 		using (List<GameObject>.Enumerator enumerator = mObjects.GetEnumerator())
 		{

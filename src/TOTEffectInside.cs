@@ -8,6 +8,7 @@ public partial class TOTEffectInside : TOTrigger
 	protected int mTriggerEffectTemplateID;
 	protected string mBindingEffectRes = string.Empty;
 	protected List<GameObject> mStayInSections;
+	private Dictionary<uint, TriggerEffectMap> mEffects;
 
 	/// <summary>
 	/// mEffects maps each player id to the co-effects that player has from this zone's objects.

@@ -135,7 +135,7 @@ public class TOTSectionVision : TOTrigger
 	/// With no occupied section, all sections are shown. Otherwise all are hidden, then the most
 	/// recently entered section and its VisibleSections are shown.
 	/// </summary>
-	public override void InternalUpdate(float deltaTime)
+	protected override void InternalUpdate(float deltaTime)
 	{
 		if (!mNeedToRefresh)
 		{
@@ -171,7 +171,7 @@ public class TOTSectionVision : TOTrigger
 	/// While suspended, occupancy comes from the main and player camera positions instead of
 	/// trigger events, and it refreshes every frame.
 	/// </summary>
-	public override void InternalSuspendUpdate(float deltaTime)
+	protected override void InternalSuspendUpdate(float deltaTime)
 	{
 		CheckSectionChange();
 		InternalUpdate(deltaTime);

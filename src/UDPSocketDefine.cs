@@ -16,7 +16,7 @@ public class NetClient : TcpClientBase
 [System.Serializable]
 public class SocketDefine : MonoBehaviour
 {
-	public override void Main() {}
+	public void Main() {}
 }
 
 /// <summary>

@@ -15,11 +15,11 @@ public class UiComboBoxList : UiPage
 		_PageProperty._AutoClose = true;
 	}
 
-	public override void SetComboBox(UiComboBox comboBox)
+	public void SetComboBox(UiComboBox comboBox)
 	{
 		_ComboBoxSlot = comboBox;
 	}
-	public override void  DrawPage(UiRenderState renderState)
+	protected override void  DrawPage(UiRenderState renderState)
 	{
 		if(Event.current.type!=EventType.Repaint &&
 		Event.current.type != EventType.Layout&&

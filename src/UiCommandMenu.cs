@@ -38,7 +38,7 @@ public class UiCommandMenu : UiMenu
         : base()
 	{
 	}
-    protected override void CreateChild()
+    public override void CreateChild()
 	{
 		// Buttons are built in list order, so _CmdBtnList[i] matches _CommandList[i]. SetCommand
 		// and DoMeneuButton rely on this.
@@ -57,7 +57,7 @@ public class UiCommandMenu : UiMenu
 		MakeupMenuItem();
 	}
 	/// 重新排列菜单组件 以便绘制
-    protected override void MakeupMenuItem()
+    protected void MakeupMenuItem()
 	{
 		// Visible buttons are stacked below the top border. Hidden ones are skipped and take no
 		// space.
@@ -84,7 +84,7 @@ public class UiCommandMenu : UiMenu
 			SetHeight(curHeight + _Border.height);
 	}
 	
-    protected override void SetCommand(int index, int cmd)
+    protected void SetCommand(int index, int cmd)
 	{
 		// Out-of-range indexes are ignored.
 		if (index >= 0 && index < _CommandList.Count)
@@ -94,7 +94,7 @@ public class UiCommandMenu : UiMenu
 		}
 	}
 	
-    protected override void DoMeneuButton(UiButtonEx button)
+    protected void DoMeneuButton(UiButtonEx button)
 	{
 		for (int i = 0; i < _CmdBtnList.Count; i++)
 		{
@@ -112,7 +112,7 @@ public class UiCommandMenu : UiMenu
 		}
 	}
 
-    protected override bool DoMenuCommand(int index, int cmd){
+    protected bool DoMenuCommand(int index, int cmd){
 
         return true;
     }

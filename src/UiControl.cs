@@ -799,7 +799,7 @@ public class UiControl : IUiCtrlMsg
     public virtual void OnChangeResolution()
     {
     }
-    protected virtual IUiMsg GetMsg()
+    public virtual IUiMsg GetMsg()
     {
         return mUiMsg;
     }
@@ -976,7 +976,7 @@ public class UiPageGameKeySettting
 [System.Serializable]
 public class UiDefine : MonoBehaviour
 {
-    public override void Main() { }
+    public void Main() { }
 }
 
 #region ModalProperty

@@ -13,7 +13,7 @@ public class UiDialog : UiPage
 	bool 	_IsModal   = false;
 	bool 	_IsDraging = false;	
 	
-	public override bool IsModal (){
+	public bool IsModal (){
 		return _IsModal;
 	}
 	
@@ -21,7 +21,7 @@ public class UiDialog : UiPage
 	/// The flag is set before showing so that later Show and Hide calls keep going through the
 	/// modal path until CloseModal runs.
 	/// </summary>
-	public override void ShowModal (){
+	public void ShowModal (){
 		_IsModal = true;
 		G.UiMgr.OpenModal( this );
 		base.Show();
@@ -31,7 +31,7 @@ public class UiDialog : UiPage
 	/// The page is hidden before it is unregistered. The dark fade is reset so the next ShowModal
 	/// starts the fade again.
 	/// </summary>
-	public override void CloseModal (){
+	public void CloseModal (){
 		base.Hide();
 		G.UiMgr.CloseModal(this);
 		_IsModal = false;

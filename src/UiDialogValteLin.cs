@@ -17,7 +17,7 @@ public class UiDialogValteLin : UiPageValteLin
 	/// The flag is set before showing so that Show and Hide stay on the modal path until
 	/// CloseModal.
 	/// </summary>
-	public override void ShowModal (){
+	public void ShowModal (){
 		_IsModal = true;
 		G.UiMgr.OpenModal( this );
 		base.Show();
@@ -27,7 +27,7 @@ public class UiDialogValteLin : UiPageValteLin
 	/// The page is hidden before it is unregistered. The fade is reset so reopening starts the dim
 	/// again.
 	/// </summary>
-	public override void CloseModal (){
+	public void CloseModal (){
 		base.Hide();
 		G.UiMgr.CloseModal(this);
 		_IsModal = false;

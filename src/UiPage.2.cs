@@ -446,19 +446,19 @@ public class UiPage : MonoBehaviour, IUiMsg
 	{
 	}
 
-	protected virtual void BeforeOnShow()
+	public virtual void BeforeOnShow()
 	{
 	}
 
-	protected virtual void Init()
+	public virtual void Init()
 	{
 	}
 
-	protected virtual void CreateChild()
+	public virtual void CreateChild()
 	{
 	}
 
-	protected virtual void Tick(float deltaTime)
+	public virtual void Tick(float deltaTime)
 	{
 	}
 
@@ -466,11 +466,15 @@ public class UiPage : MonoBehaviour, IUiMsg
 	{
 	}
 
-	protected virtual void OnShow()
+	public virtual void OnShow()
 	{
 	}
 
-	protected virtual void OnHide()
+	public virtual void OnHide()
+	{
+	}
+
+	public virtual void Main()
 	{
 	}
 
@@ -1010,6 +1014,14 @@ public class UiPage : MonoBehaviour, IUiMsg
 	public virtual bool OnControlShowTips(UiControl ctrl, UiTipsInfo tipsInfo)
 	{
 		return true;
+	}
+
+	public virtual void OnDisableChatBox(UiChatBox chatbox)
+	{
+	}
+
+	public virtual void OnEnableChatBox(UiChatBox chatbox)
+	{
 	}
 
 	public virtual void OnTouchCtrlDown(UiControl ctrl)

@@ -197,7 +197,7 @@ public class UiScrollBar : UiControl
     /// <summary>
     /// This sets the scroll position and does not move the control.
     /// </summary>
-    public override void SetPos(int val) { _CurPos = val; }
+    public void SetPos(int val) { _CurPos = val; }
 
     public virtual void SetPage(int val) { _PageSize = val; }
 

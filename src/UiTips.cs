@@ -18,6 +18,10 @@ public class UiTips : UiPage
 		_FadeShow.Reset();
 	}
 
+	public virtual void SetContain( UiTipsInfo info )
+	{
+	}
+
     private void AutoMoveTo()
     {
 		Vector2 mousePos = UiManager.ScreenToGUIPoint( InputManager.GetMousePosition() );

@@ -18,7 +18,7 @@ public class UipBlockDialog : UiDialog
 	/// <summary>
 	/// The text is set before ShowModal, so the dialog never opens with the previous message.
 	/// </summary>
-	public override void ShowMsg( string text )
+	public void ShowMsg( string text )
 	{
 		mText.SetText(text);
         ShowModal();

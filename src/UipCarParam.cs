@@ -6,7 +6,7 @@ using Boo.Lang.Runtime;
 [Serializable()]
 public class UipCarParam : UnityEngine.MonoBehaviour
 {
-    public override void Main ()
+    public void Main ()
     {
     }
 }

@@ -81,7 +81,7 @@ public class UipCareer : UiPage, IUnlockAllLevel, IMapScroll
 		}
 	}
 	//-------------------------------------------------------------------------------
-	public override void SetupPage (CareerData careerData)
+	public void SetupPage (CareerData careerData)
 	{
 		if(careerData == null)
 			return;
@@ -250,7 +250,7 @@ public class UipCareer : UiPage, IUnlockAllLevel, IMapScroll
 		}	
 	}
 
-    public override void OnUnlockAllLevel()
+    public void OnUnlockAllLevel()
     {
         // SetupPage resets the selection from the last career child, so the saved index is
         // reapplied afterwards.
@@ -259,7 +259,7 @@ public class UipCareer : UiPage, IUnlockAllLevel, IMapScroll
         mCurSelecetIndex = mLastSelectIndex;
         UpdateUI();
     }
-	public override void ScrollEnd ()
+	public void ScrollEnd ()
 	{
 		mTeamLogo.Show();
 	}

@@ -85,7 +85,7 @@ public class UipCountDown : UiPage
         }
     }
 
-    protected override void Tick (float deltaTime)
+    public override void Tick (float deltaTime)
     {
         if (!mBeginCount)
             return;
@@ -105,7 +105,7 @@ public class UipCountDown : UiPage
             EndCountDown();
     }
 
-    public override void BeginCountDown ()
+    public void BeginCountDown ()
     {
         Start();
         mCurNum = 3;
@@ -116,7 +116,7 @@ public class UipCountDown : UiPage
         Show();
     }
 
-    public override void EndCountDown ()
+    public void EndCountDown ()
     {
         mBeginCount = false;
         Hide();

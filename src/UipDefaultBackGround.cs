@@ -43,12 +43,12 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 	public bool mDelayCtrl;
 	private float mTimePass;
 	
-	public override void SetCanClick(bool b)
+	public void SetCanClick(bool b)
 	{
 		mCanClick = b;
 	}
 	
-	public override void SetDelayCtrl(bool b)
+	public void SetDelayCtrl(bool b)
 	{
 		mDelayCtrl = b;
 	}
@@ -79,7 +79,7 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 	{
 	}
 	
-	public override void OnChangeWallet(int curValue)
+	public void OnChangeWallet(int curValue)
 	{
 		if (curValue >= 0)
 		{
@@ -91,7 +91,7 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 		}
 	}
 	
-	public override void OnChangeCarCount(int curValue)
+	public void OnChangeCarCount(int curValue)
 	{
 		mUserCarCount.SetCurValue(curValue);
 	}
@@ -173,7 +173,7 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 		GarageManager.Instance().UnRegisterNotify(this);
 	}
 	
-	protected override void Tick(float deltaTime)
+	public override void Tick(float deltaTime)
 	{	
 		int t = mUserMoney.GetCurValue();
 		if (t != mMoneyDestValue)
@@ -247,12 +247,12 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 		}
 	}
 	
-	public override void ShowGarage()
+	public void ShowGarage()
 	{
 		ShowGarage(null);
 	}
 	
-	public override void ShowGarage(string msg)
+	public void ShowGarage(string msg)
 	{
 		if (mUipGarage)
 		{
@@ -269,7 +269,7 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 		}
 	}
 	
-	public override void ShowStroy()
+	public void ShowStroy()
 	{
 		if (mUipStroy)
 		{
@@ -284,14 +284,14 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 	/// <summary>
 	/// Highlights the quick-play tab and stores the selection without changing pages.
 	/// </summary>
-	public override void ShowQuickPlayButton()
+	public void ShowQuickPlayButton()
 	{
 		PlayerInfoManager.Instance().SetSelectedPage(3);
 		HideAllBotButton();
 		mQuickPlayBtn.SetTextureNormal(mQuickPlayBtn.GetTexturePressed());
 	}
 	
-	public override void ShowQuickPlay()
+	public void ShowQuickPlay()
 	{
 		if (mUipQuickMatch)
 		{
@@ -303,7 +303,7 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 		}
 	}
 	
-	public override void ShowRank()
+	public void ShowRank()
 	{
 		if (mUipRankMatch)
 		{
@@ -315,7 +315,7 @@ public class UipDefaultBackGround : UiPageValteLin, IWallet, IOwnCar
 		}
 	}
 	
-	public override void ShowShop()
+	public void ShowShop()
 	{
 		if (mUipShop)
 		{

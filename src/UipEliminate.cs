@@ -31,13 +31,13 @@ public class UipEliminate : UiPage
 
 	}
 
-	public override void StarWarmup()
+	public void StarWarmup()
 	{
 		mWarmup.Show();
 		mLastWarning.Hide();
 	}
 
-	public override void EndWarmup()
+	public void EndWarmup()
 	{
 		mBegin = true;
 		mWarmup.Hide();
@@ -45,7 +45,7 @@ public class UipEliminate : UiPage
 		mTimeCountDown.Show();
 	}
 	
-	public override void Register(ICountDown obj) { mInterface = obj; }
+	public void Register(ICountDown obj) { mInterface = obj; }
 	
 	/// <summary>
 	/// Hiding drops the listener and stops ticking, so a hidden page never calls CountEnd.
@@ -56,19 +56,19 @@ public class UipEliminate : UiPage
 		mStart=false;
 	}
 	
-	public override void UnRegister() { mInterface = null; }
+	public void UnRegister() { mInterface = null; }
 
-	public override void ShowEliminate(int index)
+	public void ShowEliminate(int index)
 	{
 		mWarningText.ResetToShow();
 		mWarningText.SetText(StringEx.ComposeString(GameMessageManager.Instance().GetString(1105), new int[]{index}));
 	}
 
-	public override void StartCountDown() { mStart = true; }
+	public void StartCountDown() { mStart = true; }
 	
-	public override void StopCountDown() { mStart = false; }
+	public void StopCountDown() { mStart = false; }
 	
-	public override void SetTotalTime(float totalTime)
+	public void SetTotalTime(float totalTime)
 	{
 		mTotalTime = totalTime;
 		mTimeCountDown.SetTime(mTotalTime);

@@ -22,7 +22,7 @@ public class UipGameCountDown : UiPage
 	//valtelin callback
 	private INotifyMatchBeginCountDown mNotify;
 	
-	public override void SetNotifyMatchBeginCountDown(INotifyMatchBeginCountDown notify)
+	public void SetNotifyMatchBeginCountDown(INotifyMatchBeginCountDown notify)
 	{
 		mNotify = notify;
 	}
@@ -110,7 +110,7 @@ public class UipGameCountDown : UiPage
 		}		
 	}
 	
-	protected override void Tick(float deltaTime)
+	public override void Tick(float deltaTime)
 	{	
 		if (mBeginCount == false)
 			return;
@@ -156,7 +156,7 @@ public class UipGameCountDown : UiPage
 		}
 	}
 	
-	override public void BeginCountDown()
+	public void BeginCountDown()
 	{
 		Start();
 		mCurNum = 3;
@@ -171,12 +171,12 @@ public class UipGameCountDown : UiPage
 		G.SoundMgr.PlaySound(ESndGameSound.BeginCountDown_Ding);
 	}
 	
-	override public bool IsBegin()
+	public bool IsBegin()
 	{
 		return mBeginCount;
 	}
 
-	override public void EndCountDown()
+	public void EndCountDown()
 	{
 		if (mNotify != null)
 		{

@@ -72,7 +72,7 @@ public class UipGameResult : UiPage, IRanker
         mLostTitle.Hide();
     }
 
-    protected override void OnShow ()
+    public override void OnShow ()
     {
         G.UipAnimMgr.AnimPageFadeIn(this, "Show", UiPageAnimationManager.EaseType.linear);
         G.UipAnimMgr.AnimScalePopup(this, "Show", UiPageAnimationManager.EaseType.easeInQuad, UiPageAnimationManager.EaseType.easeOutQuad, 80, 60, 30, 30, 0.2F, 0.2F);
@@ -110,7 +110,7 @@ public class UipGameResult : UiPage, IRanker
         PlayerRankerManager.Instance().UnRegisterNotify(this);
     }
 
-    public override void ShowContinueButton ()
+    public void ShowContinueButton ()
     {
     }
 
@@ -150,7 +150,7 @@ public class UipGameResult : UiPage, IRanker
     /// The tutorial result always counts as a win with three stars and the first badge texture. It
     /// also clears story mode.
     /// </summary>
-    public override void ShowTutorialResult (float time, int rank, int getMoney, float bestTime)
+    public void ShowTutorialResult (float time, int rank, int getMoney, float bestTime)
     {
         mIsWin = true;
         // checked cast: a negative getMoney throws OverflowException here.
@@ -181,7 +181,7 @@ public class UipGameResult : UiPage, IRanker
         Show();
     }
 
-    public override void ShowQuickResult (bool isWin, bool newRecord, float time, int rank, int getMoney, float bestTime)
+    public void ShowQuickResult (bool isWin, bool newRecord, float time, int rank, int getMoney, float bestTime)
     {
         mIsWin = isWin;
         mGetMoneyCount = checked((uint)getMoney);
@@ -234,7 +234,7 @@ public class UipGameResult : UiPage, IRanker
         QuickMatchManager.Instance().CheckCarBag(childData, mIsWin);
     }
 
-    public override void ShowResult (bool isWin, bool newRecord, float time, int rank, int getMoney, float bestTime)
+    public void ShowResult (bool isWin, bool newRecord, float time, int rank, int getMoney, float bestTime)
     {
         // Story mode stays set until ShowTutorialResult clears it. It decides which manager Next,
         // Main Menu and the toast consult.
@@ -299,7 +299,7 @@ public class UipGameResult : UiPage, IRanker
     /// Only swaps the titles and hides the time. Rank, stars and money keep the values from the
     /// last full result.
     /// </summary>
-    public override void ShowResult (bool isWin)
+    public void ShowResult (bool isWin)
     {
         if (isWin)
         {
@@ -508,18 +508,18 @@ public class UipGameResult : UiPage, IRanker
             DoButtonAction(button);
     }
 
-    public override void UpdateRanker (G2C_TopList lisr)
+    public void UpdateRanker (G2C_TopList lisr)
     {
     }
 
-    public override void GetIMSI (string str)
+    public void GetIMSI (string str)
     {
         // The chest page opens only after the ranker manager reports a code.
         if (PlayerRankerManager.Instance().IsGetCode())
             ChestManager.Instance().ShowChestPage();
     }
 
-    public override void UpdateRankerText (G2C_RequestRankInfo info)
+    public void UpdateRankerText (G2C_RequestRankInfo info)
     {
     }
 

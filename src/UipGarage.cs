@@ -121,7 +121,7 @@ public class UipGarage : UiPageValteLin, IOwnCar, IUpgradeCar, ITutorial
         mSelecetCarId = 0;
 	}
 
-    public override void ReFlashLogo()
+    public void ReFlashLogo()
     {
         if (PlayerInfoManager.Instance().IsHighCarBag())
             mCarBtn.Show();
@@ -175,7 +175,7 @@ public class UipGarage : UiPageValteLin, IOwnCar, IUpgradeCar, ITutorial
 	}
 	
 	// 每一帧都会调用 须重载实现
-	protected override void Tick(float deltaTime)
+	public override void Tick(float deltaTime)
 	{
 		// 刷新翻页按钮 方案一
 		mFlashTime+=deltaTime	* 2;
@@ -244,7 +244,7 @@ public class UipGarage : UiPageValteLin, IOwnCar, IUpgradeCar, ITutorial
         }
 	}
 
-    public override void OnTutorialAction(int step)
+    public void OnTutorialAction(int step)
     {
         if (PlayerInfoManager.Instance().GetIsFirstInGame())
         {
@@ -543,7 +543,7 @@ public class UipGarage : UiPageValteLin, IOwnCar, IUpgradeCar, ITutorial
     /// 车发生改变
     /// </summary>
     /// <param name="curValue">Current value.</param>
-	public override void OnChangeCarCount(int curValue)
+	public void OnChangeCarCount(int curValue)
 	{
         // Owning car 12003 hides the bundle button whatever IsHighCarBag reports.
         if (GarageManager.Instance().IsBuyCar(12003))
@@ -561,7 +561,7 @@ public class UipGarage : UiPageValteLin, IOwnCar, IUpgradeCar, ITutorial
     /// 车升级
     /// </summary>
     /// <param name="newLevel">New level.</param>
-	public override void OnUpgradeCarLevel(int newLevel)
+	public void OnUpgradeCarLevel(int newLevel)
 	{
         // Motion not from zero, so the bars grow from their current values to the new level's
         // values.

@@ -54,7 +54,7 @@ public class UipLoadingScene : UiPage
         mLoadingTips.SetText(HelpTipsManager.Instance().GetLoadingTips(CareerManager.Instance().ChangeGCModeToMatchType((int)G.GameCtrlMgr.GetCurMode())));
     }
     
-    protected override void Tick(float deltaTime)
+    public override void Tick(float deltaTime)
     {
         mEscapedTime += deltaTime;
 
@@ -75,14 +75,14 @@ public class UipLoadingScene : UiPage
             return;
     }
 
-	public override void SetLoadBarValue( int val )
+	public void SetLoadBarValue( int val )
 	{
 		// Updates are skipped when StartShow has hidden the bar for lack of a texture.
 		if ( mLoadBar.IsVisible() )
 			mLoadBar.SetCurValue( ( uint ) val );
 	}
 
-	public override void StartShow( int type )
+	public void StartShow( int type )
 	{
         UiBox bar = null;
 
@@ -144,7 +144,7 @@ public class UipLoadingScene : UiPage
 		Show();
 	}
 
-	public override void HideFade()
+	public void HideFade()
 	{
 		G.UipAnimMgr.AnimPageFadeOut( this, "HideFade", UiPageAnimationManager.EaseType.easeOutQuad );
 	}

@@ -84,7 +84,7 @@ public class UipLogoCGame : UiPage
         }
     }
     
-    protected override void Tick(float deltaTime)
+    public override void Tick(float deltaTime)
     {
         if (IsVisible() == false)
             return;
@@ -130,7 +130,7 @@ public class UipLogoCGame : UiPage
         }
     }
     
-    public override float GetLifeTime()
+    public float GetLifeTime()
     {
         return mLifeTime;
     }

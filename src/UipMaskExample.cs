@@ -43,7 +43,7 @@ public class UipMaskExample : UiPage
 		}
 	}
 	
-	protected override void MakeExample()
+	protected void MakeExample()
 	{
 		UiPage page = G.UiMgr.GetUiPage( typeof( UipFirstMain ) );
 		if ( page )

@@ -16,13 +16,13 @@ public class UipMatchResult : UiPage
 	/// <summary>
 	/// After either call exactly one of the two boxes is visible.
 	/// </summary>
-	public override void ShowSuccess()
+	public void ShowSuccess()
 	{
 		winBox.Show();
 		loseBox.Hide();
 	}
 	
-	public override void ShowFailed()
+	public void ShowFailed()
 	{
 		winBox.Hide();
 		loseBox.Show();

@@ -111,18 +111,18 @@ public class UipMsgDialog : UiDialogValteLin
     {
     }
 
-    public override void InitStyleBeforeCreate(EMsgDlg style)
+    public void InitStyleBeforeCreate(EMsgDlg style)
     {
         mStyle = style;
     }
 
-	public override void ShowMsg( IUipMsgDlgCallback callback, string text, EMsgDlg style )
+	public void ShowMsg( IUipMsgDlgCallback callback, string text, EMsgDlg style )
 	{
         // Short form: message id 0 and no user data.
         ShowMsg(callback, text, 0, style, null);
 	}
 
-    public override void ShowMsg(IUipMsgDlgCallback callback, string text, int msgId, EMsgDlg style, object userData)
+    public void ShowMsg(IUipMsgDlgCallback callback, string text, int msgId, EMsgDlg style, object userData)
     {
         mText.SetText(text);
         // The id and user data are stored so the callback gets them back with the pressed button.

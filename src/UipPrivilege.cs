@@ -35,7 +35,7 @@ public class UipPrivilege : UiDialogValteLin
 		AddControl ( mBtnOK );
 	}
 	
-	public override void SetupDialog(CallSysDialog csd)
+	public void SetupDialog(CallSysDialog csd)
 	{
 		// A null csd returns before ShowModal, so nothing is shown.
 		if (csd == null)

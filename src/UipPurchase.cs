@@ -55,7 +55,7 @@ public class UipPurchase : UiDialogValteLin
     /// <summary>
     /// Swaps the processing label for the reminder; the dialog itself stays shown.
     /// </summary>
-    public override void DelayHide()
+    public void DelayHide()
     {
         mProcessLabel.Hide();
         mRemind.Show();

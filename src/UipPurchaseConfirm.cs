@@ -32,7 +32,7 @@ public class UipPurchaseConfirm : UiDialogValteLin
 		((UiPage)this).AddControl((UiControl)(object)mOK);
 	}
 
-	public override void SetupDialog(CallSysDialog call)
+	public void SetupDialog(CallSysDialog call)
 	{
 		// A null call is ignored and leaves any earlier mCSD in place.
 		if (call == null)

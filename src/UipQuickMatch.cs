@@ -80,7 +80,7 @@ public class UipQuickMatch : UiPage, IUnlockAllLevel
 	/// A null career changes nothing. The selection returns to the last played map only when it
 	/// belongs to this same career, otherwise it is 0.
 	/// </summary>
-	public override void SetupPage(CareerData careerData)
+	public void SetupPage(CareerData careerData)
 	{
 		if(careerData == null)
 			return;
@@ -171,7 +171,7 @@ public class UipQuickMatch : UiPage, IUnlockAllLevel
 	/// The pressed mode button is disabled, and each Show*Map resets the selection to 0 and
 	/// rebuilds the page.
 	/// </summary>
-	public override void UpdateSideButton(UiButton button)
+	public void UpdateSideButton(UiButton button)
 	{
 		mBtnNormalSpeed.Enable(true);
 		mBtnEliminate.Enable(true);
@@ -328,7 +328,7 @@ public class UipQuickMatch : UiPage, IUnlockAllLevel
 	/// SetupPage rebuilds the lock flags but resets the selection, so the last chosen index is put
 	/// back afterwards.
 	/// </summary>
-	public override void OnUnlockAllLevel()
+	public void OnUnlockAllLevel()
 	{
 		SetupPage(mCareerData);
 		mMapBoxList.SelectIndexButton(mLastSelectIndex);

@@ -62,7 +62,7 @@ public class UipRankList : UiPageValteLin, IRanker
 		PlayerRankerManager.Instance().UnRegisterNotify(this);
 	}
 
-	protected override void Tick(float deltaTime)
+	public override void Tick(float deltaTime)
 	{
 	}
 
@@ -108,7 +108,7 @@ public class UipRankList : UiPageValteLin, IRanker
 		SystemCaller.Instance().CreateEditDialog(callSysDialog);
 	}
 
-	private void OnChangeNickyName(string str)
+	private bool OnChangeNickyName(string str)
 	{
 		// Newlines and spaces are stripped. A name that ends up empty is ignored, so the current
 		// name is never cleared.
@@ -119,6 +119,7 @@ public class UipRankList : UiPageValteLin, IRanker
 			mMyNicknameLabel.SetText(str);
 			PlayerRankerManager.Instance().UpdateUserName(str);
 		}
+		return true;
 	}
 
 	public override void OnButtonClick(UiButton button, int type)
@@ -130,7 +131,7 @@ public class UipRankList : UiPageValteLin, IRanker
 		}
 	}
 
-	public override void UpdateRanker(G2C_TopList lisr)
+	public void UpdateRanker(G2C_TopList lisr)
 	{
 		mRankList.Clear();
 		Vector2 scrollPosition = Vector2.zero;
@@ -165,11 +166,11 @@ public class UipRankList : UiPageValteLin, IRanker
 		mMyNicknameLabel.SetText(PlayerRankerManager.Instance().GetUserName());
 	}
 
-	public override void GetIMSI(string str)
+	public void GetIMSI(string str)
 	{
 	}
 
-	public override void UpdateRankerText(G2C_RequestRankInfo info)
+	public void UpdateRankerText(G2C_RequestRankInfo info)
 	{
 	}
 

@@ -80,7 +80,7 @@ public class UipRankMatch : UiPageValteLin, IRanker
 		}
 	}
 
-	public override void UpdateRanker(G2C_TopList lisr)
+	public void UpdateRanker(G2C_TopList lisr)
 	{
 		// Swap to the list page only if it exists and is not already visible.
 		if ((bool)mUipRankList && !((UiPage)mUipRankList).IsVisible())
@@ -90,7 +90,7 @@ public class UipRankMatch : UiPageValteLin, IRanker
 		}
 	}
 
-	public override void GetIMSI(string str)
+	public void GetIMSI(string str)
 	{
 		if (PlayerRankerManager.Instance().IsGetCode())
 		{
@@ -107,7 +107,7 @@ public class UipRankMatch : UiPageValteLin, IRanker
 		}
 	}
 
-	public override void UpdateRankerText(G2C_RequestRankInfo info)
+	public void UpdateRankerText(G2C_RequestRankInfo info)
 	{
 		if (info != null)
 		{

@@ -65,7 +65,7 @@ public class UipRankResult : UiPage, IRanker
 		((UiPage)this).AddControl((UiControl)(object)mBtnPurchase);
 	}
 
-	protected override void OnShow()
+	public override void OnShow()
 	{
 		G.UipAnimMgr.AnimPageFadeIn(this, "Show", UiPageAnimationManager.EaseType.linear);
 		G.UipAnimMgr.AnimScalePopup(this, "Show", UiPageAnimationManager.EaseType.easeInQuad, UiPageAnimationManager.EaseType.easeOutQuad, 80, 60, 30, 30, 0.2f, 0.2f);
@@ -142,7 +142,7 @@ public class UipRankResult : UiPage, IRanker
 		}
 	}
 
-	public override void ShowResult(uint bestScore, uint curScore, uint getMoney, float time)
+	public void ShowResult(uint bestScore, uint curScore, uint getMoney, float time)
 	{
 		mCurScore = curScore;
 		mBstScore = bestScore;
@@ -299,11 +299,11 @@ public class UipRankResult : UiPage, IRanker
 		}
 	}
 
-	public override void UpdateRanker(G2C_TopList lisr)
+	public void UpdateRanker(G2C_TopList lisr)
 	{
 	}
 
-	public override void GetIMSI(string str)
+	public void GetIMSI(string str)
 	{
 		if (PlayerRankerManager.Instance().IsGetCode())
 		{
@@ -311,7 +311,7 @@ public class UipRankResult : UiPage, IRanker
 		}
 	}
 
-	public override void UpdateRankerText(G2C_RequestRankInfo info)
+	public void UpdateRankerText(G2C_RequestRankInfo info)
 	{
 	}
 

@@ -125,7 +125,7 @@ public class UipRecharge : UiDialogValteLin,IWallet
         }
     }
 
-    public override void SetBonusTimes(int times)
+    public void SetBonusTimes(int times)
     {
         // Every label gets the same multiplier as a whole number, so 2 becomes "X2".
         for (int i = 0; i < this.mRechargeBonus.Length; i++)
@@ -134,7 +134,7 @@ public class UipRecharge : UiDialogValteLin,IWallet
         }
     }
 
-    public override void SetBonusIsShow(bool isShow)
+    public void SetBonusIsShow(bool isShow)
     {
         bool yes = true;
 
@@ -199,7 +199,7 @@ public class UipRecharge : UiDialogValteLin,IWallet
     /// <summary>
     /// First-purchase eligibility can change with the wallet, so the bonus display is rebuilt.
     /// </summary>
-    public override void OnChangeWallet(int curValue)
+    public void OnChangeWallet(int curValue)
     {
         this.RefreshBonus();
     }

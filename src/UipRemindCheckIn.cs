@@ -33,7 +33,7 @@ public class UipRemindCheckIn : UiDialogValteLin
 	/// <summary>
 	/// A null call is ignored and the dialog stays hidden.
 	/// </summary>
-	public override void SetupDialog(CallSysDialog call)
+	public void SetupDialog(CallSysDialog call)
 	{
 		if(call == null) return;
 		mTitle.SetText(call.mTitle);

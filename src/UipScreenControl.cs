@@ -68,7 +68,7 @@ public class UipScreenControl : UiPage
 		return false;
 	}
 	
-	protected override void Tick(float deltaTime)
+	public override void Tick(float deltaTime)
 	{	
 		base.Tick(deltaTime);
 		// With gravity steering off, the hint signs appear after 2 s without a touch. Any touch

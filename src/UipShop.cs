@@ -106,7 +106,7 @@ public class UipShop : UiPageValteLin, IRanker, IWallet, IPropertyUpdate, ITutor
 		PlayerRankerManager.Instance().UnRegisterNotify(this);
 	}
 
-	public override void ReFlashLogo()
+	public void ReFlashLogo()
 	{
 		if (PlayerInfoManager.Instance().IsItemBag())
 		{
@@ -134,7 +134,7 @@ public class UipShop : UiPageValteLin, IRanker, IWallet, IPropertyUpdate, ITutor
 		}
 	}
 
-	public override void OnTutorialAction(int step)
+	public void OnTutorialAction(int step)
 	{
 		if (PlayerInfoManager.Instance().GetIsFirstInGame())
 		{
@@ -170,7 +170,7 @@ public class UipShop : UiPageValteLin, IRanker, IWallet, IPropertyUpdate, ITutor
 		mChestCount.SetCurValue(propCount);
 	}
 
-	public override void OnChangeProperty(int propType, int count)
+	public void OnChangeProperty(int propType, int count)
 	{
 		// Types 1 to 4 are props and 5 is the chest count. Any other type is ignored.
 		switch (propType)
@@ -344,17 +344,17 @@ public class UipShop : UiPageValteLin, IRanker, IWallet, IPropertyUpdate, ITutor
 		}
 	}
 
-	public override void OnChangeWallet(int curValue)
+	public void OnChangeWallet(int curValue)
 	{
 		// Wallet changes re-check the first-purchase layout.
 		ReFlashLogo();
 	}
 
-	public override void UpdateRanker(G2C_TopList lisr)
+	public void UpdateRanker(G2C_TopList lisr)
 	{
 	}
 
-	public override void GetIMSI(string str)
+	public void GetIMSI(string str)
 	{
 		if (PlayerRankerManager.Instance().IsGetCode())
 		{
@@ -362,7 +362,7 @@ public class UipShop : UiPageValteLin, IRanker, IWallet, IPropertyUpdate, ITutor
 		}
 	}
 
-	public override void UpdateRankerText(G2C_RequestRankInfo info)
+	public void UpdateRankerText(G2C_RequestRankInfo info)
 	{
 	}
 

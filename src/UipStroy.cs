@@ -136,7 +136,7 @@ public class UipStroy : UiPageValteLin, IUnlockAllLevel, ITutorial
 	{
 		base.DrawPage (renderState);
 	}
-	protected override void Tick (float deltaTime)
+	public override void Tick (float deltaTime)
 	{
 		if(mFloatAble && mFloatBtn != null && mFloatBtn.IsVisible())
 		{
@@ -149,7 +149,7 @@ public class UipStroy : UiPageValteLin, IUnlockAllLevel, ITutorial
 	}
 	//-------------------------------------------------------------------------------
 	//ITutorial
-	public override void OnTutorialAction (int step)
+	public void OnTutorialAction (int step)
 	{
 		// Step 6 shows message 1098 and hands step 7 to the tutorial page. Step 7 masks everything
 		// except the "Battle" control and points the arrow at it.
@@ -475,7 +475,7 @@ public class UipStroy : UiPageValteLin, IUnlockAllLevel, ITutorial
 			DoButtonAction(button);
 	}
 	//-------------------------------------------------------------------------------
-	public override void OnUnlockAllLevel ()
+	public void OnUnlockAllLevel ()
 	{
 		ReflashLogoStatus();
 	}

@@ -19,7 +19,7 @@ public class UipSurvival : UiPage
 		AddControl(mCountDownText);
 	}
 	
-	public override void Register(ICountDown obj) { mInterface = obj; }
+	public void Register(ICountDown obj) { mInterface = obj; }
 	
 	/// <summary>
 	/// Hiding drops the listener and stops ticking, so a hidden page never calls CountEnd.
@@ -30,13 +30,13 @@ public class UipSurvival : UiPage
 		mStart = false;
 	}
 	
-	public override void UnRegister() { mInterface = null; }
+	public void UnRegister() { mInterface = null; }
 	
-	public override void StartCountDown() { mStart = true; }
+	public void StartCountDown() { mStart = true; }
 	
-	public override void StopCountDown() { mStart = false; }
+	public void StopCountDown() { mStart = false; }
 	
-	public override void SetTotalTime(float totalTime)
+	public void SetTotalTime(float totalTime)
 	{
 		mTotalTime = totalTime;
 		mResultTime.SetTime(mTotalTime);

@@ -63,7 +63,7 @@ public class UipSystemBlock : UiDialogValteLin
 		}
 	}
 
-	public override void BeginHide()
+	public void BeginHide()
 	{
 		UiPageAnimationManager.AnimInfo animInfo = null;
 		

@@ -7,7 +7,7 @@ using Boo.Lang;
 public partial class UipSystemDialog : UiDialogValteLin
 {
 	[System.Serializable]
-	class OKCANCEL_STYLE
+	public class OKCANCEL_STYLE
 	{
 		public UiOffset	mOKPos;
 		
@@ -15,7 +15,7 @@ public partial class UipSystemDialog : UiDialogValteLin
 	}
 	
 	[System.Serializable]
-	class OK_STYLE
+	public class OK_STYLE
 	{
 		public UiOffset	mOKPos;
 	}
@@ -32,6 +32,9 @@ public partial class UipSystemDialog : UiDialogValteLin
 	public UiBoxButton		mOKButton;
 	
 	public UiBoxButton		mCancelButton;
+	
+	public OKCANCEL_STYLE	mOKCancelStyle;
+	public OK_STYLE			mOKStyle;
 	
 	public SystemDialogType	mDialogType = SystemDialogType.OKCANCEL;
 	private CallSysDialog	mCallDialogParam;
@@ -52,7 +55,7 @@ public partial class UipSystemDialog : UiDialogValteLin
 	/// A null call is ignored. showType is cast directly; a value OnShow does not handle makes the
 	/// dialog hide at once.
 	/// </summary>
-	public override void SetupDialog( CallSysDialog call, int showType )
+	public void SetupDialog( CallSysDialog call, int showType )
 	{
 		if ( call == null )
 			return;

@@ -40,7 +40,7 @@ public class UipTalking : UiPage
 		UnlockBg();
 	}
 	//-------------------------------------------------------------------------------
-	public override void Setup(int levelId)
+	public void Setup(int levelId)
 	{
 		StroyData data = StroyDataManager.Instance().GetStroyDate(levelId);
 		if(data == null)
@@ -66,7 +66,7 @@ public class UipTalking : UiPage
 		LockBg();
 	}
 	//-------------------------------------------------------------------------------
-	public override void RemindFinishLevel(int levelId)
+	public void RemindFinishLevel(int levelId)
 	{
 		StroyData data = StroyDataManager.Instance().GetStroyDate(levelId);
 		if(data == null)

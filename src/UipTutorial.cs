@@ -39,7 +39,7 @@ public class UipTutorial : UiPage
     /// Typing stays paused until the "Show" fade-in ends. Until AnimCallBack sets mCanClick, clicks
     /// are ignored.
     /// </summary>
-    public override void SetupPage (string str, int toDo)
+    public void SetupPage (string str, int toDo)
     {
         mText.SetTotalStr(str);
         mSkipBox.SetY(mSkipOrginY);

@@ -44,7 +44,7 @@ public class UipTutorialMask : UiPage
         mTipsContent.Hide();
     }
 
-    protected override void Tick (float deltaTime)
+    public override void Tick (float deltaTime)
     {
     }
 
@@ -87,7 +87,7 @@ public class UipTutorialMask : UiPage
         }
     }
 
-    public override void ShowTips (string content)
+    public void ShowTips (string content)
     {
         if (mTipsContent != null && !string.IsNullOrEmpty(content))
         {
@@ -96,7 +96,7 @@ public class UipTutorialMask : UiPage
         }
     }
 
-    public override void ShowCtrlDirectionTutorial ()
+    public void ShowCtrlDirectionTutorial ()
     {
         mArrow.Hide();
         mCtrlPic.Show();
@@ -105,7 +105,7 @@ public class UipTutorialMask : UiPage
         mShiftTip.Show();
     }
 
-    public override void HideCtrlDirectionTutorial ()
+    public void HideCtrlDirectionTutorial ()
     {
         mArrow.Show();
         mCtrlPic.Hide();
@@ -114,12 +114,12 @@ public class UipTutorialMask : UiPage
         mShiftTip.Hide();
     }
 
-    public override bool SetArrowPoint (UiControl ctrl)
+    public bool SetArrowPoint (UiControl ctrl)
     {
         return SetArrowPoint(ctrl, 5, 12);
     }
 
-    public override bool SetArrowPoint (UiControl ctrl, int offsetX, int offsetY)
+    public bool SetArrowPoint (UiControl ctrl, int offsetX, int offsetY)
     {
         bool flag = false;
         // Only guest controls can be pointed at. Otherwise the arrow stays where it is and false

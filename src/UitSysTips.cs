@@ -36,7 +36,7 @@ public class UitSysTips : UitTips
 		_BackgroundSetting._BackgroundTexture = G.UiMgr.GetABlackTexture();
 	}
 	
-	public override void SetupTips(string str, EToastType posType, float showTime)
+	public void SetupTips(string str, EToastType posType, float showTime)
 	{	
 		mShowType = (int)posType;
 		mShowTime = showTime;

@@ -12,12 +12,12 @@ public class UitTips : UiTips
     {
     }
 
-    protected override void CreateChild()
+    public override void CreateChild()
     {
         AddControl(mContain);
     }
 
-    protected override void Init()
+    public override void Init()
     {
     }
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Random = System.Random;
 using UnityScript.Lang;
-using CGame;
 /// <summary>
 /// Holds the quads drawn every frame and the textures created through it.
 /// </summary>

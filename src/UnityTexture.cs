@@ -4,7 +4,6 @@ using Object = UnityEngine.Object;
 using Random = System.Random;
 using Boo.Lang;
 using UnityScript.Lang;
-using CGame;
 /// <summary>
 /// Wraps one material holding one texture, with the texture size cached at load time.
 /// </summary>

@@ -4,7 +4,6 @@ using Object = UnityEngine.Object;
 using Random = System.Random;
 using Boo.Lang;
 using UnityScript.Lang;
-using CGame;
 [Serializable]
 public class ZOWrapper{
 	public	ZoneObject mZO;

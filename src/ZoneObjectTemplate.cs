@@ -4,7 +4,6 @@ using Object = UnityEngine.Object;
 using Random = System.Random;
 using Boo.Lang;
 using UnityScript.Lang;
-using CGame;
 /// <summary>
 /// Describes a zone. CreateInstance makes a separate ZoneObject for each player that enters it.
 /// </summary>

@@ -1,0 +1,7 @@
+/// <summary>
+/// The values of EffectCoordinateType (absolute, relative).
+/// </summary>
+public enum CEECoordinateType {
+	GLOBAL,
+	LOCAL,
+}

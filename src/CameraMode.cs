@@ -1,0 +1,5 @@
+public enum CameraMode {
+	Free,
+	Player,
+	Movie,
+}

@@ -1,0 +1,7 @@
+public enum ConfigDataType {
+	Undefined,
+	Float,
+	String,
+	Table,
+	Array,
+}

@@ -1,0 +1,4 @@
+public enum EANIM_BOX_TYPE {
+	Fade,
+	Flash,
+}

@@ -1,0 +1,5 @@
+public enum ECpPassStatus {
+	NoPass,
+	PositivePass,
+	NegativePass,
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Notifications to a game controller; none are sent yet.
+/// </summary>
+public enum EGameCtrlNotify {
+}

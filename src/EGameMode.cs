@@ -1,0 +1,5 @@
+public enum EGameMode {
+	None,
+	Standalone,
+	Online,
+}

@@ -1,0 +1,6 @@
+public enum EMsgDlg {
+	OK,
+	OKCANCEL,
+	YESNO,
+	YESNOCANCEL,
+}

@@ -1,0 +1,6 @@
+public enum EMsgDlgBtn {
+	OK,
+	YES,
+	NO,
+	CANCEL,
+}

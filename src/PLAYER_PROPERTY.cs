@@ -1,0 +1,12 @@
+/// <summary>
+/// Properties set on a Player by effect tables, the values of PlayerPropertyType.
+/// </summary>
+public enum PLAYER_PROPERTY {
+	PLAYER_PROP_ADD_A_PROP = 1,
+	PLAYER_PROP_BE_INVINSIBLE,
+	PLAYER_PROP_HIDDEN_EFFECT,
+	PLAYER_PROP_ACTIVATE_PROP,
+	PLAYER_PROP_DEACTIVATE_PROP,
+	PLAYER_PROP_INCOLLIDABLE,
+	PLAYER_PROP_NOTIFY_ATTACKING,
+}

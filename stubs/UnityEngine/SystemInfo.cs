@@ -1,0 +1,11 @@
+// Stands in for the Unity engine: SystemInfo, fixed values so that runs repeat.
+namespace UnityEngine
+{
+	public static class SystemInfo
+	{
+		public static string deviceModel { get { return "StandIn Device"; } }
+		public static string deviceName { get { return "standin"; } }
+		public static string deviceUniqueIdentifier { get { return "0123456789abcdef0123456789abcdef"; } }
+		public static int processorCount { get { return 2; } }
+	}
+}
