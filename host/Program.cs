@@ -8,7 +8,7 @@ using UnityEngine;
 /// <summary>
 /// The start: plays the engine player's part. Boots the first scene, then runs frames and feeds input as
 /// the commands of a script file (--script FILE) or of standard input say; prints the game's log as it goes.
-///   frames N | key K down|up | tap K | click X Y | touch X Y | tilt X Y Z | press Page.control
+///   frames N | key K down|up | tap K | click X Y | tilt X Y Z | press Page.control
 ///   back | android Method [arg] | screen | drawn | quit
 /// X and Y are in the 800x480 layout, from the top left.
 /// </summary>
@@ -64,7 +64,6 @@ public static class Program
 			case "key": Input.SetKey(Key(w[1]), w[2] == "down"); Frames(1); break;
 			case "tap": Input.SetKey(Key(w[1]), true); Frames(1); Input.SetKey(Key(w[1]), false); Frames(1); break;
 			case "click": Click(float.Parse(w[1]), float.Parse(w[2])); break;
-			case "touch": Touch(float.Parse(w[1]), float.Parse(w[2])); break;
 			case "tilt": Input.SetAcceleration(new Vector3(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]))); Frames(1); break;
 			case "press": Press(w[1]); break;
 			case "back": AndroidDevice.Answer("OnSystemKeyPress", "BACK"); Frames(1); break;
@@ -89,20 +88,15 @@ public static class Program
 		return new Vector3(x * Screen.width / 800f, Screen.height - y * Screen.height / 480f, 0);
 	}
 
+	/// <summary>A tap: a touch and the mouse together, as a device's touch screen gives both.</summary>
 	public static void Click(float x, float y)
-	{
-		Input.SetMouse(ToScreen(x, y), true);
-		Frames(1);
-		Input.SetMouse(ToScreen(x, y), false);
-		Frames(2);
-	}
-
-	public static void Touch(float x, float y)
 	{
 		Vector3 p = ToScreen(x, y);
 		Input.SetTouches(new UnityEngine.Touch(0, p, TouchPhase.Began));
+		Input.SetMouse(p, true);
 		Frames(1);
 		Input.SetTouches(new UnityEngine.Touch(0, p, TouchPhase.Ended));
+		Input.SetMouse(p, false);
 		Frames(1);
 		Input.SetTouches();
 		Frames(1);

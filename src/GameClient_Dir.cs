@@ -88,7 +88,7 @@ public class GameClient_Dir : OnlineGameClient
 			ProcessCmd(packet.GetMsgId(), 
 				packet.GetIMEICode(), 
 				(uint)packet.GetCode(), 
-				message.GetBackData());
+				packet.GetBackData());
 		}
 	}
 	

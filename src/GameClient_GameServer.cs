@@ -89,7 +89,7 @@ public class GameClient_GameServer : OnlineGameClient
 			ProcessCmd(packet.GetMsgId(), 
 				packet.GetIMEICode(), 
 				(uint)packet.GetCode(), 
-				message.GetBackData());
+				packet.GetBackData());
 		}
 	}
 	

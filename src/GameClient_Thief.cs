@@ -87,7 +87,7 @@ public class GameClient_Thief : OnlineGameClient
 			ProcessCmd(packet.GetMsgId(), 
 				packet.GetIMEICode(), 
 				(uint)packet.GetCode(), 
-				message.GetBackData());
+				packet.GetBackData());
 		}
 	}
 	

@@ -467,6 +467,14 @@ public class HotBloodRacing : MonoBehaviour
         // 垃圾收集机制初始化
         System.GC.Collect();
 	}
+
+	public virtual void OnLevelWasLoaded(int level)
+	{
+		// The first scene ran OnBeginScene from OnEnable; every later load destroyed the dummy it made.
+		if (mDummyListenObj) return;
+		OnBeginScene();
+		TutorialMaskManager.Instance ().RenewTutorialMask ();
+	}
 	public virtual void Start()
 	{
 		

@@ -32,7 +32,7 @@ public class UDPClient_Thief : UDPClient
 			ProcessCmd(packet.GetMsgId(), 
 				packet.GetIMEICode(), 
 				(int)packet.GetCode(), 
-				message.GetBackData());
+				packet.GetBackData());
 		}
 	}
 	

@@ -37,7 +37,6 @@ public class UiManager
 	private UiPage mFocusPage;
 	private UiPage mCapturePage;
 	private EUM_MouseButton mCapturePageBtn;
-	private Vector2 mCapturePos;
 	private UiControl mCaptureCtrl;
 	private UiControl mSelectCtrl;
 	private string mCtrlFocus;
@@ -348,7 +347,6 @@ public class UiManager
 	public virtual void SetCapturePage(UiPage page, Vector2 pos, EUM_MouseButton button)
 	{
 		mCapturePage = page;
-		mCapturePos = pos;
 		mCapturePageBtn = button;
 	}
 

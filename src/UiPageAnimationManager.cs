@@ -147,7 +147,10 @@ public class UiPageAnimationManager
 			info.mOldScale = new UiScale(page.GetScale());
 		mAnimList.Add(info);
 		page.BeginAnimation(info);
-		Apply(info);
+		// The scale waits for Update: a page that starts a popup while it draws must end its GUI
+		// pass with the scale it began it with.
+		if (kind == AnimKind.Alpha)
+			Apply(info);
 		return info;
 	}
 
