@@ -1,14 +1,43 @@
+using CGameEncode;
 using UnityEngine;
 using Xunit;
 
 public class ReaderTests
 {
 	[Fact]
-	public void CheckPointsOfATrackFormAClosedLoop()
+	public void CsvReadsEachColumnTypeRowByRowWithDefaults()
+	{
+		EngineHost.Reset();
+		Csv csv = new Csv("test/table.csv");
+		Assert.True(csv.CanRead());
+		Assert.Equal(7, csv.ReadInt());
+		Assert.Equal(2.5f, csv.ReadFloat());
+		Assert.Equal("Harbor", csv.ReadString());
+		Assert.Equal(new Vector2(3, 4), csv.ReadVector2());
+		csv.NextLine();
+		Assert.Equal(8, csv.ReadInt());
+		Assert.Equal(1f, csv.ReadFloat(1));
+		Assert.Equal("x", csv.ReadString());
+		Assert.Equal(1f, csv.ReadFloat(1));
+		csv.NextLine();
+		Assert.False(csv.CanRead());
+		Assert.False(new Csv("test/none").CanRead());
+	}
+
+	[Fact]
+	public void CheckPointsAndStartPointsOfATrack()
 	{
 		EngineHost.Reset();
 		CheckPoint[] points = new CheckPointReader().Load("config/checkpoints/Track1");
 		Assert.True(points.Length > 3);
 		Assert.Equal(0, new CheckPointReader().LoadFinalCheckPointFromResource("config/checkpoints/Track1"));
+		Assert.True(new StartPointReader().Load("config/startpoints/Track1").Length >= 6);
+		Assert.Null(new CheckPointReader().Load("config/checkpoints/None"));
+	}
+
+	[Fact]
+	public void ComposeStringTakesLooseArguments()
+	{
+		Assert.Equal("Career_1_0_TIME", StringEx.ComposeString("Career_{0}_{1}_TIME", 1, 0));
 	}
 }
