@@ -59,6 +59,7 @@ public static class Scenes
 				Make("StandaloneMainLoader", typeof(StandaloneMainLoader));
 				break;
 			case "Empty":
+				MainCamera();
 				break;
 			case "TestMainMenu":
 				MainCamera();

@@ -24,15 +24,13 @@ public class Camera : Behaviour {
 	public void ResetAspect() { mAspect = 0; }
 	public void Render() { }
 
-	/// <summary>First enabled camera tagged MainCamera, else the first camera.</summary>
+	/// <summary>The first enabled camera tagged MainCamera, as in Unity; null when there is none.</summary>
 	public static Camera main {
 		get {
 			foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera") ?? new GameObject[0]) {
 				Camera c = go ? go.GetComponent<Camera>() : null;
 				if (c && c.enabled) return c;
 			}
-			foreach (Object o in Object.FindObjectsOfType(typeof(Camera)) ?? new Object[0])
-				if (o) return (Camera)o;
 			return null;
 		}
 	}
