@@ -17,18 +17,19 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		TextReader input = Console.In;
-		string data = Path.Combine(Directory.GetCurrentDirectory(), "host-data");
+		string data = Path.Combine(Directory.GetCurrentDirectory(), "host-data"), scene = "Boot";
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--script") input = new StreamReader(args[++i]);
 			else if (args[i] == "--data") data = args[++i];
+			else if (args[i] == "--scene") scene = args[++i];
 			else if (args[i] == "--set")
 			{
 				string[] kv = args[++i].Split('=', 2);
 				Scenes.CoreSettings[kv[0]] = kv[1];
 			}
 		}
-		Start(data);
+		Start(data, scene);
 		string line;
 		while (!EngineHost.QuitRequested && (line = input.ReadLine()) != null)
 		{
@@ -37,14 +38,15 @@ public static class Program
 		return 0;
 	}
 
-	public static void Start(string dataPath)
+	/// <summary>Starts on the boot scene, or on another the host knows (TestMainMenu, which nothing in the game loads).</summary>
+	public static void Start(string dataPath, string scene = "Boot")
 	{
 		EngineHost.Reset();
 		Directory.CreateDirectory(dataPath);
 		EngineHost.PersistentDataPath = dataPath;
 		EngineHost.SceneBuilder = Scenes.Build;
 		EngineHost.SceneKnown = Scenes.Known;
-		EngineHost.LoadFirstScene("Boot");
+		EngineHost.LoadFirstScene(scene);
 	}
 
 	public static void Frames(int n)

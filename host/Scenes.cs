@@ -69,7 +69,8 @@ public static class Scenes
 				MainCamera();
 				if (Array.IndexOf(TestScenes, name) >= 0)
 				{
-					Make(name, Type.GetType(name + ", Game"), typeof(Return));
+					// Uipage1/2 have no class of their own: LoadTime times them.
+					Make(name, Type.GetType(name + ", Game") ?? typeof(LoadTime), typeof(Return));
 					break;
 				}
 				// A level: a flat box on the ground-pick layer stands in for the track.

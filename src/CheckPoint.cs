@@ -82,8 +82,7 @@ public class CheckPoint
 	
 	virtual public Quaternion GetResetRotation()
 	{
-		var qua = default(Quaternion);
-		return qua;
+		return mRotation;
 	}
 	
 	/// <summary>

@@ -714,7 +714,7 @@ public class CraftBase : CraftObject
 
     public virtual Vector3 GetVelocity()
     {
-        return Vector3.zero;
+        return mCarAi == null ? Vector3.zero : GetNative().forward * mCarAi.Velocity();
     }
 
     public override Vector3 GetPosition()

@@ -78,11 +78,18 @@ public class GCLogo : GameCtrl
     /// <param name="deltaTime">每帧时间</param>
     public override void OnUpdate( float deltaTime )
     {
+        // Each logo state lasts its slot of mStateLiftTime; reaching End loads the main menu scene,
+        // whose StandaloneMainLoader queues the main menu controller.
+        if (GetState() != EState.None && GetState() != EState.End && (mCurProcess += deltaTime) >= mStateLiftTime[(int)GetState()])
+        {
+            mCurProcess = 0.0f;
+            SetState(GetState() + 1);
+            if (GetState() == EState.End) Application.LoadLevel("StandaloneMain");
+        }
         if (GetState() == EState.None)
         {
-            // Nothing in this class changes the state from None, so Show() is called on every
-            // update.
             mUipLogoCGame.Show();
+            SetState(EState.LogoCGame);
             return;
         }
         else if (GetState() == EState.LogoCGame)

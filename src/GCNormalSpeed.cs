@@ -56,6 +56,7 @@ public class GCNormalSpeed : GameCtrl, // Inherit from GameCtrl
     private UipInGame mUipInGame;
     private UipGameResult mGameResult;
     private UipMatchResult mMatchResult;
+    private RepPlayer mRepPlayer;
 
     public GCNormalSpeed()
     {
@@ -457,6 +458,10 @@ public class GCNormalSpeed : GameCtrl, // Inherit from GameCtrl
         {
             G.PlayerMgr.Update(deltaTime);
         }
+        if (mRepPlayer != null)
+        {
+            mRepPlayer.Update(deltaTime);
+        }
         if (G.RaceHandlerMgr != null && GetState() != EState.MatchOver)
         {
             G.RaceHandlerMgr.Update(deltaTime);
@@ -595,6 +600,17 @@ public class GCNormalSpeed : GameCtrl, // Inherit from GameCtrl
         if (G.RaceHandlerMgr != null)
         {
             G.RaceHandlerMgr.BeginRace();
+        }
+
+        // The stored replay, if there is one, races along as a ghost (a shadow outside the
+        // ranking) from the start signal, in the selected car.
+        RepPlayerCraft repCraft = G.RepMgr.LoadRep(1) ? RepPlayerCraft.CreateObj(GarageManager.Instance().GetSelectedCarId(), 1) : null;
+        if (repCraft != null)
+        {
+            G.RepMgr.ClearActingReps();
+            mRepPlayer = G.PlayerMgr.CreateRepPlayer();
+            mRepPlayer.SetPlayerCraft(repCraft);
+            repCraft.GetController().InitTarget();
         }
 
         SetState(EState.Playing);

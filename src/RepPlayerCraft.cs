@@ -13,6 +13,8 @@ public class RepPlayerCraft : CraftBase
         : base(tranform, craftData, phsType)
     {
         mRepID = rep;
+        // The base constructor made the controller before mRepID was set, so it is made again.
+        mController = CreateController();
     }
 
     /// <summary>
@@ -51,5 +53,18 @@ public class RepPlayerCraft : CraftBase
     protected override ControllerBase CreateController()
     {
         return new RepController(this, mRepID);
+    }
+
+    /// <summary>
+    /// Phs type 1 has no car AI: only the replay moves the craft.
+    /// </summary>
+    public override void Update(Single deltaTime)
+    {
+        if (mEnable) mController.ProcessControll(deltaTime);
+    }
+
+    public override void SetPosition(Vector3 pos)
+    {
+        GetNative().position = pos;
     }
 }

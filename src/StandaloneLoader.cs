@@ -5,8 +5,8 @@ using UnityEngine;
 public class StandaloneLoader : LoaderBase
 {
 	/// <summary>
-	/// This starts the standalone main controller. If the controller manager is missing, it only
-	/// logs an error.
+	/// This starts the logo, which hands over to the standalone main menu. If the controller manager
+	/// is missing, it only logs an error.
 	/// </summary>
 	public override void Load()
 	{
@@ -16,7 +16,7 @@ public class StandaloneLoader : LoaderBase
 		}
 		else
 		{
-			G.GameCtrlMgr.BeginNewGameCtrl(new GCStandaloneMain());
+			G.GameCtrlMgr.BeginNewGameCtrl(new GCLogo());
 		}
 	}
 

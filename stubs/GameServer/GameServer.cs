@@ -15,7 +15,7 @@ public class GameServer
 
 	// Settings. The directory reply carries code 1004 and mOpType when mVersionMismatch is set; the top list
 	// carries the rank race's map, laps and time limit (hundredths of a second); the other replies are the
-	// game's own structs, sent as they are (mOpenChestCode 1003 = no award). mPromote, when set, follows every switch reply.
+	// game's own structs, sent as they are (mOpenChestCode 1003 = no award). mPromote (a toast unless set otherwise, null for none) follows every switch reply.
 	public bool mVersionMismatch;
 	public byte mOpType = (byte)_OP_TYPE.NoneUpdate;
 	public string mWebSite = "http://localhost/update";
@@ -27,7 +27,7 @@ public class GameServer
 	public G2C_GetLotteryChestInfo mChestInfo = new G2C_GetLotteryChestInfo();
 	public G2C_OpenLotteryChest mChestAward = new G2C_OpenLotteryChest();
 	public G2C_GetClientSwitch mSwitch = new G2C_GetClientSwitch();
-	public G2C_PromoteMsg mPromote;
+	public G2C_PromoteMsg mPromote = new G2C_PromoteMsg();
 
 	// What it was sent (lock the server to read them while it runs). mBest: best score and name by device id.
 	public readonly Dictionary<string, RankInfo> mBest = new Dictionary<string, RankInfo>();
@@ -35,6 +35,7 @@ public class GameServer
 	public readonly List<byte[]> mScoreUploads = new List<byte[]>(), mUserInfos = new List<byte[]>(),
 		mChestBags = new List<byte[]>(), mIAPActions = new List<byte[]>();
 
+	private string mScoreKey;
 	private TcpListener mListener;
 	private int mPort;
 	private readonly List<Socket> mClients = new List<Socket>();
@@ -52,6 +53,8 @@ public class GameServer
 		mChestAward.kAward.unId = 1;
 		StringEx.ToUnicodeByte("1000 coins", mChestAward.kAward.caDes);
 		mSwitch.kClientSwitch.ucaSwitchList[0] = 1;	// rank match open (CheatManager)
+		mPromote.ucSwitch = 1;	// shown as a toast (dialog type 0)
+		StringEx.ToUnicodeByte("Race week: double coins!", mPromote.caContent);
 	}
 
 	/// <summary>
@@ -65,6 +68,7 @@ public class GameServer
 			if (t.IsSubclassOf(typeof(NetData)))
 				Warm.Fields(t);
 		NetData.GetByteCount(typeof(RankInfo));
+		mScoreKey = IEMKeysManager.Instance().GetKeys(23692);
 
 		mListener = new TcpListener(IPAddress.Loopback, port);
 		mListener.Start();
@@ -75,7 +79,7 @@ public class GameServer
 
 	public void Stop()
 	{
-		mListener.Stop();
+		mListener?.Stop();
 		lock (mClients)
 		{
 			foreach (Socket s in mClients)
@@ -156,17 +160,16 @@ public class GameServer
 			}
 			case 5002:
 			{
-				// C2G_UploadScore starts with caName[34] then unScore; the rest is kept as sent.
+				// The score counts only if its signature checks out (see Signed).
 				mScoreUploads.Add(d);
-				int n = C2G_UploadScore.caName_SIZE;
-				bool ok = d.Length >= n + 4;
+				bool ok = Signed(d, mScoreKey);
 				if (ok)
 				{
 					RankInfo best;
 					if (!mBest.TryGetValue(id, out best))
 						mBest[id] = best = new RankInfo();
-					Buffer.BlockCopy(d, 0, best.caName, 0, n);
-					best.unScore = Math.Max(best.unScore, BitConverter.ToUInt32(d, n));
+					Buffer.BlockCopy(d, 0, best.caName, 0, C2G_UploadScore.caName_SIZE);
+					best.unScore = Math.Max(best.unScore, BitConverter.ToUInt32(d, 34));
 				}
 				Send(ns, p, 10002, ok ? 1u : 1001u, null);
 				break;
@@ -218,6 +221,23 @@ public class GameServer
 				Send(ns, p, 10011, 1, null);
 				break;
 		}
+	}
+
+	/// <summary>
+	/// C2G_UploadScore on the wire: name[34], score, map, lap (byte), car, car level (byte), car score,
+	/// four ushort counts, race time, verify[16]. The signature is MD5_16 of the numbers as decimal
+	/// text followed by the key, as C2G_UploadScore.Encode makes it.
+	/// </summary>
+	private static bool Signed(byte[] d, string key)
+	{
+		if (d.Length != 80)
+			return false;
+		string s = BitConverter.ToUInt32(d, 34) + "" + BitConverter.ToUInt32(d, 38) + d[42] + BitConverter.ToUInt32(d, 43) + d[47]
+			+ BitConverter.ToUInt32(d, 48) + BitConverter.ToUInt16(d, 52) + BitConverter.ToUInt16(d, 54) + BitConverter.ToUInt16(d, 56)
+			+ BitConverter.ToUInt16(d, 58) + BitConverter.ToUInt32(d, 60) + key;
+		byte[] v = new byte[C2G_UploadScore.caVerify_SIZE];
+		Encrypt.ToMD5_16(s, v);
+		return v.SequenceEqual(d.Skip(64));
 	}
 
 	/// <summary>

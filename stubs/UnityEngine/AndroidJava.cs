@@ -36,7 +36,10 @@ public static class AndroidDevice {
 		switch (method) {
 			case "ShowEditDialog": case "ShowSingleChoiceDialog": LastDialog = call; break;
 			case "GetSimCardSubscriberId": Answer("SetIMSICode", SubscriberId); break;
-			case "Order": Answer("OnBillingFinish", Convert.ToString(args[0]) + "@" + (Pays ? (++sTradeId).ToString("D20") : new string('0', 20))); break;
+			case "Order":
+				// The billing SDK shows its own result to the player; unpaid unless a test set Pays.
+				Console.WriteLine("[Android] billing: " + (Pays ? "paid" : "not paid"));
+				Answer("OnBillingFinish", Convert.ToString(args[0]) + "@" + (Pays ? (++sTradeId).ToString("D20") : new string('0', 20))); break;
 		}
 	}
 	static string Show(object a) => a is IEnumerable e && !(a is string) ? "[" + string.Join(", ", e.Cast<object>()) + "]" : Convert.ToString(a);

@@ -1,4 +1,5 @@
-// Stands in for the Unity engine: a plain Rigidbody (integrates forces and velocity each fixed step, no collisions),
+// Stands in for the Unity engine: a plain Rigidbody (integrates forces and velocity each fixed step, sends trigger
+// messages on overlapping bounds, no collisions),
 // colliders with bounds, and raycasts against the scene's box colliders.
 using System;
 using System.Collections.Generic;
@@ -36,6 +37,28 @@ public class Rigidbody : Component {
 			if (velocity != Vector3.zero) transform.position += velocity * dt;
 		}
 		mAcceleration = mVelocityChange = Vector3.zero;
+		Touch();
+	}
+
+	// Trigger messages: this body's colliders (its own and its children's) against the trigger colliders, by bounds overlap.
+	readonly HashSet<(Collider, Collider)> mTouching = new HashSet<(Collider, Collider)>();
+	void Touch() {
+		var now = new HashSet<(Collider, Collider)>();
+		Object[] all = Object.FindObjectsOfType(typeof(Collider)) ?? new Object[0];
+		foreach (Collider mine in GetComponentsInChildren<Collider>())
+			if (mine.enabled && !mine.isTrigger)
+				foreach (Object o in all)
+					if (o is Collider t && t.enabled && t.isTrigger && Overlap(t.bounds, mine.bounds)) now.Add((mine, t));
+		foreach (var p in now)
+			if (!mTouching.Contains(p)) { p.Item2.gameObject.SendMessage("OnTriggerEnter", p.Item1); p.Item1.gameObject.SendMessage("OnTriggerEnter", p.Item2); }
+		foreach (var p in mTouching)
+			if (!now.Contains(p) && p.Item1 && p.Item2) { p.Item2.gameObject.SendMessage("OnTriggerExit", p.Item1); p.Item1.gameObject.SendMessage("OnTriggerExit", p.Item2); }
+		mTouching.Clear();
+		mTouching.UnionWith(now);
+	}
+	static bool Overlap(Bounds a, Bounds b) {
+		for (int k = 0; k < 3; k++) if (a.min[k] > b.max[k] || b.min[k] > a.max[k]) return false;
+		return true;
 	}
 }
 

@@ -1,0 +1,289 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The online jobs, each from the start, against the server stand-in run inside the test.</summary>
+public class OnlineTests : IDisposable
+{
+	readonly GameServer mServer = new GameServer();
+	readonly StringWriter mLog = new StringWriter();
+	readonly TextWriter mOut = Console.Out;
+
+	/// <summary>A fresh game: the managers (G's and the singletons) dropped, no game server address known.</summary>
+	public OnlineTests()
+	{
+		GameStart.Reset();
+		Console.SetOut(mLog);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(mOut);
+		mServer.Stop();
+	}
+
+	/// <summary>The server on a free port, known to the game as its game server (so no directory).</summary>
+	void Serve()
+	{
+		NetAddr addr = new NetAddr();
+		addr.ucaIp = new byte[] { 127, 0, 0, 1 };
+		addr.ushPort = (ushort)mServer.Start(0);
+		NetworkManager.SetGSAddr(addr);
+	}
+
+	/// <summary>What the game (and the server's threads) printed; Console's writer locks itself while writing.</summary>
+	string Log()
+	{
+		lock (Console.Out) return mLog.ToString();
+	}
+
+	int[] Requests()
+	{
+		lock (mServer) return mServer.mRequests.ToArray();
+	}
+
+	static bool RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 1000 && !done(); i++)
+		{
+			Program.Frames(1);
+			Thread.Sleep(5);
+		}
+		return done();
+	}
+
+	static T Page<T>() where T : UiPage
+	{
+		return (T)Program.VisiblePages().Find(p => p is T);
+	}
+
+	/// <summary>Presses, then waits out the loading block (while the server answers) and the fades.</summary>
+	static void Press(string control)
+	{
+		Program.Press(control);
+		Program.Frames(5);
+		RunUntil(() => Page<UipSystemBlock>() == null);
+		Program.Frames(30);
+	}
+
+	/// <summary>A player past the tutorial, owning the first car and chests, taps the title and skips the sign-in.</summary>
+	static void ToHub(int chests = 0)
+	{
+		string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"PlayerInfoManager_IsFirstInGame\":[\"i\",\"0\"],\"Spring_Bag\":[\"i\",\"0\"],"
+			+ "\"GarageManager_Buy_Car_List\":[\"s\",\"12001\"],\"GarageManager_Own_Car_Count\":[\"i\",\"1\"],\"ChestCount\":[\"i\",\"" + chests + "\"]}");
+		Program.Start(data);
+		GameStart.ToTitle();
+		Press("UipFirstMain.mBtn");
+		Press("UipSignIn.mSkip");
+	}
+
+	/// <summary>Full throttle, tilting towards the checkpoint two ahead of the nearest one.</summary>
+	static void Drive()
+	{
+		Player p = G.PlayerMgr.GetHostPlayer();
+		Level level = G.LevelMgr.GetCurrentLevel();
+		if (p != null && level != null)
+		{
+			CheckPoint[] cps = level.GetCheckpointList();
+			Vector3 pos = p.GetPlayerCraft().GetPosition();
+			int near = 0;
+			for (int i = 1; i < cps.Length; i++)
+				if ((cps[i].GetPoint() - pos).sqrMagnitude < (cps[near].GetPoint() - pos).sqrMagnitude) near = i;
+			Vector3 to = (cps[(near + 2) % cps.Length].GetPoint() - pos).normalized;
+			float side = Vector3.Cross(p.GetPlayerCraft().GetRotation() * Vector3.forward, to).y;
+			Input.SetKey(KeyCode.UpArrow, true);
+			Input.SetAcceleration(new Vector3(0, Mathf.Clamp(-2 * side, -1, 1), 0));
+		}
+		Program.Frames(1);
+	}
+
+	[Fact]
+	public void TitleReachesTheGameServerThroughTheDirectory()
+	{
+		int port = mServer.Start(IPManager.Instance().GetPort());
+		mServer.mSwitch.kClientSwitch.ucaSwitchList[0] = 0;
+		ToHub();
+		Assert.True(RunUntil(() => !CheatManager.Instance().OpenRankMatch()));
+		Assert.Equal(new[] { 5001, 5008 }, Requests());
+		Assert.Equal(port, NetworkManager.GetGSAddr().ushPort);
+		Assert.NotNull(Page<UipDefaultBackGround>());
+	}
+
+	[Fact]
+	public void RankMatchRaceUploadsASignedScoreThatTopsTheList()
+	{
+		mServer.mLap = 1;
+		Serve();
+		ToHub();
+		Press("UipDefaultBackGround.mRankBtn");
+		Assert.True(RunUntil(() => Page<UipRankMatch>().mContext.GetText() == "Rank match"));
+		Press("UipRankMatch.mConfirmBtn");
+		Assert.True(RunUntil(() => Page<UipRankList>() != null));
+		Assert.True(Page<UipRankList>().mNoRank.IsVisible());
+		Press("UipRankList.mChallengeBtn");
+		for (int i = 0; i < 5000 && Page<UipRankResult>() == null; i++)
+			Drive();
+		Input.SetKey(KeyCode.UpArrow, false);
+		Program.Frames(150);
+		uint score = PlayerRankerManager.Instance().GetCurScore();
+		Assert.True(score > 0);
+		Assert.Equal("1", PlayerPrefs.GetString("Ranker_Times"));
+		Press("UipRankResult.mBtnUpLoad");
+		Press("UipSystemDialog.mOKButton");
+		Assert.True(RunUntil(() => PlayerRankerManager.Instance().GetBestScore() == score && Requests().Count(c => c == 5003) == 2));
+		Assert.Contains("[Android] ShowToast(Score uploaded!", Log());
+		Press("UipRankResult.mBtnMenu");
+		Assert.True(RunUntil(() => Page<UipRankList>() != null));
+		UipRankList list = Page<UipRankList>();
+		Assert.Equal(1, list.mMyRankLabel.GetCurValue());
+		Assert.Equal(score.ToString(), list.mRankList.msgItems[0]._score.GetText());
+	}
+
+	[Theory]
+	[InlineData(1u, 1000u, 0u)]
+	[InlineData(1003u, 0u, 1u)]
+	public void ChestOpensThroughTheServerAndPaysItsAward(uint code, uint paid, uint chestsLeft)
+	{
+		mServer.mOpenChestCode = code;
+		Serve();
+		ToHub(1);
+		uint money = WalletManager.Instance().GetCurrMoney();
+		Press("UipDefaultBackGround.mShopBtn");
+		Press("UipShop.mChest");
+		Assert.True(RunUntil(() => Page<UipSystemDialog>() != null));
+		Assert.Equal("Lucky chest", Page<UipSystemDialog>().mText.GetText());
+		Press("UipSystemDialog.mOKButton");
+		Assert.True(RunUntil(() => Log().Contains("ShowToast(1000 coins")));
+		Assert.Equal(money + paid, WalletManager.Instance().GetCurrMoney());
+		Assert.Equal(chestsLeft, PlayerInfoManager.Instance().GetChestCount());
+	}
+
+	[Theory]
+	[InlineData(_OP_TYPE.RemindUpdate, "mCancelButton")]
+	[InlineData(_OP_TYPE.RemindUpdate, "mOKButton")]
+	[InlineData(_OP_TYPE.ForceUpdate, "mOKButton")]
+	[InlineData(_OP_TYPE.ForceQuit, "mOKButton")]
+	public void VersionMismatchIsAnsweredByTheGamesDialogs(_OP_TYPE op, string button)
+	{
+		mServer.mVersionMismatch = true;
+		mServer.mOpType = (byte)op;
+		mServer.Start(IPManager.Instance().GetPort());
+		ToHub();
+		Assert.True(RunUntil(() => Page<UipSystemDialog>() != null));
+		Assert.Equal(op == _OP_TYPE.RemindUpdate ? "A new version is out. Update now?" : "This version is no longer supported. Please update the game.",
+			Page<UipSystemDialog>().mText.GetText());
+		Assert.Equal(op == _OP_TYPE.RemindUpdate, Page<UipSystemDialog>().mCancelButton.IsVisible());
+		Press("UipSystemDialog." + button);
+		bool later = button == "mCancelButton";
+		Assert.Equal(!later, Log().Contains("[Android] OpenWebSite(" + mServer.mWebSite + ")"));
+		Assert.Equal(op == _OP_TYPE.ForceQuit, EngineHost.QuitRequested);
+		Assert.Equal(later, RunUntil(() => Requests().Contains(5006)));
+	}
+
+	[Fact]
+	public void SwitchesAndPromotionsComeFromTheServer()
+	{
+		mServer.mSwitch.kClientSwitch.ucaSwitchList[0] = 0;
+		mServer.mPromote = new G2C_PromoteMsg();
+		mServer.mPromote.ucSwitch = 1;
+		mServer.mPromote.ucDialogType = 1;
+		StringEx.ToUnicodeByte("Race week", mServer.mPromote.caTitle);
+		StringEx.ToUnicodeByte("Double coins this week!", mServer.mPromote.caContent);
+		StringEx.ToUnicodeByte("http://localhost/week", mServer.mPromote.caLink);
+		Serve();
+		ToHub();
+		Assert.True(RunUntil(() => !CheatManager.Instance().OpenRankMatch()));
+		Press("UipDefaultBackGround.mShopBtn");
+		Assert.Equal("Double coins this week!", Page<UipSystemDialog>().mText.GetText());
+		Press("UipSystemDialog.mOKButton");
+		Assert.Contains("[Android] OpenWebSite(http://localhost/week)", Log());
+		Program.Frames(30);
+		Press("UipDefaultBackGround.mRankBtn");
+		Press("UipRankMatch.mConfirmBtn");
+		Assert.Equal("Could not get the rank match info.", Page<UipSystemDialog>().mText.GetText());
+		Assert.DoesNotContain(5003, Requests());
+	}
+
+	[Fact]
+	public void UsageIsUploadedOncePerRun()
+	{
+		Serve();
+		ToHub();
+		Press("UipDefaultBackGround.mRankBtn");
+		Press("UipRankMatch.mConfirmBtn");
+		Assert.True(RunUntil(() => Requests().Contains(5003)));
+		byte[] sent;
+		lock (mServer) sent = mServer.mUserInfos.Single();
+		Assert.Equal(new C2G_UploadUserInfo().GetBytes(), sent);
+	}
+
+	[Fact]
+	public void WithTheServerStoppedTheGameSaysSoAndPlaysOffline()
+	{
+		mServer.Start(IPManager.Instance().GetPort());
+		mServer.Stop();
+		ToHub();
+		Assert.True(RunUntil(() => Log().Contains("[Android] ShowToast(Cannot connect to the server.")));
+		Press("UipDefaultBackGround.mRankBtn");
+		Assert.True(RunUntil(() => Page<UipSystemDialog>() != null));
+		Assert.Equal("Could not get the rank match info.", Page<UipSystemDialog>().mText.GetText());
+		Press("UipSystemDialog.mOKButton");
+		Press("UipDefaultBackGround.mQuickPlayBtn");
+		Assert.NotNull(Page<UipQuickMatch>());
+	}
+
+	static byte[] Frame(int cmd, NetData data, int keyDelta = 0)
+	{
+		byte[] body = data.GetBytes();
+		OnlinePacket p = new OnlinePacket();
+		p.SetMsgId(cmd);
+		p.SetIMEICode("device-1");
+		p.SetSpId(3);
+		p.SetCode(1004);
+		p.SetBackData(body);
+		p.SetKeyCode((ushort)(DataEncoder.CGameEncode.CheckSum(body, body.Length) + keyDelta));
+		p.Pack();
+		p.Encode();
+		return p.PackMessage();
+	}
+
+	[Fact]
+	public void PacketRoundTrip()
+	{
+		G2C_RequestRankInfo info = new G2C_RequestRankInfo();
+		StringEx.ToUnicodeByte("Rank match", info.caRankTitle);
+		byte[] frame = Frame(10006, info);
+		Assert.Equal(frame.Length, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(frame, 0)));
+		Assert.True(frame.AsSpan().IndexOf(System.Text.Encoding.Unicode.GetBytes("Rank match")) < 0);
+		OnlinePacket q = new OnlinePacket(NetMessage.UnPackMessage(frame, 0, frame.Length));
+		Assert.True(q.Decode() && q.UnPack());
+		Assert.Equal((10006, "device-1", 3u, 1004u), (q.GetMsgId(), q.GetIMEICode(), q.GetSPId(), q.GetCode()));
+		Assert.Equal(DataEncoder.CGameEncode.CheckSum(q.GetBackData(), q.GetBackDataSize()), q.GetKeyCode());
+		G2C_RequestRankInfo back = new G2C_RequestRankInfo();
+		back.SetBytes(q.GetBackData());
+		Assert.Equal("Rank match", back.GetTitle());
+	}
+
+	[Fact]
+	public void ServerRefusesABadChecksum()
+	{
+		int port = mServer.Start(0);
+		byte[] reply = new byte[4];
+		foreach (int delta in new[] { 0, 1 })
+			using (TcpClient c = new TcpClient("127.0.0.1", port))
+			{
+				c.GetStream().Write(Frame(5003, new C2G_TopList(), delta));
+				c.ReceiveTimeout = 2000;
+				Assert.Equal(delta == 0 ? 4 : 0, c.GetStream().Read(reply, 0, 4));
+			}
+		Assert.Equal(new[] { 5003 }, Requests());
+	}
+}
