@@ -8,7 +8,7 @@ using UnityEngine;
 /// <summary>
 /// The start: plays the engine player's part. Boots the first scene, then runs frames and feeds input as
 /// the commands of a script file (--script FILE) or of standard input say; prints the game's log as it goes.
-///   frames N | key K down|up | tap K | click X Y | tilt X Y Z | press Page.control
+///   frames N | key K down|up | tap K | click X Y | touch X Y down|up (a held finger) | tilt X Y Z | press Page.control
 ///   back | android Method [arg] | screen | drawn | quit
 /// X and Y are in the 800x480 layout, from the top left.
 /// </summary>
@@ -66,6 +66,7 @@ public static class Program
 			case "key": Input.SetKey(Key(w[1]), w[2] == "down"); Frames(1); break;
 			case "tap": Input.SetKey(Key(w[1]), true); Frames(1); Input.SetKey(Key(w[1]), false); Frames(1); break;
 			case "click": Click(float.Parse(w[1]), float.Parse(w[2])); break;
+			case "touch": Hold(float.Parse(w[1]), float.Parse(w[2]), w[3] == "down"); break;
 			case "tilt": Input.SetAcceleration(new Vector3(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]))); Frames(1); break;
 			case "press": Press(w[1]); break;
 			case "back": AndroidDevice.Answer("OnSystemKeyPress", "BACK"); Frames(1); break;
@@ -102,6 +103,16 @@ public static class Program
 		Frames(1);
 		Input.SetTouches();
 		Frames(1);
+	}
+
+	/// <summary>Puts a finger down (held until it is lifted) or lifts it.</summary>
+	public static void Hold(float x, float y, bool down)
+	{
+		Vector3 p = ToScreen(x, y);
+		Input.SetTouches(new UnityEngine.Touch(0, p, down ? TouchPhase.Began : TouchPhase.Ended));
+		Input.SetMouse(p, down);
+		Frames(1);
+		if (!down) Input.SetTouches();
 	}
 
 	/// <summary>Clicks the centre of a visible page's control, named as Page.field.</summary>
