@@ -661,6 +661,7 @@ public class Player : INotifyRaceState
         }
 
         mStoreProps = null;
+        OnStorePropChange();
         return true;
     }
 

@@ -281,4 +281,27 @@ public class RaceTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotEqual(at, Host().GetPosition());
 	}
+
+	[Fact]
+	public void HudFiresThePickedUpPropSpendsAShopPropAndOffersToBuyWhenNoneIsLeft()
+	{
+		ToHub(Played, "\"PlayerInfoManager_User_Prop_Count_1\":[\"s\",\"1\"]");
+		Quick("mBtnNormalSpeed");
+		UipInGame hud = Page<UipInGame>();
+		Drive(3000, false, () => Host().mStoreProps != null);
+		Assert.True(hud.mPropIcon.IsVisible());
+		// Standing until a car passes and the boost is over, so that any prop can be used (a missile needs a car ahead).
+		for (int i = 0; i < 3000 && (G.PlayerRankMgr.GetHostPlayerRank() == 1 || Host().GetPlayerCraft().GetCarAi().IsSpeedUp); i++)
+			Program.Frames(1);
+		Press("UipInGame.mPropIcon");
+		Assert.Null(Host().mStoreProps);
+		Assert.False(hud.mPropIcon.IsVisible());
+		Press("UipInGame.mAccProp");
+		Assert.Equal(0, PlayerInfoManager.Instance().GetPropCount(1));
+		Assert.True(Host().GetPlayerCraft().GetCarAi().IsSpeedUp);
+		Assert.Null(Host().mStoreProps);
+		Press("UipInGame.mAccProp");
+		Assert.True(Shown("UipBuyItems") && Shown("UipGamePause"));
+		Assert.Equal(0, Time.timeScale);
+	}
 }
