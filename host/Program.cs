@@ -26,7 +26,9 @@ public static class Program
 			else if (args[i] == "--set")
 			{
 				string[] kv = args[++i].Split('=', 2);
-				Scenes.CoreSettings[kv[0]] = kv[1];
+				Scenes.CoreSettings[kv[0]] = Scenes.CoreValue(kv[0], kv[1]);
+				// The SelfTest platform answers its own orders as paid, so no start of ours picks it.
+				if (HotBloodRacing.EPLATFORM_TYPE.SelfTest.Equals(Scenes.CoreSettings[kv[0]])) { Console.WriteLine("--set: the SelfTest platform is not for the start"); return 2; }
 			}
 		}
 		Start(data, scene);

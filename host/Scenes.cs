@@ -10,7 +10,14 @@ using UnityEngine;
 public static class Scenes
 {
 	/// <summary>Field values of the core object (HotBloodRacing), set by the start's options.</summary>
-	public static Dictionary<string, string> CoreSettings = new Dictionary<string, string>();
+	public static Dictionary<string, object> CoreSettings = new Dictionary<string, object>();
+
+	/// <summary>A value for a field of the core object, from its text.</summary>
+	public static object CoreValue(string field, string text)
+	{
+		Type t = typeof(HotBloodRacing).GetField(field).FieldType;
+		return t.IsEnum ? Enum.Parse(t, text) : Convert.ChangeType(text, t);
+	}
 
 	static readonly string[] TestScenes = { "Uipage1", "Uipage2", "BoyCarftPet1", "BoyCarftPet2", "Sound1", "Sound2", "CommonEffect1", "CommonEffect2" };
 
@@ -46,11 +53,8 @@ public static class Scenes
 				MainCamera();
 				GameObject core = Make("HotBloodRacing", typeof(HotBloodRacing), false);
 				HotBloodRacing hbr = core.GetComponent<HotBloodRacing>();
-				foreach (KeyValuePair<string, string> kv in CoreSettings)
-				{
-					System.Reflection.FieldInfo f = typeof(HotBloodRacing).GetField(kv.Key);
-					f.SetValue(hbr, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv.Value) : Convert.ChangeType(kv.Value, f.FieldType));
-				}
+				foreach (KeyValuePair<string, object> kv in CoreSettings)
+					typeof(HotBloodRacing).GetField(kv.Key).SetValue(hbr, kv.Value);
 				Make(AndroidDevice.MessageTarget, typeof(StandaloneLoader), typeof(UiCommunicator));
 				core.active = true;
 				break;

@@ -111,7 +111,7 @@ public class MiscTests
 	[InlineData(false)]
 	public void FpsDisplayFollowsTheCoreSetting(bool show)
 	{
-		Scenes.CoreSettings["ShowFPS"] = show.ToString();
+		Scenes.CoreSettings["ShowFPS"] = show;
 		try { Program.Start(Fresh()); Program.Frames(110); }
 		finally { Scenes.CoreSettings.Remove("ShowFPS"); }
 		Assert.Equal(show, EngineHost.Drawn.Any(d => d.text != null && d.text.StartsWith("50.00 | ")));
@@ -120,7 +120,7 @@ public class MiscTests
 	[Fact]
 	public void StalledMainThreadIsReported()
 	{
-		Scenes.CoreSettings["MainThreadMonitor"] = "true";
+		Scenes.CoreSettings["MainThreadMonitor"] = true;
 		string log = Logged(() =>
 		{
 			try { Program.Start(Fresh()); Program.Frames(60); }
