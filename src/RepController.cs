@@ -18,9 +18,7 @@ public class RepController : ControllerBase
     public override void InitTarget()
     {
         // StartPlay must come before ReadyToPlay. Each later tick advances the replay by
-        // deltaTime. The craft's constructor calls this before the craft has a player; its owner
-        // calls it again once the player is set.
-        if (mCraftBase.GetPlayer() == null) return;
+        // deltaTime.
         G.RepMgr.StartPlay(mRepID);
         G.RepMgr.ReadyToPlay(mRepID, mCraftBase.GetPlayer());
     }

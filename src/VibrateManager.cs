@@ -17,12 +17,9 @@ public class VibrateManager
 		return mInstance;
 	}
 
-	/// <summary>
-	/// The engine stand-in has no vibration call, so the vibration is logged.
-	/// </summary>
 	public virtual void Vibrate()
 	{
 		if(UseVibrate)
-			Debug.Log("Vibrate");
+			Handheld.Vibrate();
 	}
 }

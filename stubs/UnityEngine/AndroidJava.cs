@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's Android bridge, and behind it the device's Java side: the activity prints each call,
-// keeps the last dialog asked, and answers through UnitySendMessage; the billing SDK answers unpaid unless told to pay.
+// and answers through UnitySendMessage; the billing SDK answers unpaid unless told to pay.
 using System;
 using System.Collections;
 using System.Linq;
@@ -26,15 +26,12 @@ public static class AndroidDevice {
 	public static string MessageTarget = "MainMenuLoader";
 	/// <summary>False (the default): every order is answered unpaid, with an all-zero trade id.</summary>
 	public static bool Pays;
-	/// <summary>The last dialog the game asked the activity for, as printed (e.g. "ShowEditDialog(title, text)").</summary>
-	public static string LastDialog;
 	static long sTradeId;
 
 	internal static void Receive(string className, string method, object[] args) {
 		string call = method + "(" + string.Join(", ", (args ?? new object[0]).Select(Show)) + ")";
 		Console.WriteLine("[Android] " + call);
 		switch (method) {
-			case "ShowEditDialog": case "ShowSingleChoiceDialog": LastDialog = call; break;
 			case "GetSimCardSubscriberId": Answer("SetIMSICode", SubscriberId); break;
 			case "Order":
 				// The billing SDK shows its own result to the player; unpaid unless a test set Pays.

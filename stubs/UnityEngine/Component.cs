@@ -20,8 +20,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return mGo.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return mGo.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGo.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { mGo.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { mGo.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component

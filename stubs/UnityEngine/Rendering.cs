@@ -137,7 +137,6 @@ public class Renderer : Component {
 	Material[] mMaterials;
 	bool mOwn;
 	public Material[] sharedMaterials { get => mMaterials ??= new[] { new Material { name = "Default-Diffuse" } }; set { mMaterials = value; mOwn = false; } }
-	public Material sharedMaterial { get => sharedMaterials.Length > 0 ? sharedMaterials[0] : null; set => sharedMaterials = new[] { value }; }
 	/// <summary>Like Unity, the first access gives this renderer its own copies of the shared materials.</summary>
 	public Material[] materials {
 		get {
@@ -170,5 +169,5 @@ public static class QualitySettings {
 }
 
 public struct Resolution {
-	public int width, height, refreshRate;
+	public int width, height;
 }

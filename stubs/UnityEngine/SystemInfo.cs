@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: SystemInfo, fixed values so that runs repeat.
+// Stands in for the Unity engine: SystemInfo, fixed values so that runs repeat; Handheld, whose vibration is printed.
 namespace UnityEngine
 {
 	public static class SystemInfo
@@ -7,5 +7,10 @@ namespace UnityEngine
 		public static string deviceName { get { return "standin"; } }
 		public static string deviceUniqueIdentifier { get { return "0123456789abcdef0123456789abcdef"; } }
 		public static int processorCount { get { return 2; } }
+	}
+
+	public static class Handheld
+	{
+		public static void Vibrate() { System.Console.WriteLine("[Device] Vibrate"); }
 	}
 }
