@@ -1,45 +1,14 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 /// <summary>The menu jobs, each from the start: title, sign-in, hub and its pages, rewards, purchases offered.</summary>
 public class MenuTests
 {
-	static readonly string NotFirst = Pref("PlayerInfoManager_IsFirstInGame", 0, "i") + "," + Pref("Spring_Bag", 0, "i");
 	static readonly string NoGift = Pref("PlayerInfoManager_IsPresentInitGift", 1, "i");
 	static readonly string OwnCar = Pref("GarageManager_Buy_Car_List", 12001);
-	/// <summary>A PlayerPrefs file entry; kind "s" string, "i" int, "f" float.</summary>
-	static string Pref(string key, object value, string kind = "s") { return "\"" + key + "\":[\"" + kind + "\",\"" + value + "\"]"; }
 	static string Days(int ago) { return Pref("Days", DateTime.Now.AddDays(-ago).ToString("d")); }
-
-	/// <summary>Starts the game afresh on a save holding these PlayerPrefs entries; runs to the title page.</summary>
-	static string Start(params string[] prefs)
-	{
-		string data = GameStart.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{" + string.Join(",", prefs) + "}");
-		Restart(data);
-		return data;
-	}
-
-	static void Restart(string data) { GameStart.Boot(data, 60); }
-
-	static void ToHub(params string[] prefs)
-	{
-		Start(prefs);
-		Press("UipFirstMain.mBtn");
-		Press("UipSignIn.mSkip");
-	}
-
-	static void Press(string control, int frames = 30)
-	{
-		Program.Press(control);
-		Program.Frames(frames);
-	}
-
-	static bool Shown(string page) { return Program.VisiblePages().Exists(p => p.GetType().Name == page); }
-	static T Page<T>() where T : UiPage { return (T)G.UiMgr.GetUiPage(typeof(T)); }
-	static uint Money() { return WalletManager.Instance().GetCurrMoney(); }
 	static int Props() { int n = 0; for (int i = 1; i <= 4; i++) n += PlayerInfoManager.Instance().GetPropCount(i); return n; }
 
 	[Fact]
@@ -122,7 +91,7 @@ public class MenuTests
 		Assert.Equal(250000u, Money());
 		Assert.Equal(20, Props());
 		Assert.Equal(1, PlayerPrefs.GetInt("PlayerInfoManager_IsPresentInitGift"));
-		Restart(data);
+		Boot(data);
 		Press("UipFirstMain.mBtn");
 		Assert.Equal(250000u, Money());
 	}

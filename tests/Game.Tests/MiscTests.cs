@@ -2,28 +2,16 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 /// <summary>The logo, a replay ghost, the debug tools and the load-time test scenes, each from the start.</summary>
 public class MiscTests
 {
 	/// <summary>A fresh game each test: the managers and singletons are static, so they are dropped for the core to make anew.</summary>
-	public MiscTests()
-	{
-		foreach (Type t in typeof(G).Assembly.GetTypes())
-			foreach (FieldInfo f in t.IsGenericTypeDefinition ? new FieldInfo[0] : t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if ((t == typeof(G) || f.Name == "mInstance") && f.FieldType.IsClass && !f.IsInitOnly) f.SetValue(null, null);
-	}
-
-	static string Fresh()
-	{
-		string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(data);
-		return data;
-	}
+	public MiscTests() { Reset(); }
 
 	static StringWriter sLog;
 
@@ -43,15 +31,10 @@ public class MiscTests
 		return Program.VisiblePages().FirstOrDefault(p => p.GetType().Name == name);
 	}
 
-	static void Until(Func<bool> done)
-	{
-		for (int i = 0; i < 1000 && !done(); i++) Program.Frames(1);
-	}
-
 	[Fact]
 	public void LogoFadesInThenHandsOverToTheMainMenu()
 	{
-		Program.Start(Fresh());
+		Program.Start(NewDataDir());
 		Program.Frames(40);
 		UiPage logo = Visible("UipLogoCGame");
 		Assert.InRange(logo.GetAlpha(), 0.5f, 0.9f);
@@ -66,8 +49,7 @@ public class MiscTests
 	[InlineData(false)]
 	public void StoredReplayRacesAsAGhostToItsEnd(bool stored)
 	{
-		string data = Fresh();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"PlayerInfoManager_IsFirstInGame\":[\"i\",\"0\"],\"GarageManager_Buy_Car_List\":[\"s\",\"12001\"],\"GarageManager_Own_Car_Count\":[\"i\",\"1\"]}");
+		string data = Save(Pref("PlayerInfoManager_IsFirstInGame", 0, "i"), Pref("GarageManager_Buy_Car_List", 12001), Pref("GarageManager_Own_Car_Count", 1, "i"));
 		// Rep1: type, id, sample count, then per sample time, event, position, velocity, rotation.
 		BinaryFileWriter rep = new BinaryFileWriter();
 		rep.Open(Path.Combine(data, stored ? "Rep1" : "NotARep"));
@@ -84,15 +66,11 @@ public class MiscTests
 		}
 		rep.Close();
 		Program.Start(data);
-		Until(() => Visible("UipFirstMain"));
-		Program.Press("UipFirstMain.mBtn");
-		Program.Frames(30);
-		Program.Press("UipSignIn.mSkip");
-		Program.Frames(60);
-		Program.Press("UipNewYearGiftBag.mCancelBtn");
-		Program.Frames(30);
-		Program.Press("UipDefaultBackGround.mQuickPlayBtn");
-		Program.Frames(30);
+		ToTitle();
+		Press("UipFirstMain.mBtn");
+		Press("UipSignIn.mSkip", 60);
+		Press("UipNewYearGiftBag.mCancelBtn");
+		Press("UipDefaultBackGround.mQuickPlayBtn");
 		Program.Press("UipQuickMatch.mBtnChanllenge");
 		// The ghost is the one car made from a low prefab; it starts at the start signal.
 		GameObject ghost = null;
@@ -112,7 +90,7 @@ public class MiscTests
 	public void FpsDisplayFollowsTheCoreSetting(bool show)
 	{
 		Scenes.CoreSettings["ShowFPS"] = show;
-		try { Program.Start(Fresh()); Program.Frames(110); }
+		try { Program.Start(NewDataDir()); Program.Frames(110); }
 		finally { Scenes.CoreSettings.Remove("ShowFPS"); }
 		Assert.Equal(show, EngineHost.Drawn.Any(d => d.text != null && d.text.StartsWith("50.00 | ")));
 	}
@@ -123,7 +101,7 @@ public class MiscTests
 		Scenes.CoreSettings["MainThreadMonitor"] = true;
 		string log = Logged(() =>
 		{
-			try { Program.Start(Fresh()); Program.Frames(60); }
+			try { Program.Start(NewDataDir()); Program.Frames(60); }
 			finally { Scenes.CoreSettings.Remove("MainThreadMonitor"); }
 			// No frame runs now, so no heartbeat: the watchdog's limit is 10 s, checked every 5 s.
 			Stopwatch clock = Stopwatch.StartNew();
@@ -139,7 +117,7 @@ public class MiscTests
 	{
 		string log = Logged(() =>
 		{
-			Program.Start(Fresh());
+			Program.Start(NewDataDir());
 			EngineHost.Reset();
 			EngineHost.LoadFirstScene("TestMainMenu");
 			Program.Frames(2);

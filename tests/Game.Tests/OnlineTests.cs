@@ -3,10 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 /// <summary>The online jobs, each from the start, against the server stand-in run inside the test.</summary>
 public class OnlineTests : IDisposable
@@ -18,7 +17,7 @@ public class OnlineTests : IDisposable
 	/// <summary>A fresh game: the managers (G's and the singletons) dropped, no game server address known.</summary>
 	public OnlineTests()
 	{
-		GameStart.Reset();
+		Reset();
 		Console.SetOut(mLog);
 	}
 
@@ -48,16 +47,6 @@ public class OnlineTests : IDisposable
 		lock (mServer) return mServer.mRequests.ToArray();
 	}
 
-	static bool RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 1000 && !done(); i++)
-		{
-			Program.Frames(1);
-			Thread.Sleep(5);
-		}
-		return done();
-	}
-
 	static T Page<T>() where T : UiPage
 	{
 		return (T)Program.VisiblePages().Find(p => p is T);
@@ -66,21 +55,16 @@ public class OnlineTests : IDisposable
 	/// <summary>Presses, then waits out the loading block (while the server answers) and the fades.</summary>
 	static void Press(string control)
 	{
-		Program.Press(control);
-		Program.Frames(5);
-		RunUntil(() => Page<UipSystemBlock>() == null);
+		GameStart.Press(control, 5);
+		Until(() => Page<UipSystemBlock>() == null, 5);
 		Program.Frames(30);
 	}
 
 	/// <summary>A player past the tutorial, owning the first car and chests, taps the title and skips the sign-in.</summary>
 	static void ToHub(int chests = 0)
 	{
-		string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(data);
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"PlayerInfoManager_IsFirstInGame\":[\"i\",\"0\"],\"Spring_Bag\":[\"i\",\"0\"],"
-			+ "\"GarageManager_Buy_Car_List\":[\"s\",\"12001\"],\"GarageManager_Own_Car_Count\":[\"i\",\"1\"],\"ChestCount\":[\"i\",\"" + chests + "\"]}");
-		Program.Start(data);
-		GameStart.ToTitle();
+		Program.Start(Save(NotFirst, Pref("GarageManager_Buy_Car_List", 12001), Pref("GarageManager_Own_Car_Count", 1, "i"), Pref("ChestCount", chests, "i")));
+		ToTitle();
 		Press("UipFirstMain.mBtn");
 		Press("UipSignIn.mSkip");
 	}
@@ -111,7 +95,7 @@ public class OnlineTests : IDisposable
 		int port = mServer.Start(IPManager.Instance().GetPort());
 		mServer.mSwitch.kClientSwitch.ucaSwitchList[0] = 0;
 		ToHub();
-		Assert.True(RunUntil(() => !CheatManager.Instance().OpenRankMatch()));
+		Assert.True(Until(() => !CheatManager.Instance().OpenRankMatch(), 5));
 		Assert.Equal(new[] { 5001, 5008 }, Requests());
 		Assert.Equal(port, NetworkManager.GetGSAddr().ushPort);
 		Assert.NotNull(Page<UipDefaultBackGround>());
@@ -124,9 +108,9 @@ public class OnlineTests : IDisposable
 		Serve();
 		ToHub();
 		Press("UipDefaultBackGround.mRankBtn");
-		Assert.True(RunUntil(() => Page<UipRankMatch>().mContext.GetText() == "Rank match"));
+		Assert.True(Until(() => Page<UipRankMatch>().mContext.GetText() == "Rank match", 5));
 		Press("UipRankMatch.mConfirmBtn");
-		Assert.True(RunUntil(() => Page<UipRankList>() != null));
+		Assert.True(Until(() => Page<UipRankList>() != null, 5));
 		Assert.True(Page<UipRankList>().mNoRank.IsVisible());
 		Press("UipRankList.mChallengeBtn");
 		for (int i = 0; i < 5000 && Page<UipRankResult>() == null; i++)
@@ -138,10 +122,10 @@ public class OnlineTests : IDisposable
 		Assert.Equal("1", PlayerPrefs.GetString("Ranker_Times"));
 		Press("UipRankResult.mBtnUpLoad");
 		Press("UipSystemDialog.mOKButton");
-		Assert.True(RunUntil(() => PlayerRankerManager.Instance().GetBestScore() == score && Requests().Count(c => c == 5003) == 2));
+		Assert.True(Until(() => PlayerRankerManager.Instance().GetBestScore() == score && Requests().Count(c => c == 5003) == 2, 5));
 		Assert.Contains("[Android] ShowToast(Score uploaded!", Log());
 		Press("UipRankResult.mBtnMenu");
-		Assert.True(RunUntil(() => Page<UipRankList>() != null));
+		Assert.True(Until(() => Page<UipRankList>() != null, 5));
 		UipRankList list = Page<UipRankList>();
 		Assert.Equal(1, list.mMyRankLabel.GetCurValue());
 		Assert.Equal(score.ToString(), list.mRankList.msgItems[0]._score.GetText());
@@ -155,14 +139,14 @@ public class OnlineTests : IDisposable
 		mServer.mOpenChestCode = code;
 		Serve();
 		ToHub(1);
-		uint money = WalletManager.Instance().GetCurrMoney();
+		uint money = Money();
 		Press("UipDefaultBackGround.mShopBtn");
 		Press("UipShop.mChest");
-		Assert.True(RunUntil(() => Page<UipSystemDialog>() != null));
+		Assert.True(Until(() => Page<UipSystemDialog>() != null, 5));
 		Assert.Equal("Lucky chest", Page<UipSystemDialog>().mText.GetText());
 		Press("UipSystemDialog.mOKButton");
-		Assert.True(RunUntil(() => Log().Contains("ShowToast(1000 coins")));
-		Assert.Equal(money + paid, WalletManager.Instance().GetCurrMoney());
+		Assert.True(Until(() => Log().Contains("ShowToast(1000 coins"), 5));
+		Assert.Equal(money + paid, Money());
 		Assert.Equal(chestsLeft, PlayerInfoManager.Instance().GetChestCount());
 	}
 
@@ -177,7 +161,7 @@ public class OnlineTests : IDisposable
 		mServer.mOpType = (byte)op;
 		mServer.Start(IPManager.Instance().GetPort());
 		ToHub();
-		Assert.True(RunUntil(() => Page<UipSystemDialog>() != null));
+		Assert.True(Until(() => Page<UipSystemDialog>() != null, 5));
 		Assert.Equal(op == _OP_TYPE.RemindUpdate ? "A new version is out. Update now?" : "This version is no longer supported. Please update the game.",
 			Page<UipSystemDialog>().mText.GetText());
 		Assert.Equal(op == _OP_TYPE.RemindUpdate, Page<UipSystemDialog>().mCancelButton.IsVisible());
@@ -185,7 +169,7 @@ public class OnlineTests : IDisposable
 		bool later = button == "mCancelButton";
 		Assert.Equal(!later, Log().Contains("[Android] OpenWebSite(" + mServer.mWebSite + ")"));
 		Assert.Equal(op == _OP_TYPE.ForceQuit, EngineHost.QuitRequested);
-		Assert.Equal(later, RunUntil(() => Requests().Contains(5006)));
+		Assert.Equal(later, Until(() => Requests().Contains(5006), 5));
 	}
 
 	[Fact]
@@ -200,7 +184,7 @@ public class OnlineTests : IDisposable
 		StringEx.ToUnicodeByte("http://localhost/week", mServer.mPromote.caLink);
 		Serve();
 		ToHub();
-		Assert.True(RunUntil(() => !CheatManager.Instance().OpenRankMatch()));
+		Assert.True(Until(() => !CheatManager.Instance().OpenRankMatch(), 5));
 		Press("UipDefaultBackGround.mShopBtn");
 		Assert.Equal("Double coins this week!", Page<UipSystemDialog>().mText.GetText());
 		Press("UipSystemDialog.mOKButton");
@@ -219,7 +203,7 @@ public class OnlineTests : IDisposable
 		ToHub();
 		Press("UipDefaultBackGround.mRankBtn");
 		Press("UipRankMatch.mConfirmBtn");
-		Assert.True(RunUntil(() => Requests().Contains(5003)));
+		Assert.True(Until(() => Requests().Contains(5003), 5));
 		byte[] sent;
 		lock (mServer) sent = mServer.mUserInfos.Single();
 		Assert.Equal(new C2G_UploadUserInfo().GetBytes(), sent);
@@ -231,9 +215,9 @@ public class OnlineTests : IDisposable
 		mServer.Start(IPManager.Instance().GetPort());
 		mServer.Stop();
 		ToHub();
-		Assert.True(RunUntil(() => Log().Contains("[Android] ShowToast(Cannot connect to the server.")));
+		Assert.True(Until(() => Log().Contains("[Android] ShowToast(Cannot connect to the server."), 5));
 		Press("UipDefaultBackGround.mRankBtn");
-		Assert.True(RunUntil(() => Page<UipSystemDialog>() != null));
+		Assert.True(Until(() => Page<UipSystemDialog>() != null, 5));
 		Assert.Equal("Could not get the rank match info.", Page<UipSystemDialog>().mText.GetText());
 		Press("UipSystemDialog.mOKButton");
 		Press("UipDefaultBackGround.mQuickPlayBtn");

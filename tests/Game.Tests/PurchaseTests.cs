@@ -1,32 +1,27 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 /// <summary>The purchase and device jobs, each from the start: orders through the purchase pages, BACK, device pause.</summary>
 public class PurchaseTests
 {
-	/// <summary>Starts a player who has played the tutorial (the new year gift bag still on offer) and goes to the hub's garage.</summary>
-	static void ToHub(string prefs = "")
+	/// <summary>A player who has played the tutorial (the new year gift bag still on offer), owning the first car.</summary>
+	static readonly string Played = Pref("PlayerInfoManager_IsFirstInGame", 0, "i") + "," + Pref("PlayerInfoManager_IsPresentInitGift", 1, "i") + ","
+		+ Pref("GarageManager_Buy_Car_List", 12001) + "," + Pref("GarageManager_Own_Car_Count", 1, "i");
+
+	/// <summary>Starts afresh on a save holding these PlayerPrefs entries and goes to the hub's garage.</summary>
+	static void ToHub(params string[] prefs)
 	{
-		string data = GameStart.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"PlayerInfoManager_IsFirstInGame\":[\"i\",\"0\"],\"PlayerInfoManager_IsPresentInitGift\":[\"i\",\"1\"],"
-			+ prefs + "\"GarageManager_Buy_Car_List\":[\"s\",\"12001\"],\"GarageManager_Own_Car_Count\":[\"i\",\"1\"]}");
-		GameStart.Boot(data, 60);
+		Start(prefs);
 		Press("UipFirstMain.mBtn", "UipSignIn.mSkip");
 	}
 
 	static void Press(params string[] controls)
 	{
-		foreach (string c in controls)
-		{
-			Program.Press(c);
-			Program.Frames(40);
-		}
+		foreach (string c in controls) GameStart.Press(c, 40);
 	}
 
-	static bool Shown(string page) { return Program.VisiblePages().Exists(p => p.GetType().Name == page); }
-	static uint Money() { return WalletManager.Instance().GetCurrMoney(); }
 	static uint Bought() { return PurchaseManager.Instance().GetPurchaseCount(); }
 
 	static void Paying(Action play)
@@ -39,7 +34,7 @@ public class PurchaseTests
 	[Fact]
 	public void UnpaidOrdersGiveNothing()
 	{
-		ToHub();
+		ToHub(Played);
 		uint money = Money();
 		Press("UipNewYearGiftBag.mPurchaseBtn", "UipDefaultBackGround.mAddMoneyBtn", "UipRecharge.mRechargeBtn[0]");
 		Assert.Equal(money, Money());
@@ -51,7 +46,7 @@ public class PurchaseTests
 	[Fact]
 	public void PaidPrivilegeGivesDoubleCoinsOnce()
 	{
-		ToHub();
+		ToHub(Played);
 		Press("UipNewYearGiftBag.mCancelBtn", "UipDefaultBackGround.mAddMoneyBtn", "UipRecharge.mPrivilegeBtn");
 		uint money = Money();
 		Paying(() => Press("UipPrivilege.mBtnOK"));
@@ -65,7 +60,7 @@ public class PurchaseTests
 	[Fact]
 	public void AnOrderWithin15SecondsOfAPaidOneWaits()
 	{
-		ToHub();
+		ToHub(Played);
 		Paying(() =>
 		{
 			uint money = Money();
@@ -87,12 +82,12 @@ public class PurchaseTests
 	[Fact]
 	public void BackInTheHubOffersToQuitAndRemindsOfTheHourlyGift()
 	{
-		ToHub("\"CheckIn_LastEnterGameTime\":[\"s\",\"" + (TimeHelper.GetTotalSecondsFromOrg() - 1830) + "\"],");
+		ToHub(Played, Pref("CheckIn_LastEnterGameTime", TimeHelper.GetTotalSecondsFromOrg() - 1830));
 		Press("UipNewYearGiftBag.mCancelBtn");
 		AndroidDevice.Answer("OnSystemKeyPress", "BACK");
 		Program.Frames(30);
 		Press("UipSystemDialog.mOKButton");
-		UipRemindCheckIn remind = (UipRemindCheckIn)G.UiMgr.GetUiPage(typeof(UipRemindCheckIn));
+		UipRemindCheckIn remind = Page<UipRemindCheckIn>();
 		Assert.True(remind.IsVisible());
 		Assert.Contains("Come back in 29 minutes", remind.mText.GetText());
 		Press("UipRemindCheckIn.mOKButton");
@@ -102,7 +97,7 @@ public class PurchaseTests
 	[Fact]
 	public void DevicePauseAndBackInARaceStopItUntilThePlayerChooses()
 	{
-		ToHub();
+		ToHub(Played);
 		Press("UipNewYearGiftBag.mCancelBtn", "UipDefaultBackGround.mQuickPlayBtn", "UipQuickMatch.mBtnChanllenge");
 		Program.Frames(400);
 		AndroidDevice.Answer("OnProcessPause", "");
@@ -114,7 +109,7 @@ public class PurchaseTests
 		AndroidDevice.Answer("OnSystemKeyPress", "BACK");
 		Program.Frames(30);
 		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal("Leave Race", ((UipSystemDialog)G.UiMgr.GetUiPage(typeof(UipSystemDialog))).mTitle.GetText());
+		Assert.Equal("Leave Race", Page<UipSystemDialog>().mTitle.GetText());
 		Press("UipSystemDialog.mOKButton");
 		Program.Frames(200);
 		Assert.Equal(EGameCtrlMode.NotPlaying, G.GameCtrlMgr.GetCurMode());

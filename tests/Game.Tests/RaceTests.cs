@@ -1,35 +1,28 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 /// <summary>The race jobs, each from the start: the tutorial, story and quick races of each mode, driving, pause, reset.</summary>
 public class RaceTests
 {
-	static readonly string Played = Pref("PlayerInfoManager_IsFirstInGame", 0) + "," + Pref("Spring_Bag", 0) + "," + Pref("PlayerInfoManager_IsPresentInitGift", 1)
-		+ ",\"GarageManager_Buy_Car_List\":[\"s\",\"12005\"]," + Pref("GarageManager_Selected_Car_ID", 12005);
-	static readonly string Keys = Pref("Gravity_Control", 0);
-	static string Pref(string key, int value) { return "\"" + key + "\":[\"i\",\"" + value + "\"]"; }
+	static readonly string Played = NotFirst + "," + Pref("PlayerInfoManager_IsPresentInitGift", 1, "i") + "," + Pref("GarageManager_Buy_Car_List", 12005)
+		+ "," + Pref("GarageManager_Selected_Car_ID", 12005, "i");
+	static readonly string Keys = Pref("Gravity_Control", 0, "i");
 
-	/// <summary>Starts the game afresh on a save holding these PlayerPrefs entries (singletons of an earlier start dropped), seeds the
-	/// draws the game seeded from the clock, and goes to the hub.</summary>
+	/// <summary>Starts afresh on a save holding these PlayerPrefs entries, seeds the draws the game seeded from the clock, and goes
+	/// to the hub.</summary>
 	static void ToHub(params string[] prefs)
 	{
-		string data = GameStart.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{" + string.Join(",", prefs) + "}");
-		GameStart.Boot(data, 60);
+		Start(prefs);
 		UnityEngine.Random.seed = 0;
 		Press("UipFirstMain.mBtn", "UipSignIn.mSkip");
 	}
 
 	static void Press(params string[] controls)
 	{
-		foreach (string c in controls)
-		{
-			Program.Press(c);
-			Program.Frames(40);
-		}
+		foreach (string c in controls) GameStart.Press(c, 40);
 	}
 
 	/// <summary>Taps a map box of a map list.</summary>
@@ -57,8 +50,6 @@ public class RaceTests
 
 	static Player Host() { return G.PlayerMgr.GetHostPlayer(); }
 	static int Cp(Player p) { return p.GetRaceInfo().GetCurCheckPointID(); }
-	static bool Shown(string page) { return Program.VisiblePages().Exists(p => p.GetType().Name == page); }
-	static T Page<T>() where T : UiPage { return (T)G.UiMgr.GetUiPage(typeof(T)); }
 
 	/// <summary>
 	/// Drives the host for some frames as a player would: tilt, or the arrow keys when tilt is off, towards the checkpoint after
@@ -106,11 +97,11 @@ public class RaceTests
 		Press("UipTutorial.mBtn", "UipTutorial.mBtn", "UipGarage.mBuyBtn", "UipGarage.mSelectBtn", "UipTutorial.mBtn", "UipTutorial.mBtn",
 			"UipShop.mGoOnBtn", "UipTutorial.mBtn", "UipTutorial.mBtn", "UipStroy.mBattleBtn");
 		Assert.IsType<GCTutorial>(G.GameCtrlMgr.GetCurGameCtrl());
-		uint coins = WalletManager.Instance().GetCurrMoney();
+		uint coins = Money();
 		DriveToResult();
 		Assert.True(Host().GetRaceInfo().IsFinish());
 		Assert.True(Page<UipGameResult>().mWinTitle.IsVisible());
-		Assert.Equal(coins + (uint)Host().GetMoney(), WalletManager.Instance().GetCurrMoney());
+		Assert.Equal(coins + (uint)Host().GetMoney(), Money());
 		Assert.Equal(1u, PlayerInfoManager.Instance().GetChestCount());
 		Press("UipGameResult.mBtnMainMenu");
 		Program.Frames(100);
@@ -126,11 +117,11 @@ public class RaceTests
 		Story(0);
 		Assert.IsType<GCNormalSpeed>(G.GameCtrlMgr.GetCurGameCtrl());
 		Assert.True(Shown("UipInGame"));
-		uint coins = WalletManager.Instance().GetCurrMoney();
+		uint coins = Money();
 		DriveToResult();
 		Assert.Equal(1, G.PlayerRankMgr.GetHostPlayerRank());
 		Assert.Equal(2, Host().GetRaceInfo().GetCurLap());
-		Assert.Equal(coins + 30000 + (uint)Host().GetMoney(), WalletManager.Instance().GetCurrMoney());
+		Assert.Equal(coins + 30000 + (uint)Host().GetMoney(), Money());
 		Assert.Equal(3, CareerManager.Instance().GetStarCount(1, 0));
 		Assert.Equal(Host().GetRaceInfo().GetTotalFinishTime(), CareerManager.Instance().GetBestTime(1, 0));
 		Assert.False(CareerManager.Instance().GetCareerChildIsLock(1, 1));
@@ -142,13 +133,13 @@ public class RaceTests
 	[Fact]
 	public void StorySurvivalRaceFinishedInTimeGetsThreeStars()
 	{
-		ToHub(Played, Pref("Career_1_1_LOCK", 0));
+		ToHub(Played, Pref("Career_1_1_LOCK", 0, "i"));
 		Story(1);
 		Assert.IsType<GCSurvival>(G.GameCtrlMgr.GetCurGameCtrl());
-		uint coins = WalletManager.Instance().GetCurrMoney();
+		uint coins = Money();
 		DriveToResult();
 		Assert.True(Host().GetRaceInfo().IsFinish());
-		Assert.Equal(coins + 40000 + (uint)Host().GetMoney(), WalletManager.Instance().GetCurrMoney());
+		Assert.Equal(coins + 40000 + (uint)Host().GetMoney(), Money());
 		Assert.Equal(3, CareerManager.Instance().GetStarCount(1, 1));
 		Assert.False(CareerManager.Instance().GetCareerChildIsLock(1, 2));
 	}
@@ -285,7 +276,7 @@ public class RaceTests
 	[Fact]
 	public void HudFiresThePickedUpPropSpendsAShopPropAndOffersToBuyWhenNoneIsLeft()
 	{
-		ToHub(Played, "\"PlayerInfoManager_User_Prop_Count_1\":[\"s\",\"1\"]");
+		ToHub(Played, Pref("PlayerInfoManager_User_Prop_Count_1", 1));
 		Quick("mBtnNormalSpeed");
 		UipInGame hud = Page<UipInGame>();
 		Drive(3000, false, () => Host().mStoreProps != null);

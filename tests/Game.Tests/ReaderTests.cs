@@ -36,8 +36,11 @@ public class ReaderTests
 	}
 
 	[Fact]
-	public void ComposeStringTakesLooseArguments()
+	public void UnicodeFieldsReadBackWithoutPaddingAndLimitDropsAnOverflowingWideCharacter()
 	{
-		Assert.Equal("Career_1_0_TIME", StringEx.ComposeString("Career_{0}_{1}_TIME", 1, 0));
+		byte[] name = new byte[34];
+		StringEx.ToUnicodeByte("Racer", name);
+		Assert.Equal("Racer", StringEx.FromUnicodeByte(name));
+		Assert.Equal("a", StringEx.LimitString("a中", 2));
 	}
 }

@@ -1,30 +1,19 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 /// <summary>The UI rules the jobs rest on, through the game's own pages in the hub: which control a tap reaches.</summary>
 public class UiTests
 {
-	static void ToHub()
-	{
-		string data = GameStart.NewDataDir();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"PlayerInfoManager_IsFirstInGame\":[\"i\",\"0\"],\"Spring_Bag\":[\"i\",\"0\"]}");
-		GameStart.Boot(data, 60);
-		Press("UipFirstMain.mBtn");
-		Press("UipSignIn.mSkip");
-	}
-
-	static void Press(string control) { Program.Press(control); Program.Frames(30); }
 	static void Click(float x, float y) { Program.Click(x, y); Program.Frames(30); }
-	static bool Shown(string page) { return Program.VisiblePages().Exists(p => p.GetType().Name == page); }
 	static string Pages() { return string.Join(",", Program.VisiblePages().ConvertAll(p => p.GetType().Name)); }
 
 	[Fact]
 	public void TapReachesTheControlOfTheTopVisiblePageOnly()
 	{
-		ToHub();
+		ToHub(NotFirst);
 		Press("UipDefaultBackGround.mSettingBtn");
-		UipSystem system = (UipSystem)G.UiMgr.GetUiPage(typeof(UipSystem));
+		UipSystem system = Page<UipSystem>();
 		UiCheckBox music = system.mMusicSetting;
 		Press("UipSystem.mAbout");
 		string pages = Pages();
@@ -43,7 +32,7 @@ public class UiTests
 	[Fact]
 	public void ModalDialogBlocksThePagesBehindUntilClosed()
 	{
-		ToHub();
+		ToHub(NotFirst);
 		int car = PlayerPrefs.GetInt("GarageManager_Selected_Car_ID");
 		Press("UipGarage.mBuyBtn");
 		Assert.True(Shown("UipBuyItems"));
@@ -54,7 +43,7 @@ public class UiTests
 		Assert.Equal(car, PlayerPrefs.GetInt("GarageManager_Selected_Car_ID"));
 		Press("UipBuyItems.mCancelButton");
 		Assert.False(Shown("UipBuyItems"));
-		Assert.Equal(250000u, WalletManager.Instance().GetCurrMoney());
+		Assert.Equal(250000u, Money());
 		Press("UipDefaultBackGround.mSettingBtn");
 		Assert.True(Shown("UipSystem"));
 	}
