@@ -72,6 +72,8 @@ public static class Program
 			case "tilt": Input.SetAcceleration(new Vector3(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]))); Frames(1); break;
 			case "press": Press(w[1]); break;
 			case "back": AndroidDevice.Answer("OnSystemKeyPress", "BACK"); Frames(1); break;
+			// Only the device stand-in answers an order (unpaid), so no script can make one paid.
+			case "android" when w[1] == "OnBillingFinish": Console.WriteLine("android: OnBillingFinish is the billing's own answer, not a script's"); break;
 			case "android": AndroidDevice.Answer(w[1], w.Length > 2 ? string.Join(" ", w, 2, w.Length - 2) : ""); Frames(1); break;
 			case "screen": Console.Write(ScreenText()); break;
 			case "drawn":

@@ -27,16 +27,20 @@ public static class AndroidDevice {
 	/// <summary>False (the default): every order is answered unpaid, with an all-zero trade id.</summary>
 	public static bool Pays;
 	static long sTradeId;
+	/// <summary>Each action's order code, as SetOrderUnit told it (action, name, description, code, price).</summary>
+	static readonly System.Collections.Generic.Dictionary<int, string> sOrderCodes = new System.Collections.Generic.Dictionary<int, string>();
 
 	internal static void Receive(string className, string method, object[] args) {
 		string call = method + "(" + string.Join(", ", (args ?? new object[0]).Select(Show)) + ")";
 		Console.WriteLine("[Android] " + call);
 		switch (method) {
 			case "GetSimCardSubscriberId": Answer("SetIMSICode", SubscriberId); break;
+			case "SetOrderUnit": sOrderCodes[(int)args[0]] = (string)args[3]; break;
 			case "Order":
 				// The billing SDK shows its own result to the player; unpaid unless a test set Pays.
+				// An order by action number is answered under that action's code.
 				Console.WriteLine("[Android] billing: " + (Pays ? "paid" : "not paid"));
-				Answer("OnBillingFinish", Convert.ToString(args[0]) + "@" + (Pays ? (++sTradeId).ToString("D20") : new string('0', 20))); break;
+				Answer("OnBillingFinish", (args[0] is int action && sOrderCodes.TryGetValue(action, out string code) ? code : Convert.ToString(args[0])) + "@" + (Pays ? (++sTradeId).ToString("D20") : new string('0', 20))); break;
 		}
 	}
 	static string Show(object a) => a is IEnumerable e && !(a is string) ? "[" + string.Join(", ", e.Cast<object>()) + "]" : Convert.ToString(a);

@@ -31,10 +31,14 @@ public class PurchaseTests
 		finally { AndroidDevice.Pays = false; }
 	}
 
-	[Fact]
-	public void UnpaidOrdersGiveNothing()
+	[Theory]
+	[InlineData(HotBloodRacing.EPLATFORM_TYPE.MM)]
+	[InlineData(HotBloodRacing.EPLATFORM_TYPE.Ngsteam)]
+	public void UnpaidOrdersGiveNothing(HotBloodRacing.EPLATFORM_TYPE platform)
 	{
-		ToHub(Played);
+		Scenes.CoreSettings["mPlatformType"] = platform;
+		try { ToHub(Played); }
+		finally { Scenes.CoreSettings.Remove("mPlatformType"); }
 		uint money = Money();
 		Press("UipNewYearGiftBag.mPurchaseBtn", "UipDefaultBackGround.mAddMoneyBtn", "UipRecharge.mRechargeBtn[0]");
 		Assert.Equal(money, Money());
