@@ -9,7 +9,7 @@ using UnityEngine;
 /// The start: plays the engine player's part. Boots the first scene, then runs frames and feeds input as
 /// the commands of a script file (--script FILE) or of standard input say; prints the game's log as it goes.
 ///   frames N | key K down|up | tap K | click X Y | touch X Y down|up (a held finger) | tilt X Y Z | press Page.control
-///   back | android Method [arg] | screen | drawn | quit
+///   back | android Method [arg] | seed N (reseeds Random, which the game seeded from the clock) | screen | drawn | quit
 /// X and Y are in the 800x480 layout, from the top left.
 /// </summary>
 public static class Program
@@ -69,6 +69,7 @@ public static class Program
 			case "tap": Input.SetKey(Key(w[1]), true); Frames(1); Input.SetKey(Key(w[1]), false); Frames(1); break;
 			case "click": Click(float.Parse(w[1]), float.Parse(w[2])); break;
 			case "touch": Hold(float.Parse(w[1]), float.Parse(w[2]), w[3] == "down"); break;
+			case "seed": UnityEngine.Random.seed = int.Parse(w[1]); break;
 			case "tilt": Input.SetAcceleration(new Vector3(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]))); Frames(1); break;
 			case "press": Press(w[1]); break;
 			case "back": AndroidDevice.Answer("OnSystemKeyPress", "BACK"); Frames(1); break;
@@ -171,7 +172,7 @@ public static class Program
 		return list;
 	}
 
-	/// <summary>The visible pages and their visible controls: name, rect and text.</summary>
+	/// <summary>The visible pages and their visible controls: name, rect and text (a number field's value).</summary>
 	public static string ScreenText()
 	{
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -183,7 +184,7 @@ public static class Program
 				if (!c.Value.mIsVisible) continue;
 				Rect r = c.Value.GetGlobalRect();
 				MethodInfo getText = c.Value.GetType().GetMethod("GetText", Type.EmptyTypes);
-				string text = getText != null ? getText.Invoke(c.Value, null) as string : null;
+				string text = c.Value is UiNumber number ? number.GetCurValue().ToString() : getText != null ? getText.Invoke(c.Value, null) as string : null;
 				sb.AppendLine(string.Format("  {0} [{1},{2},{3},{4}]{5}", c.Key, r.x, r.y, r.width, r.height, string.IsNullOrEmpty(text) ? "" : " \"" + text + "\""));
 			}
 		}

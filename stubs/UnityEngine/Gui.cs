@@ -87,9 +87,12 @@ public static class GUI {
 	public static int depth { get; set; }
 	public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 	public static GUISkin skin { get; set; } = new GUISkin { name = "GameSkin" };
-	static readonly Stack<Vector2> sGroups = new Stack<Vector2>();
+	static readonly Stack<(Vector2, Rect)> sGroups = new Stack<(Vector2, Rect)>();
 	internal static Vector2 sOffset;
-	internal static void ResetState() { sGroups.Clear(); sOffset = Vector2.zero; matrix = Matrix4x4.identity; color = backgroundColor = contentColor = Color.white; }
+	/// <summary>A group clips what is drawn in it; on the screen's coordinates.</summary>
+	static Rect sClip = NoClip;
+	static readonly Rect NoClip = new Rect(-1e6f, -1e6f, 2e6f, 2e6f);
+	internal static void ResetState() { sGroups.Clear(); sOffset = Vector2.zero; sClip = NoClip; matrix = Matrix4x4.identity; color = backgroundColor = contentColor = Color.white; }
 
 	internal static Rect ToScreen(Rect r) {
 		Vector3 a = matrix.MultiplyPoint3x4(new Vector3(r.x + sOffset.x, r.y + sOffset.y, 0)), b = matrix.MultiplyPoint3x4(new Vector3(r.xMax + sOffset.x, r.yMax + sOffset.y, 0));
@@ -97,6 +100,7 @@ public static class GUI {
 	}
 	internal static Rect Record(Rect r, string text, Texture texture) {
 		Rect s = ToScreen(r);
+		if (s.width > 0 && s.height > 0 && ((s = Clip(s)).width <= 0 || s.height <= 0)) return s;
 		EngineHost.Drawn.Add(new DrawRecord { rect = s, text = text, texture = texture ? texture.name : null });
 		return s;
 	}
@@ -115,8 +119,16 @@ public static class GUI {
 		return value;
 	}
 
-	public static void BeginGroup(Rect position) { sGroups.Push(sOffset); sOffset += new Vector2(position.x, position.y); }
-	public static void EndGroup() { if (sGroups.Count > 0) sOffset = sGroups.Pop(); }
+	public static void BeginGroup(Rect position) {
+		sGroups.Push((sOffset, sClip));
+		sClip = Clip(ToScreen(position));
+		sOffset += new Vector2(position.x, position.y);
+	}
+	static Rect Clip(Rect s) {
+		float x = Math.Max(s.xMin, sClip.xMin), y = Math.Max(s.yMin, sClip.yMin);
+		return new Rect(x, y, Math.Max(0, Math.Min(s.xMax, sClip.xMax) - x), Math.Max(0, Math.Min(s.yMax, sClip.yMax) - y));
+	}
+	public static void EndGroup() { if (sGroups.Count > 0) (sOffset, sClip) = sGroups.Pop(); }
 	public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) => BeginScrollView(position, scrollPosition, viewRect, false, false);
 	public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) {
 		BeginGroup(new Rect(position.x - scrollPosition.x, position.y - scrollPosition.y, viewRect.width, viewRect.height));

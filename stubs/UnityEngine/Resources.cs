@@ -164,7 +164,7 @@ namespace UnityEngine
 				else if (t == typeof(bool)) set(v.GetBoolean());
 				else if (t.IsEnum) set(v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString(), true) : Enum.ToObject(t, v.GetInt64()));
 				else if (t.IsPrimitive) set(System.Convert.ChangeType(v.GetDouble(), t, CultureInfo.InvariantCulture));
-				else if (typeof(Object).IsAssignableFrom(t))
+				else if (typeof(Object).IsAssignableFrom(t) && v.ValueKind == JsonValueKind.String)
 				{
 					string s = v.GetString();
 					if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) mFix.Add(() => set(Resolve(s, t)));
@@ -190,7 +190,7 @@ namespace UnityEngine
 				}
 				else if (v.ValueKind == JsonValueKind.Array)
 				{
-					// Vector2/3, Color, Rect [x,y,w,h], RectOffset...: the constructor taking that many numbers.
+					// Vector2/3, Color, Rect [x,y,w,h], RectOffset, a blank Texture2D [w,h]...: the constructor taking that many numbers.
 					int len = v.GetArrayLength();
 					foreach (ConstructorInfo c in t.GetConstructors())
 					{

@@ -47,4 +47,15 @@ public class UiTests
 		Press("UipDefaultBackGround.mSettingBtn");
 		Assert.True(Shown("UipSystem"));
 	}
+
+	[Fact]
+	public void HubCoinFieldDrawsOneCellPerDigitOfTheWallet()
+	{
+		ToHub(NotFirst);
+		Program.Frames(60);
+		Rect field = Page<UipDefaultBackGround>().mUserMoney.GetGlobalRect();
+		var cells = EngineHost.Drawn.FindAll(d => d.rect.width == 16 && field.Contains(new Vector2(d.rect.x, d.rect.y)));
+		Assert.Equal(Money().ToString().Length, cells.Count);
+		Assert.Equal(field.x + 16 * (cells.Count - 1), cells[cells.Count - 1].rect.x);
+	}
 }
