@@ -2,6 +2,7 @@
 // and answers through UnitySendMessage; the billing SDK answers unpaid unless told to pay.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine;
@@ -28,7 +29,7 @@ public static class AndroidDevice {
 	public static bool Pays;
 	static long sTradeId;
 	/// <summary>Each action's order code, as SetOrderUnit told it (action, name, description, code, price).</summary>
-	static readonly System.Collections.Generic.Dictionary<int, string> sOrderCodes = new System.Collections.Generic.Dictionary<int, string>();
+	static readonly Dictionary<int, string> sOrderCodes = new Dictionary<int, string>();
 
 	internal static void Receive(string className, string method, object[] args) {
 		string call = method + "(" + string.Join(", ", (args ?? new object[0]).Select(Show)) + ")";
