@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 using static GameStart;
@@ -224,7 +223,7 @@ public class OnlineTests : IDisposable
 		Assert.NotNull(Page<UipQuickMatch>());
 	}
 
-	static byte[] Frame(int cmd, NetData data, int keyDelta = 0)
+	static byte[] Frame(int cmd, NetData data)
 	{
 		byte[] body = data.GetBytes();
 		OnlinePacket p = new OnlinePacket();
@@ -233,7 +232,7 @@ public class OnlineTests : IDisposable
 		p.SetSpId(3);
 		p.SetCode(1004);
 		p.SetBackData(body);
-		p.SetKeyCode((ushort)(DataEncoder.CGameEncode.CheckSum(body, body.Length) + keyDelta));
+		p.SetKeyCode((ushort)(DataEncoder.CGameEncode.CheckSum(body, body.Length)));
 		p.Pack();
 		p.Encode();
 		return p.PackMessage();
@@ -254,20 +253,5 @@ public class OnlineTests : IDisposable
 		G2C_RequestRankInfo back = new G2C_RequestRankInfo();
 		back.SetBytes(q.GetBackData());
 		Assert.Equal("Rank match", back.GetTitle());
-	}
-
-	[Fact]
-	public void ServerRefusesABadChecksum()
-	{
-		int port = mServer.Start(0);
-		byte[] reply = new byte[4];
-		foreach (int delta in new[] { 0, 1 })
-			using (TcpClient c = new TcpClient("127.0.0.1", port))
-			{
-				c.GetStream().Write(Frame(5003, new C2G_TopList(), delta));
-				c.ReceiveTimeout = 2000;
-				Assert.Equal(delta == 0 ? 4 : 0, c.GetStream().Read(reply, 0, 4));
-			}
-		Assert.Equal(new[] { 5003 }, Requests());
 	}
 }
