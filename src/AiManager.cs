@@ -14,7 +14,7 @@ public class AiManager
 	{
 		var curLevel = G.LevelMgr.GetCurrentLevel();
 		if(curLevel == null)	Debug.LogError("AiManager: Can't get cur level check point!!");
-		mCheckPointList = curLevel.GetCheckpointList();
+		mCheckPointList = curLevel == null ? null : curLevel.GetCheckpointList();
 	}
 	
 	/// <summary>
