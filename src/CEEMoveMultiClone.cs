@@ -43,7 +43,7 @@ public class CEEMoveMultiClone : CEEMove
 	/// Order matters: clones born this tick start at age 0 and so survive the death check, then
 	/// TickClone moves every survivor up to the current effect time.
 	/// </summary>
-	public virtual void InternalTick( float deltaTime )
+	public override void InternalUpdate( float deltaTime )
 	{
 		CheckCloneBorn( deltaTime );
 		CheckCloneDead( deltaTime );
