@@ -169,7 +169,7 @@ public class CEEZoneEffect : CoEffectElement
 		mZoneEffect.transform.position = mZonePickPos;
 			
 		Quaternion from = mZoneEffect.transform.rotation;
-		Quaternion to = mZoneEffect.transform.rotation;
+		Quaternion to = Quaternion.LookRotation(mZonePickRotForward,mZonePickRotUp);
 		float degree = Mathf.Abs(Quaternion.Angle(from,to));
 		float speed = 360;
 		// On the first call the factor is 1, so the rotation snaps into place. Later it is
