@@ -22,7 +22,7 @@ public class CarMathEx
         {
             if (from > 180)
             {
-                from = -from;
+                from -= 360;
             }
             
             return from + (to - from) * t;
