@@ -22,10 +22,10 @@ public class CarPhyController
 		return mIsLeftKeyDown ? - 1 : mIsRightKeyDown ? 1 : 0;
 	}
     
-    public virtual int GetForward()
+    public virtual float GetForward()
 	{
 		// Down is tested before up, so holding both takes the down branch.
-		return mIsDownKeyDown ? (int)(- 0.5f) : mIsUpKeyDown ? 1 : 0;
+		return mIsDownKeyDown ? - 0.5f : mIsUpKeyDown ? 1 : 0;
 	}
 
     public virtual void Main()
