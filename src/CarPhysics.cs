@@ -206,8 +206,8 @@ public class CarPhysics
 			
 			Vector3 forward = new Vector3();
 			// With the car level, ground at y 5 gives y 5.3 (CAR_LAND_INTERVAL is 0.3). A pitched
-			// car rotates this vector, which scales its y down.
-			forward = mTransAttach.TransformDirection(0, CAR_LAND_INTERVAL + raycastPick.point.y, 0);
+			// car keeps this height, since the vector is not rotated.
+			forward = new Vector3(0, CAR_LAND_INTERVAL + raycastPick.point.y, 0);
 			
 			float finalHeight = forward.y;
 			Vector3 position = mTransAttach.position;
