@@ -634,11 +634,14 @@ public class CareerManager
 				continue;
 			}			
 			ccd.mRewardCount = csv.ReadInt();
-			// A race with zero rewards is not added, so the array can hold fewer than childCount
-			// entries.
+			// A race with zero rewards is added with an empty reward array, so array position
+			// still matches the child id.
 			if(ccd.mRewardCount == 0)
 			{
 				UnityEngine.Debug.LogError("Missing Career Reward");
+				csv.NextLine();
+				ccd.mReward = new int[0];
+				list.Add(ccd);
 				continue;
 			}			
 			csv.NextLine();
