@@ -32,7 +32,7 @@ public class AiManager
 		{
 			for(int i = 0; i < nextCount;  ++i)
 			{
-				curPoint = GetCpData(curPoint.mNextPoint[0]);
+				curPoint = GetCpData(curPoint.GetNextPointId(0));
 				if(curPoint == null)
 				{
 					break;

@@ -236,9 +236,9 @@ public class CheckPointReader
 	}
 
 	/// <summary>
-	/// Expects "{x,y,z}"; any other component count gives Vector3.zero. Convert.ToSingle follows
-	/// the current culture, so the decimal separator must match the writer's. A parse failure keeps
-	/// the components set before it.
+	/// Expects "{x,y,z}"; any other component count gives Vector3.zero. Numbers are read with the
+	/// invariant culture, as the writer writes them. A parse failure keeps the components set
+	/// before it.
 	/// </summary>
 	protected virtual Vector3 ReadVector()
 	{
@@ -256,9 +256,9 @@ public class CheckPointReader
 		
 		try
 		{
-			val.x = Convert.ToSingle(strArr[0]);
-			val.y = Convert.ToSingle(strArr[1]);
-			val.z = Convert.ToSingle(strArr[2]);
+			val.x = Convert.ToSingle(strArr[0], System.Globalization.CultureInfo.InvariantCulture);
+			val.y = Convert.ToSingle(strArr[1], System.Globalization.CultureInfo.InvariantCulture);
+			val.z = Convert.ToSingle(strArr[2], System.Globalization.CultureInfo.InvariantCulture);
 		}
 		catch(Exception e)
 		{
@@ -285,10 +285,10 @@ public class CheckPointReader
 		
 		try
 		{
-			val.x = Convert.ToSingle(strArr[0]);
-			val.y = Convert.ToSingle(strArr[1]);
-			val.z = Convert.ToSingle(strArr[2]);
-			val.w = Convert.ToSingle(strArr[3]);
+			val.x = Convert.ToSingle(strArr[0], System.Globalization.CultureInfo.InvariantCulture);
+			val.y = Convert.ToSingle(strArr[1], System.Globalization.CultureInfo.InvariantCulture);
+			val.z = Convert.ToSingle(strArr[2], System.Globalization.CultureInfo.InvariantCulture);
+			val.w = Convert.ToSingle(strArr[3], System.Globalization.CultureInfo.InvariantCulture);
 		}
 		catch(Exception e)
 		{
@@ -306,10 +306,10 @@ public class CheckPointReader
 		mItemString = mItemString.TrimEnd(new char[ 1]{'}'});
 		var intList = default ( int[]);
 		var val2 = new char[]{','};
-		var strArr = mItemString.Split(val2);
+		var strArr = mItemString.Length > 0 ? mItemString.Split(val2) : new string[0];
 		if(strArr.Length <= 0)
 		{
-			return intList;
+			return new int[0];
 		}
 		
 		// A failed entry stops parsing, so it and every later entry stay 0.
