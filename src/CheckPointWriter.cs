@@ -125,7 +125,7 @@ public class CheckPointWriter
 		
 		try
 		{
-			strVal = Convert.ToString(val);
+			strVal = Convert.ToString(val, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		catch(Exception e)
 		{
