@@ -1031,8 +1031,8 @@ public class CEASceneObject : CEARunTimeObject
         if( child.transform.parent != anchor )
             return;
 
-        child.transform.localPosition = actor.transform.position;
-        child.transform.localRotation = actor.transform.rotation;
+        child.transform.position = actor.transform.position;
+        child.transform.rotation = actor.transform.rotation;
         child.transform.parent = null;
     }
 }
@@ -1152,8 +1152,8 @@ public class CEAPlayer : CEARunTimeObject
         if (child.transform.parent != anchor)
             return;
 
-        child.transform.localPosition = actor.transform.position;
-        child.transform.localRotation = actor.transform.rotation;
+        child.transform.position = actor.transform.position;
+        child.transform.rotation = actor.transform.rotation;
         child.transform.parent = null;
     }
 
@@ -1187,6 +1187,9 @@ public class CEAPlayer : CEARunTimeObject
 	
 	override public void PhsControlFreeze() 
 	{
+		GetPlayer();
+		if (mPlayer == null || mPlayer.GetPlayerCraft() == null)
+			return;
 		mPlayer.GetPlayerCraft().FreezeCar();
 	}
 
