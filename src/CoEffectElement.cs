@@ -87,7 +87,7 @@ public class CoEffectElement
     /// </summary>
     public virtual bool CheckActivitable()
     {
-        return ( mValidWhenInvincible ? IsActorInvincible( mOwner.GetID() ) :
+        return ( mValidWhenInvincible ? !IsActorInvincible( mOwner.GetID() ) :
                  ( (mIsKeyEffect && IsEffectActorInvincible( mOwner.GetID() ))
                  || ( mIsKeyEffectOfTarget && IsTargetEffectActorInvincible( mOwner.GetID() ) ) )
                  ? false : true );
