@@ -213,7 +213,7 @@ public class CraftBase : CraftObject
             if (mBackLight != null)
             {
                 for (int i = 0; i < mBackLight.Length; i++)
-                    mBackLight[i].SetActiveRecursively(!collision);
+                    if (mBackLight[i]) mBackLight[i].SetActiveRecursively(!collision);
             }
             if (!collision)
             {
@@ -330,7 +330,7 @@ public class CraftBase : CraftObject
             if (!mr) Debug.Log("Missing Car Body");
 
             mCarBodyRenderer = mr;
-            mCarBodyRenderer.material.hideFlags = HideFlags.DontSave;
+            if (mCarBodyRenderer) mCarBodyRenderer.material.hideFlags = HideFlags.DontSave;
         }
     }
 
@@ -585,7 +585,7 @@ public class CraftBase : CraftObject
                 if (mBackLight != null)
                 {
                     for (int i = 0; i < mBackLight.Length; i++)
-                        mBackLight[i].SetActiveRecursively(false);
+                        if (mBackLight[i]) mBackLight[i].SetActiveRecursively(false);
                 }
             }
         }
@@ -593,9 +593,9 @@ public class CraftBase : CraftObject
 
     private void ResetCarBodyColor()
     {
-        mCarBodyRenderer.material.SetColor("_Emission", SHADOW_SET_COLOR_START);
-        for (int i = 0; i < mBackLight.Length; i++)
-            if (mBackLight[i].GetComponent<Renderer>()) mBackLight[i].GetComponent<Renderer>().material.SetColor("_Color", Color.clear);
+        if (mCarBodyRenderer) mCarBodyRenderer.material.SetColor("_Emission", SHADOW_SET_COLOR_START);
+        for (int i = 0; mBackLight != null && i < mBackLight.Length; i++)
+            if (mBackLight[i] && mBackLight[i].GetComponent<Renderer>()) mBackLight[i].GetComponent<Renderer>().material.SetColor("_Color", Color.clear);
     }
     /// <summary>
     /// Colours change only in the first second and after 9 s; between those, the current colours
@@ -608,15 +608,15 @@ public class CraftBase : CraftObject
         Color tarColor = new Color();
         if (mNoCollisionTimePass < UN_COLLISION_TIME_HALF)
         {
-            tarColor = mCarBodyRenderer.material.GetColor("_Emission");
+            if (mCarBodyRenderer) tarColor = mCarBodyRenderer.material.GetColor("_Emission");
             // At 0.5 s, t is 0.5, so the emission moves halfway from its current value toward
             // SHADOW_SET_COLOR_END.
             tarColor = Color.Lerp(tarColor, SHADOW_SET_COLOR_END, mNoCollisionTimePass / UN_COLLISION_TIME_HALF);
-            mCarBodyRenderer.material.SetColor("_Emission", tarColor);
+            if (mCarBodyRenderer) mCarBodyRenderer.material.SetColor("_Emission", tarColor);
 
-            for (int i = 0; i < mBackLight.Length; i++)
+            for (int i = 0; mBackLight != null && i < mBackLight.Length; i++)
             {
-                if (mBackLight[i].GetComponent<Renderer>())
+                if (mBackLight[i] && mBackLight[i].GetComponent<Renderer>())
                 {
                     backLightTarColor = mBackLight[i].GetComponent<Renderer>().material.GetColor("_Color");
                     backLightTarColor = Color.Lerp(backLightTarColor, REDSTAR_COLOR, mNoCollisionTimePass / UN_COLLISION_TIME_HALF);
@@ -626,15 +626,15 @@ public class CraftBase : CraftObject
         }
         else if (mNoCollisionTimePass > UN_COLLISION_TIME- UN_COLLISION_TIME_HALF)
         {
-            tarColor = mCarBodyRenderer.material.GetColor("_Emission");
+            if (mCarBodyRenderer) tarColor = mCarBodyRenderer.material.GetColor("_Emission");
             // t = 1 - (10 - pass) / 1, so 9.5 s gives 0.5 and 10 s gives 1, landing on
             // SHADOW_SET_COLOR_START.
             tarColor = Color.Lerp(tarColor, SHADOW_SET_COLOR_START, 1-(UN_COLLISION_TIME - mNoCollisionTimePass) / UN_COLLISION_TIME_HALF);
-            mCarBodyRenderer.material.SetColor("_Emission", tarColor);
+            if (mCarBodyRenderer) mCarBodyRenderer.material.SetColor("_Emission", tarColor);
 
-            for (int i = 0; i < mBackLight.Length; i++)
+            for (int i = 0; mBackLight != null && i < mBackLight.Length; i++)
             {
-                if (mBackLight[i].GetComponent<Renderer>())
+                if (mBackLight[i] && mBackLight[i].GetComponent<Renderer>())
                 {
                     backLightTarColor = mBackLight[i].GetComponent<Renderer>().material.GetColor("_Color");
                     backLightTarColor = Color.Lerp(backLightTarColor, Color.clear, 1 - (UN_COLLISION_TIME - mNoCollisionTimePass) / UN_COLLISION_TIME_HALF);
