@@ -55,6 +55,10 @@ public class CraftBehaviour : MonoBehaviour
 			UnityEngine.GameObject gameObject = boxCollider.gameObject;
 			UnityEngine.Transform transform = gameObject.transform;
 			UnityEngine.Transform parent = transform.parent;
+			if (parent == null)
+			{
+				return;
+			}
 			UnityEngine.GameObject otherGameObject = parent.gameObject;
 			// The other vehicle's CraftBehaviour sits on the box collider's parent object.
 			CraftBehaviour component = otherGameObject.GetComponent<CraftBehaviour>();
