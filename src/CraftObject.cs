@@ -360,7 +360,7 @@ public class CraftObject : ObjectBase
     {
         for (int i = 0; i < list.Count; i = checked(i + 1))
         {
-            list[i].SetShow(show);
+            if (list[i] != null) list[i].SetShow(show);
         }
     }
 
