@@ -126,7 +126,7 @@ public class CharacterDataManager
 {
 	readonly string CONFIG_PATH = "config/character.csv";
 
-	CharacterData[] mCharacterData;
+	CharacterData[] mCharacterData = new CharacterData[0];
 
 	public CharacterDataManager()
 	{

@@ -44,7 +44,7 @@ public class EffectDataComparer : IComparer<EffectData>
 [Serializable]
 public class EffectDataManager
 {
-    private EffectData[] mEffectData;
+    private EffectData[] mEffectData = new EffectData[0];
 
     public EffectDataManager()
     {
