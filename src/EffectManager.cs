@@ -98,6 +98,7 @@ public class EffectManager
 		effect.Terminate();
 		Object.Destroy(effect.mNativeObj);
 		mEffectList.Remove(effectID);
+		mLifeTimeEffectList.Remove(effect);
 	}
 	
 	/// <summary>
@@ -165,10 +166,10 @@ public class EffectManager
 		for( int i = delID.Count - 1 ; i >= 0 ; --i )
 		{
 			Effect effect = mLifeTimeEffectList[delID[i]];
-			// This destroys the object and drops it from mEffectList; RemoveAt then drops it from
-			// the lifetime list.
-			DeleteEffect( effect );
+			// RemoveAt drops it from the lifetime list; DeleteEffect then destroys the object and
+			// drops it from mEffectList.
 			mLifeTimeEffectList.RemoveAt( delID[i] );
+			DeleteEffect( effect );
 		}
 
         this.UpdateCoEffects(deltaTime);
