@@ -374,7 +374,7 @@ public class GCNormalSpeed : GameCtrl, // Inherit from GameCtrl
                     {
                         // Career stars by rank are 1st → 3, 2nd → 2, 3rd → 1, and any rank above 3
                         // → 0.
-                        int num3 = (hostPlayerRank <= 3) ? (3 - hostPlayerRank + 1) : 0;
+                        int num3 = (hostPlayerRank >= 1 && hostPlayerRank <= 3) ? (3 - hostPlayerRank + 1) : 0;
                         CareerManager.Instance().SaveCareer(mGCData.mCCD, hostPlayer.GetRaceInfo().GetTotalFinishTime(), num3);
                         if (flag)
                         {
@@ -397,7 +397,7 @@ public class GCNormalSpeed : GameCtrl, // Inherit from GameCtrl
             }
             else
             {
-                QuickMatchManager.Instance().SaveCareer(mGCData.mCCD, hostPlayer.GetRaceInfo().GetTotalFinishTime(), (hostPlayerRank <= 3) ? (3 - hostPlayerRank + 1) : 0);
+                QuickMatchManager.Instance().SaveCareer(mGCData.mCCD, hostPlayer.GetRaceInfo().GetTotalFinishTime(), (hostPlayerRank >= 1 && hostPlayerRank <= 3) ? (3 - hostPlayerRank + 1) : 0);
                 if (mGameResult != null)
                 {
                     mGameResult.ShowQuickResult(flag, false,
