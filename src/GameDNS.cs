@@ -139,7 +139,15 @@ public class CGameDNS
 	
 	private DNSGroup GetDNSGroup( string key )
 	{
-		return mIPDict.ContainsKey(key) ? mIPDict[key] : null;
+		DNSLock.Lock();
+		try
+		{
+			return mIPDict.ContainsKey(key) ? mIPDict[key] : null;
+		}
+		finally
+		{
+			DNSLock.Unlock();
+		}
 	}
 	
 	// Thread
