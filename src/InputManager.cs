@@ -825,16 +825,16 @@ public class InputManager
 		{
 			return false;
 		}
-		// Looks up by the KeyCode's numeric value. A value outside the array gives false.
-		var index = (int)keyCode;
+		// Looks up by the KeyCode's position in mKeyCode. A key not in the array gives false.
+		var index = Array.IndexOf(mKeyCode, keyCode);
 		if (index < 0 || index >= mInputDPadState.Length)
 		{
 			return false;
 		}
-		var ret = mInputDPadState[(int)keyCode] == InputManager.EState.Pressed;
+		var ret = mInputDPadState[index] == InputManager.EState.Pressed;
 		if (ret)
 		{
-			ret = mInputDPadLastState[(int)keyCode] == InputManager.EState.None;
+			ret = mInputDPadLastState[index] == InputManager.EState.None;
 		}
 		return ret;
 	}
