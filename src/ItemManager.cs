@@ -45,9 +45,9 @@ public class ItemDataComparer : IComparer
 {
     public virtual int Compare(object a, object b)
     {
-        // Never returns 0; equal ids give -1. The ascending order is what the binary search in
+        // Equal ids compare as 0. The ascending order is what the binary search in
         // GetData relies on.
-        return (a as ItemData).mItemId <= (b as ItemData).mItemId ? -1 : 1;
+        return (a as ItemData).mItemId.CompareTo((b as ItemData).mItemId);
     }
 }
 

@@ -830,11 +830,8 @@ public class LoadingBgManager
     {
         public virtual int Compare(object a, object b)
         { 
-            // Never returns 0; equal ids compare as -1.
-            if((a as LoadingBgData).mBgId <= (b as LoadingBgData).mBgId)
-                return -1;
-            else
-                return 1;
+            // Equal ids compare as 0.
+            return (a as LoadingBgData).mBgId.CompareTo((b as LoadingBgData).mBgId);
         }
     }
 
