@@ -57,8 +57,8 @@ public class MCKMovePos : McKey
         if (!cam)
             return;
 
-        // mEscapedTime does not yet include this tick's delta, so the fraction stays below 1 while
-        // the key runs.
-        cam.transform.position = Vector3.Lerp(mStartPoint, mTargetPos, mEscapedTime / mDuration);
+        // mEscapedTime does not yet include this tick's delta, so it is added here; Lerp clamps the
+        // fraction to 1 on the last tick.
+        cam.transform.position = Vector3.Lerp(mStartPoint, mTargetPos, (mEscapedTime + deltaTime) / mDuration);
     }
 }

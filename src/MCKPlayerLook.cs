@@ -75,6 +75,6 @@ public class MCKPlayerLook : McKey
         G.CameraMgr.EndPlayerCamera();
         G.CameraMgr.BeginMovieCamera();
 
-        cam.transform.position = MathExf.EaseOutQuad(mStartPoint, mTargetPos, mEscapedTime / mDuration);
+        cam.transform.position = MathExf.EaseOutQuad(mStartPoint, mTargetPos, Mathf.Clamp01((mEscapedTime + deltaTime) / mDuration));
     }
 }
