@@ -36,7 +36,7 @@ public class McDirector
         mDuration = ptable.GetFloat("Duration");
 
         PDArray keyArray = ptable.GetArray("Keys");
-        for (int i = 0; i < keyArray.GetCount(); ++i)
+        for (int i = 0; keyArray != null && i < keyArray.GetCount(); ++i)
         {
             PDTable mcKeyTable = keyArray.GetTable(i);
             if (mcKeyTable != null)
