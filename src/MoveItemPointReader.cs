@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.IO;
+using System.Globalization;
 
 [System.Serializable]
 public class MoveItemPointReader 
@@ -126,8 +127,8 @@ public class MoveItemPointReader
         float f = 0;
         try
         {
-            // Convert.ToSingle uses the current culture's number format.
-            f = Convert.ToSingle(mItemString);
+            // Convert.ToSingle uses the invariant culture's number format.
+            f = Convert.ToSingle(mItemString, CultureInfo.InvariantCulture);
         }
         catch (Exception e)
         {
@@ -178,9 +179,9 @@ public class MoveItemPointReader
 			
 		try 
 		{
-			v.x = Convert.ToSingle( strArray[0] );
-			v.y = Convert.ToSingle( strArray[1] );
-			v.z = Convert.ToSingle( strArray[2] );
+			v.x = Convert.ToSingle( strArray[0], CultureInfo.InvariantCulture );
+			v.y = Convert.ToSingle( strArray[1], CultureInfo.InvariantCulture );
+			v.z = Convert.ToSingle( strArray[2], CultureInfo.InvariantCulture );
 		} 
 		catch ( Exception e )
 		{ 
