@@ -80,6 +80,10 @@ public class MsgList : UiControl
         msgItem.SetText(rank, title, score);
         ((UiControl)(object)msgItem).Startup(((UiControl)this).GetParentPage());
         msgItem.SetId(id);
+        if (read)
+        {
+            msgItem.Read();
+        }
         ((UiControl)this).AddChild((UiControl)(object)msgItem);
         msgList.Add(msgItem);
         msgItems = msgList.ToArray();
