@@ -294,8 +294,8 @@ public partial class ObjectBase
         if (child.transform.parent != anchor)
             return;
 
-        child.transform.localPosition = nativeObj.position;
-        child.transform.localRotation = nativeObj.rotation;
+        child.transform.position = nativeObj.position;
+        child.transform.rotation = nativeObj.rotation;
         child.transform.parent = null;
     }
 
@@ -309,7 +309,7 @@ public partial class ObjectBase
 	public virtual void Main() {}
 	
 	/// <summary>
-	/// Merges the enabled SkinnedMeshRenderers under playermode/Avatar into the renderer at index 0
+	/// Merges the enabled SkinnedMeshRenderers under playermode/Avatar into the first enabled renderer
 	/// and destroys the others. Disabled renderers are destroyed and contribute nothing.
 	/// </summary>
 	public virtual void CombineSkin()
@@ -345,9 +345,9 @@ public partial class ObjectBase
 			foreach(Transform t in meshs[i].bones)
 				bones.Add(t);
 			
-			// The renderer at index 0 is kept to receive the merged mesh. Later renderers are
+			// The first enabled renderer is kept to receive the merged mesh. Later renderers are
 			// destroyed after their data has been copied.
-			if(i>0)
+			if(mtl)
 				GameObject.Destroy(meshs[i].gameObject);
 			else
 				mtl = meshs[i];
