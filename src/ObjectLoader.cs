@@ -327,7 +327,7 @@ public sealed class ObjectLoader
 						for (int j = 0; j < list.Count; ++j)
 						{
 							// Dictionary.Add throws if two loaders list the same path.
-							mPreLoadTexMap.Add(list[j].mPath, list[j].mTexture);
+							mPreLoadTexMap.Add(list[j].mPath.ToLower(), list[j].mTexture);
 						}
 					}
 				}
