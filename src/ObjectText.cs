@@ -68,6 +68,7 @@ public class ObjectText
 		}
 		
 		//将边框对象设置为文本对象的子节点
+		if (mTextBorderGameObject != null)
 		for(int i = 0; i < BORDER_SIZE; i++)
 			mTextBorderGameObject[i].transform.parent = mTextGameObject.transform;
     }
@@ -89,6 +90,7 @@ public class ObjectText
         mTextComponent.text = str;
 
 		//更新边框文本
+		if (mTextBorderComponent != null)
 		for(int i = 0; i < BORDER_SIZE; i++)
 			mTextBorderComponent[i].text = str;
     }
@@ -148,6 +150,8 @@ public class ObjectText
 		//设置文本对象偏移量
 		Vector2 pixelOffset = mOffset + new Vector2(pos.x, pos.y);
         mTextComponent.pixelOffset = pixelOffset;
+		if (mTextBorderComponent == null)
+			return;
 		
 		//设置边框文本偏移量
 		Vector2 borderOffset = new Vector2();
