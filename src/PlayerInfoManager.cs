@@ -62,6 +62,10 @@ public class PlayerInfoManager
 			return;
 		
 		mChestCount += add;
+		if(0 > mChestCount)
+			mChestCount = 0;
+		if(MAX_PROP < mChestCount)
+			mChestCount = MAX_PROP;
 		PlayerSettingsManager.Instance().SetInt(CHEST_COUNT, mChestCount);
 		PlayerSettingsManager.Instance().Save();
 		
