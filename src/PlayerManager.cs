@@ -265,7 +265,7 @@ public class PlayerManager
 	public virtual void DeletePlayer( int id )
 	{
 		// Players are only disabled here, so they stay in every list and lookup.
-		if ( mHostPlayer.GetPlayerId() == id )
+		if ( mHostPlayer != null && mHostPlayer.GetPlayerId() == id )
 		{
 			mHostPlayer.SetEnable(false);
 		}
