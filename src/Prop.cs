@@ -186,11 +186,11 @@ public class Prop
 		// ÊØîÂ¶ÇÊúâËΩ¨ÊçÔºåÈúÄË¶ÅÈîÄÊØÅÔºåÊúâÂèòÂåñÔºåÈáçÁîü
 		if(mTargetID != targetID)
 		{
-			if(targetID == 0)
+			if(mTargetID != 0)
 			{
 				DestroyAimedEffect();
 			}
-			if(mTargetID == 0)
+			if(targetID != 0)
 			{
 				CreateAimedEffect(targetType, targetID);
 			}
