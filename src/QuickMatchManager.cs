@@ -385,7 +385,8 @@ public class QuickMatchManager
     /// <summary>
     /// Reads childCount stages in file order. Each stage takes these lines in turn: match type; map
     /// id, name and description; lap count and time; the AI block; the reward count; then the
-    /// reward ids. A stage with no AI data or zero rewards is logged and left out of mChildData.
+    /// reward ids. A stage with no AI data is logged and left out of mChildData; one with zero
+    /// rewards is logged and kept with an empty reward array.
     /// </summary>
     private bool LoadCareerChildData(int careerId, CareerData cd, Csv csv, int childCount)
     {
@@ -418,6 +419,9 @@ public class QuickMatchManager
             if (ccd.mRewardCount == 0)
             {
                 UnityEngine.Debug.LogError("Missing Career Reward");
+                csv.NextLine();
+                ccd.mReward = new int[0];
+                childlist.Add(ccd);
                 continue;
             }
             csv.NextLine();
