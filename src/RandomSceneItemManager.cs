@@ -235,7 +235,12 @@ public class RandomSceneItemManager
 			}
 			list2.AddRange(array2);
 		}
-		mItemList.Add(ERANDOM_ITEM_TYPE.Hinder, list2.ToArray());
+		GameObject[] existing;
+		if (mItemList.TryGetValue(ERANDOM_ITEM_TYPE.Hinder, out existing))
+		{
+			list2.InsertRange(0, existing);
+		}
+		mItemList[ERANDOM_ITEM_TYPE.Hinder] = list2.ToArray();
 	}
 
 	public virtual void OnGameDestroy()
