@@ -600,7 +600,7 @@ public class RawNetData{
 	public static double Raw_SetBytes_UInt64(byte[] data, int start, RtVal size)
 	{
 		size.mSize = 8;
-		return ((long)System.BitConverter.ToUInt64(data, start));
+		return (System.BitConverter.ToUInt64(data, start));
 	}
 	public static double Raw_SetBytes_UInt64(byte[] data, SetBytesParam param)
 	{
