@@ -33,14 +33,14 @@ public class SceneCameraTester : MonoBehaviour
 	{
 		if( mShowUI == true )
 		{
-			mMinDistance = (float)System.Convert.ToDouble( GUILayout.TextField( mMinDistance.ToString(), 30 ) );
-			mMaxDistance = (float)System.Convert.ToDouble( GUILayout.TextField( mMaxDistance.ToString(), 30 ) );
-			mMinHeight = (float)System.Convert.ToDouble( GUILayout.TextField( mMinHeight.ToString(), 30 ) );
-			mMaxHeight = (float)System.Convert.ToDouble( GUILayout.TextField( mMaxHeight.ToString(), 30 ) );
+			mMinDistance = ParseField( GUILayout.TextField( mMinDistance.ToString(), 30 ), mMinDistance );
+			mMaxDistance = ParseField( GUILayout.TextField( mMaxDistance.ToString(), 30 ), mMaxDistance );
+			mMinHeight = ParseField( GUILayout.TextField( mMinHeight.ToString(), 30 ), mMinHeight );
+			mMaxHeight = ParseField( GUILayout.TextField( mMaxHeight.ToString(), 30 ), mMaxHeight );
 			
-			mScaleX = (float)System.Convert.ToDouble( GUILayout.TextField( mScaleX.ToString(), 30 ) );
-			mScaleY = (float)System.Convert.ToDouble( GUILayout.TextField( mScaleY.ToString(), 30 ) );
-			mScaleZ = (float)System.Convert.ToDouble( GUILayout.TextField( mScaleZ.ToString(), 30 ) );
+			mScaleX = ParseField( GUILayout.TextField( mScaleX.ToString(), 30 ), mScaleX );
+			mScaleY = ParseField( GUILayout.TextField( mScaleY.ToString(), 30 ), mScaleY );
+			mScaleZ = ParseField( GUILayout.TextField( mScaleZ.ToString(), 30 ), mScaleZ );
 			
 			if( GUILayout.Button( "Close" ) == true )
 			{
@@ -65,6 +65,16 @@ public class SceneCameraTester : MonoBehaviour
 				mShowUI = true;
 			}
 		}
+	}
+
+	private static float ParseField( string text, float current )
+	{
+		double value;
+		if( double.TryParse( text, out value ) == true )
+		{
+			return (float)value;
+		}
+		return current;
 	}
 
 	public virtual void Main(){}
