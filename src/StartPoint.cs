@@ -38,7 +38,7 @@ public class StartPoint
 	{
 		Vector3 vec = GetTangentProject(GetDirection(), GetTerrainNormal());
 		Vector3.Cross(GetTerrainNormal(), vec);
-		Quaternion result = default(Quaternion);
+		Quaternion result = Quaternion.LookRotation(vec, GetTerrainNormal());
 		return result;
 	}
 
