@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -189,9 +190,9 @@ public class StartPointReader
 		{
 			try
 			{
-				zero.x = Convert.ToSingle(array[0]);
-				zero.y = Convert.ToSingle(array[1]);
-				zero.z = Convert.ToSingle(array[2]);
+				zero.x = Convert.ToSingle(array[0], CultureInfo.InvariantCulture);
+				zero.y = Convert.ToSingle(array[1], CultureInfo.InvariantCulture);
+				zero.z = Convert.ToSingle(array[2], CultureInfo.InvariantCulture);
 			}
 			catch (Exception ex)
 			{
@@ -220,10 +221,10 @@ public class StartPointReader
 		{
 			try
 			{
-				identity.x = Convert.ToSingle(array[0]);
-				identity.y = Convert.ToSingle(array[1]);
-				identity.z = Convert.ToSingle(array[2]);
-				identity.w = Convert.ToSingle(array[3]);
+				identity.x = Convert.ToSingle(array[0], CultureInfo.InvariantCulture);
+				identity.y = Convert.ToSingle(array[1], CultureInfo.InvariantCulture);
+				identity.z = Convert.ToSingle(array[2], CultureInfo.InvariantCulture);
+				identity.w = Convert.ToSingle(array[3], CultureInfo.InvariantCulture);
 			}
 			catch (Exception ex)
 			{
