@@ -116,8 +116,7 @@ using UnityEngine;
     }
 
     /// <summary>
-    /// Leaves mShowLoading set, so Update keeps counting and calls this again when the limit is
-    /// reached.
+    /// Clears mShowLoading, so Update stops counting until the next CreateLoadingDialog.
     /// </summary>
     public virtual void CancelLoadingDialog() {
         UipSystemBlock uip = (G.UiMgr.GetUiPage(typeof(UipSystemBlock)) as UipSystemBlock);
@@ -125,6 +124,7 @@ using UnityEngine;
             uip.BeginHide();
         }
         mLoadingTimePass = 0;
+        mShowLoading = false;
     }
 
     /// <summary>
