@@ -1104,7 +1104,16 @@ public class TcpClientBase
                     if( socket.Connected )
                     {
                         EndPoint endPoint = new IPEndPoint(IPAddress.Any, 0);
-                        int rcvSize = socket.EndReceiveFrom(ar, ref endPoint);
+                        int rcvSize = 0;
+                        try
+                        {
+                            rcvSize = socket.EndReceiveFrom(ar, ref endPoint);
+                        }
+                        catch( SocketException eRecv )
+                        {
+                            // A failed read is treated like a closed connection below.
+                            DebugLog.Warning(eRecv);
+                        }
                         // A completed read of zero bytes means the peer closed the connection.
                         if( rcvSize == 0 )
                         {
