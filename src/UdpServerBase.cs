@@ -544,12 +544,12 @@ public class UdpServerBase
 					// ProcessNotify_ReceiveData takes only the process buffer lock.
 					BeginWriteProcessBuffer();
 					BeginWriteRcvBuffer();
-					// On overflow the datagram is truncated to the space left: with a 4096-byte
-					// buffer holding 4000, a 200-byte datagram copies 96.
+					// On overflow the whole datagram is dropped: with a 4096-byte buffer holding
+					// 4000, a 200-byte datagram copies nothing.
 					if (mCurProcessFillSize + receiveBytes > this.GetProcessBufferSize())
 					{
                         DebugLog.Error("[UdpServerBase] ProcessBuffSize overflow!!!!!!");
-						receiveBytes = (int)this.GetProcessBufferSize() - mCurProcessFillSize;
+						receiveBytes = 0;
 					}
 					Buffer.BlockCopy(mReceiveBuff, 0, mProcessBuff, mCurProcessFillSize, receiveBytes);
 					mCurProcessFillSize += receiveBytes;
