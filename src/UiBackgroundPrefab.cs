@@ -46,7 +46,7 @@ public class UiBackgroundPrefab : MonoBehaviour {
 		if (!_Texture)
 			return;
 		bool hasAlpha = GuiCtrl.HasAlpha(_Texture);
-		bool bGUIGroup = rect.x == 0 && rect.y == 0;
+		bool bGUIGroup = rect.x != 0 || rect.y != 0;
 		// 绘制背景的时候先设置好偏移位置
 		if( bGUIGroup )
 			GUI.BeginGroup( rect );
