@@ -32,7 +32,7 @@ public class UiCheckBox : UiControl
     }
 
     public UiCheckBox(UiCheckBox other)
-        : base()
+        : base(other)
     {
         _isCheck = other._isCheck;
         _text = other._text;
@@ -42,6 +42,10 @@ public class UiCheckBox : UiControl
         _fontStyle = other._fontStyle;
         _normalTexture = other._normalTexture;
         _checkTexture = other._checkTexture;
+        _pressTexture = other._pressTexture;
+        _useShowRect = other._useShowRect;
+        _showRect = other._showRect;
+        _autoFitSize = other._autoFitSize;
         mNineSlicing = new NineSlicing(other.mNineSlicing);
         _guiStyle = new GUIStyle(other._guiStyle);
 
