@@ -202,8 +202,8 @@ public class UiDialog : UiPage
 	
 	void DrawDark(){
 		{
-			// The dark overlay is drawn only on Repaint. Afterwards only GUI.color's alpha is put
-			// back.
+			// The dark overlay is drawn only on Repaint. Afterwards only GUI.color's alpha and the
+			// GUI matrix are put back.
 			if( Event.current.type == EventType.Repaint ){
 				if(_IsModal){
 					if(_ModalProperty._BackDark._DarkWhenModal){
@@ -212,7 +212,10 @@ public class UiDialog : UiPage
 						Color color = GUI.color;
 						color.a = bkColorAlpha;
 						GUI.color = color;
+						Matrix4x4 backupMatrix = GUI.matrix;
+						GUI.matrix = Matrix4x4.identity;
 						GUI.DrawTexture( new Rect(0,0,Screen.width,Screen.height),G.UiMgr.GetBlackTexture() );
+						GUI.matrix = backupMatrix;
 						
 						float extraAlpha = backupAlpha;
 						Color extraColor = GUI.color;
