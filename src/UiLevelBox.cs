@@ -92,6 +92,9 @@ public class UiLevelBox : UiControl
 
 	public override void Init ()
 	{
+		mColorPass = mColor2;
+		mTargetColor = mColor2;
+
 		if ( _AutoSize && _texture )
 		{
 			SetWidth(_texture.width);
