@@ -146,7 +146,7 @@ public class UiLocalRankList : UiControl
         {
             mRankItem[i].SetY(y);
             y += (mRankItem[i].GetHeight() + mContainSpace);
-            mContainRect.height += mRankItem[i].GetHeight();
+            mContainRect.height += mRankItem[i].GetHeight() + (i > 0 ? mContainSpace : 0);
             if (mRankItem[i].GetWidth() > maxWidth)
             {
                 maxWidth = mRankItem[i].GetWidth();
