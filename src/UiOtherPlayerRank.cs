@@ -38,6 +38,7 @@ public class UiOtherPlayerRank : UiControl
 		AddChild(_IconImage);
 		AddChild((UiControl[])_PropIcon);
 		AddChild(_PingImage);
+		AddChild(_Ping);
 	}
 
 	public virtual void SetPing(int ping, Texture2D tex)
