@@ -67,6 +67,7 @@ public class UiPathManager
 
             if (string.IsNullOrEmpty(uiName))
             {
+                reader.NextLine();
                 continue;
             }
 
