@@ -75,7 +75,7 @@ public class UiRenderBox : UiControl
 			return;
 		}
 		// Cropping applies only when both the clip width and height are positive.
-		bool clipEnable = _clipRect.width > 0;
+		bool clipEnable = _clipRect != null && _clipRect.width > 0;
 		if (clipEnable)
 		{
 			clipEnable = _clipRect.height > 0;
