@@ -234,10 +234,10 @@ public class UiScrollCtrl : UiControl
     protected virtual void DoScroll(EScrollType type, EScrollCode scrollCode, int cxyOffset, int cxySizeContain, int cxySizePage, int cxySizeLine)
     {
         UiRect clientRect = GetClientRect();
-        int cxy = ((type == EScrollType.Vert) ? clientRect.GetBottom() : clientRect.GetRight());
+        int cxy = ((type == EScrollType.Vert) ? clientRect.height : clientRect.width);
 
         int cxyScroll = cxySizeContain - cxy;
-        // The view does not move when the content is shorter than the client edge.
+        // The view does not move when the content is shorter than the client size.
         if (cxyScroll < 0)
         {
             return; 
@@ -618,7 +618,7 @@ public class UiScrollCtrl : UiControl
 
     /// <summary>
     /// Scrolls only as far as needed to bring the rect into view. If the rect is larger than the
-    /// view, its left or top edge wins. For example, offset y 0, client bottom 100 and rect bottom
+    /// view, its left or top edge wins. For example, offset y 0, client height 100 and rect bottom
     /// 150 give y 50.
     /// </summary>
     public virtual void ScrollToView(UiRect rect)
@@ -630,9 +630,9 @@ public class UiScrollCtrl : UiControl
         {
             x = rect.x;
         }
-        else if (rect.GetRight() > _ViewOffset.x + clientRect.GetRight())
+        else if (rect.GetRight() > _ViewOffset.x + clientRect.width)
         {
-            x = rect.GetRight() - clientRect.GetRight();
+            x = rect.GetRight() - clientRect.width;
         }
 
         int y = _ViewOffset.y;
@@ -640,9 +640,9 @@ public class UiScrollCtrl : UiControl
         {
             y = rect.GetTop();
         }
-        else if (rect.GetBottom() > _ViewOffset.y + clientRect.GetBottom())
+        else if (rect.GetBottom() > _ViewOffset.y + clientRect.height)
         {
-            y = rect.GetBottom() - clientRect.GetBottom();
+            y = rect.GetBottom() - clientRect.height;
         }
 
 
