@@ -189,15 +189,24 @@ public class UiScrollTouch
 			return;
 		}
 
-		// GetTouch takes an index, so the touch ends when mCurTouchID is out of range for the
-		// current touch count.
-		if( mCurTouchID >= Input.touchCount )
+		// GetTouch takes an index, so the held finger is looked up by its id, and the touch ends
+		// when no current touch has that id.
+		int touchIndex = -1;
+		for( int i = 0; i < Input.touchCount; ++i )
+		{
+			if( Input.GetTouch( i ).fingerId == mCurTouchID )
+			{
+				touchIndex = i;
+				break;
+			}
+		}
+		if( touchIndex == -1 )
 		{
 			EndTouch();
 			return;
 		}
 		
-		Touch touch = Input.GetTouch( mCurTouchID );
+		Touch touch = Input.GetTouch( touchIndex );
 	
 		mLastTouchInfoY.SetPhase( touch.phase );
 		mLastTouchInfoX.SetPhase( touch.phase );
