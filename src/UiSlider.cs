@@ -31,8 +31,11 @@ public class UiSlider : UiControl
 			break;
 		}
 		
-		_thumbStyle.fixedWidth = _SliderThumbNormal.width;
-		_thumbStyle.fixedHeight = _SliderThumbNormal.height;
+		if( _SliderThumbNormal != null )
+		{
+			_thumbStyle.fixedWidth = _SliderThumbNormal.width;
+			_thumbStyle.fixedHeight = _SliderThumbNormal.height;
+		}
 	}
 
 	public void SetNotify( ISliderNotify notify )	{ _notify = notify; }
