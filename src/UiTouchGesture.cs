@@ -57,6 +57,7 @@ public class UiTouchGesture
     {
         this.mIsListen = false;
         EndTouch();
+        this.mListenRect = new UiRect(0, 0, 0, 0);
     }
 
     //! 刷新。
@@ -91,15 +92,24 @@ public class UiTouchGesture
         //! 之前有触摸
         else
         {
-            // Input.GetTouch rejects an index outside 0..touchCount-1. The tracked touch is
-            // therefore dropped when too few touches remain.
-            if (this.mCurTouchID >= Input.touchCount)
+            // Input.GetTouch takes an index, not a finger id. The tracked touch is therefore
+            // looked up by its finger id and dropped when it is no longer present.
+            int index = -1;
+            for (int i = 0; i < Input.touchCount; ++i)
+            {
+                if (Input.GetTouch(i).fingerId == this.mCurTouchID)
+                {
+                    index = i;
+                    break;
+                }
+            }
+            if (-1 == index)
             {
                 EndTouch();
                 return;
             }
 
-            Touch touch = Input.GetTouch(this.mCurTouchID);
+            Touch touch = Input.GetTouch(index);
 
             // State is updated before the end check, so the delta of the final Ended or Canceled
             // frame is still recorded. After EndTouch, IsTouch is false and GetMoveY returns 0.
@@ -122,7 +132,6 @@ public class UiTouchGesture
     private void EndTouch()
     {
         this.mCurTouchID = -1;
-        this.mListenRect = new UiRect(0, 0, 0, 0);
     }
 
     private bool mIsListen = false;
