@@ -42,7 +42,7 @@ public class UiTouchScrollBar
 				return this._ThumbImage.width;
 			}
 		}
-		else if (this._Type == UiTouchScrollBar.Type.Horizontal)
+		else if (this._Type == UiTouchScrollBar.Type.Horizontal && this._ThumbImage)
 		{
 			return this._StretchRect.x + (this._ThumbImage.width - this._StretchRect.width);
 		}
@@ -58,7 +58,7 @@ public class UiTouchScrollBar
 				return this._ThumbImage.height;
 			}
 		}
-		else if (this._Type == UiTouchScrollBar.Type.Vertical)
+		else if (this._Type == UiTouchScrollBar.Type.Vertical && this._ThumbImage)
 		{
 			return this._StretchRect.y + (this._ThumbImage.height - this._StretchRect.height);
 		}
