@@ -158,7 +158,7 @@ public class UiTouchScrollView : UiControl {
                     }
                 }
                 hasVerticalBar = true;
-                verticalThumbRect = this._ScrollbarVertical.Draw((int)(visibleRect.x + visibleRect.width), verticalThumbPos, verticalThumbLength);
+                verticalThumbRect = this._ScrollbarVertical.Draw((int)(visibleRect.x + visibleRect.width), (int)(visibleRect.y + verticalThumbPos), verticalThumbLength);
                 verticalBarRect = new Rect(visibleRect.x + visibleRect.width, visibleRect.y, (float)this._ScrollbarVertical.GetWidth(), visibleRect.height);
             }
         }
@@ -206,7 +206,7 @@ public class UiTouchScrollView : UiControl {
                     }
                 }
                 hasVerticalBar = true;
-                verticalThumbRect = this._ScrollbarVertical.Draw((int)(visibleRect.x + visibleRect.width), verticalThumbPos, verticalThumbLength);
+                verticalThumbRect = this._ScrollbarVertical.Draw((int)(visibleRect.x + visibleRect.width), (int)(visibleRect.y + verticalThumbPos), verticalThumbLength);
                 verticalBarRect = new Rect(visibleRect.x + visibleRect.width, visibleRect.y, (float)this._ScrollbarVertical.GetWidth(), visibleRect.height);
             }
             if (visibleRect.width < (float)this._ContentSize.width)
