@@ -27,6 +27,9 @@ public class UipPopChest : UiDialogValteLin
 
 	public override void OnShow()
 	{
+		mTimePass	= 0f;
+		mCanClick	= false;
+		mPlay		= true;
 		// 框（淡入，大小变化）
 		UiPageAnimationManager.AnimInfo ai = null;
 		ai = G.UipAnimMgr.AnimPageFadeIn( this, "Show", UiPageAnimationManager.EaseType.linear);
