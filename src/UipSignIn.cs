@@ -8,6 +8,7 @@ public class UipSignIn : UiPage
 
 	public UiBox mHeightLineBox;
 	public int mHeightLineInterval;
+	private int? mHeightLineBaseX;
 
 	public UiBox[] mSigined;
 	public UiBox[] mNeedSigin;
@@ -143,12 +144,14 @@ public class UipSignIn : UiPage
 	}		
 
 	/// <summary>
-	/// Adds index * (width + interval) to the box's current X. Width 100, interval 10 and index 2
+	/// Adds index * (width + interval) to the box's original X. Width 100, interval 10 and index 2
 	/// move it 220.
 	/// </summary>
 	private void CalculateHightLinePos(int index)
 	{
-		int newXPos = mHeightLineBox.GetX();
+		if(!mHeightLineBaseX.HasValue)
+			mHeightLineBaseX = mHeightLineBox.GetX();
+		int newXPos = mHeightLineBaseX.Value;
 
 		newXPos += index * (mHeightLineBox.GetWidth() + mHeightLineInterval);
 		mHeightLineBox.SetX(newXPos);
