@@ -186,7 +186,7 @@ public class UitSysTips : UitTips
 				break;
 			case 3:
 				mTargetPos.x = (Screen.width - textSize.x) / 2;
-				mTargetPos.y = (Screen.height - 20);
+				mTargetPos.y = (Screen.height - textSize.y - 20);
 				break;	
 		}
 		//startpos
