@@ -28,8 +28,9 @@ public class UnityTexture
 	}
 
 	// A single transparent pixel, drawn with the alpha-blend shader.
-	Texture2D tex = new Texture2D(1, 1, TextureFormat.ATC_RGBA8, true);
+	Texture2D tex = new Texture2D(1, 1, TextureFormat.RGBA32, true);
 	tex.SetPixel(0, 0, Color.clear);
+	tex.Apply();
 	if(tex == null)
 		return;
 	
