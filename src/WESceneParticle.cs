@@ -15,6 +15,7 @@ public class WESceneParticle : WeatherEffect
     protected float mFactorY;
     protected Vector3 mPrePosition;
     protected Vector3 mDeltaPos;
+    private bool mHasPrePosition;
 
     public WESceneParticle(string source, float speed, float factor, float factorX, float factorY) : base(source)
     {
@@ -29,6 +30,7 @@ public class WESceneParticle : WeatherEffect
     {
         mGameObject = ObjectLoader.LoadGameObject(mSource);
         mPrePosition = mGameObject.transform.position;
+        mHasPrePosition = false;
         mDeltaPos = Vector3.zero;
 
         ParticleEmitter[] emitters = mGameObject.GetComponentsInChildren<ParticleEmitter>() as ParticleEmitter[];
@@ -63,6 +65,11 @@ public class WESceneParticle : WeatherEffect
     protected override void InternalUpdate(float deltaTime, Camera cam)
     {
         Vector3 position = cam.transform.position;
+        if (!mHasPrePosition)
+        {
+            mPrePosition = position;
+            mHasPrePosition = true;
+        }
         Vector3 deltaPos = position - mPrePosition;
         mPrePosition = position;
         // The guard avoids dividing by a near-zero delta. Moving 1 unit in 0.02 s gives a speed of
