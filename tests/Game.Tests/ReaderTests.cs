@@ -1,3 +1,4 @@
+using System.Globalization;
 using CGameEncode;
 using UnityEngine;
 using Xunit;
@@ -33,6 +34,27 @@ public class ReaderTests
 		Assert.Equal(0, new CheckPointReader().LoadFinalCheckPointFromResource("config/checkpoints/Track1"));
 		Assert.True(new StartPointReader().Load("config/startpoints/Track1").Length >= 6);
 		Assert.Null(new CheckPointReader().Load("config/checkpoints/None"));
+	}
+
+	[Fact]
+	public void TrackPointsReadTheSameUnderACommaDecimalCulture()
+	{
+		EngineHost.Reset();
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			CheckPoint point = new CheckPointReader().Load("config/checkpoints/Track1")[5];
+			Assert.Equal(new Vector3(3.806f, 0, 119.1342f), point.mPoint);
+			Assert.Equal(0.1951f, point.mRotation.y);
+			SceneObjectPoint prop = new SceneObjectPointReader().Load("config/proppoints/Track1")[1];
+			Assert.Equal(new Vector3(116.194f, 0, 119.1342f), prop.mPoint);
+			Assert.Equal(0.9808f, prop.mRotation.y);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
