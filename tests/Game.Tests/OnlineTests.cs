@@ -223,6 +223,19 @@ public class OnlineTests : IDisposable
 		Assert.NotNull(Page<UipQuickMatch>());
 	}
 
+	[Fact]
+	public void ALoadingBlockOpenedAfterAnAnsweredOneWaitsItsFullTime()
+	{
+		Serve();
+		ToHub();
+		Press("UipDefaultBackGround.mRankBtn");
+		Assert.True(Until(() => Page<UipRankMatch>() != null && Page<UipSystemBlock>() == null, 5));
+		Program.Frames(1500);
+		SystemCaller.Instance().CreateLoadingDialog();
+		Program.Frames(500);
+		Assert.NotNull(Page<UipSystemBlock>());
+	}
+
 	static byte[] Frame(int cmd, NetData data)
 	{
 		byte[] body = data.GetBytes();
