@@ -102,7 +102,7 @@ namespace UnityEngine
 			return cur;
 		}
 
-		// Builds an inactive template (not in any scene) from a prefab JSON file; see PLAN.md for the format.
+		// Builds an inactive template (not in any scene) from a prefab JSON file.
 		class PrefabReader
 		{
 			readonly List<Action> mFix = new List<Action>();
