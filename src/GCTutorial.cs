@@ -96,13 +96,12 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 
     public override void OnGameLoaded()
     {
-        GCTutorial gCTutorial = this;
-        mRaceWaitTimer = new RaceWaitTimer(gCTutorial);
-        mUipGameCountDown = (UipGameCountDown)(object)G.UiMgr.GetUiPage(typeof(UipGameCountDown));
-        mUipGameCountDown.SetNotifyMatchBeginCountDown(gCTutorial);
+        mRaceWaitTimer = new RaceWaitTimer(this);
+        mUipGameCountDown = (UipGameCountDown)G.UiMgr.GetUiPage(typeof(UipGameCountDown));
+        mUipGameCountDown.SetNotifyMatchBeginCountDown(this);
         mLapTips = new LapTips();
         mLapTips.PreCreated();
-        mEffectTimer = new RaceWaitTimer(gCTutorial);
+        mEffectTimer = new RaceWaitTimer(this);
         GameCtrlManager.NormalSpeedModeData dataNormalSpeedMode = G.GameCtrlMgr.GetDataNormalSpeedMode();
         GameCtrlData currGameCtrlData = G.GameCtrlMgr.GetCurGameCtrlData();
         object @object = currGameCtrlData.GetObject("NormalSpeed");
@@ -111,40 +110,40 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
         {
             @object = Boo.Lang.Runtime.RuntimeServices.Coerce(@object, typeof(NormalSpeedGameData));
         }
-        gCTutorial.mGCData = (NormalSpeedGameData)@object;
-        LevelData mLevelData = dataNormalSpeedMode.mLevelData;
+        mGCData = (NormalSpeedGameData)@object;
+        LevelData levelData = dataNormalSpeedMode.mLevelData;
         if (mGCData == null)
         {
-            UnityEngine.Debug.LogError((object)"Missing GameData");
+            UnityEngine.Debug.LogError("Missing GameData");
             return;
         }
-        // num is the lap count passed to ReadyNewRace and CalculateTrace. num2 is both the number
-        // of computer opponents and the host's grid slot.
-        int num = 1;
-        int num2 = 5;
+        // lapCount is passed to ReadyNewRace and CalculateTrace. aiCount is both the number of
+        // computer opponents and the host's grid slot.
+        int lapCount = 1;
+        int aiCount = 5;
 
-        G.LevelMgr.LoadLevel(mLevelData.GetLevelID());
+        G.LevelMgr.LoadLevel(levelData.GetLevelID());
         G.AIMgr.OnChangeLevel();
-        G.RaceMgr.ReadyNewRace(num);
-        IndicatorManager.Instance().LoadIndicator(mLevelData.mSettingName);
-        RandomSceneItemManager.Instance().LoadItems(mLevelData.GetLevelID(), false);
+        G.RaceMgr.ReadyNewRace(lapCount);
+        IndicatorManager.Instance().LoadIndicator(levelData.mSettingName);
+        RandomSceneItemManager.Instance().LoadItems(levelData.GetLevelID(), false);
         Player player = G.PlayerMgr.CreateHostPlayer();
         if (player == null)
         {
-            UnityEngine.Debug.LogError((object)"Can't create host player");
+            UnityEngine.Debug.LogError("Can't create host player");
         }
         TraceHostPlayerPlayerCraft traceHostPlayerPlayerCraft = TraceHostPlayerPlayerCraft.CreateObj(GarageManager.Instance().GetSelectedCarId(), false);
         traceHostPlayerPlayerCraft.SetCraftSound(true);
         player.SetPlayerCraft(traceHostPlayerPlayerCraft);
         traceHostPlayerPlayerCraft.CreateShadow("Prefabs/CraftShadow");
-        int mCarID = GarageManager.Instance().GetSelectedCarId();
-        CarParam carData = CarDataManager.Instance().GetCarData(mCarID, GarageManager.Instance().GetCurrCarLevel(mCarID));
+        int carId = GarageManager.Instance().GetSelectedCarId();
+        CarParam carData = CarDataManager.Instance().GetCarData(carId, GarageManager.Instance().GetCurrCarLevel(carId));
 
         // Every early return below happens before mRaceWaitTimer.Begin, so the state stays None
         // and the race never advances.
         if (carData == null)
         {
-            UnityEngine.Debug.Log((object)"Missing CarParam");
+            UnityEngine.Debug.Log("Missing CarParam");
             return;
         }
         else
@@ -159,26 +158,26 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
             StartPoint[] startpointList = G.LevelMgr.GetCurrentLevel().GetStartpointList();
             StartPoint startPoint;
             // Opponents take slots 0 to 4 and the host takes slot 5, so the list needs at least
-            // num2 + 1 = 6 start points.
-            if (startpointList.Length <= num2)
+            // aiCount + 1 = 6 start points.
+            if (startpointList.Length <= aiCount)
             {
-                UnityEngine.Debug.LogError((object)"sp List overflow!");
+                UnityEngine.Debug.LogError("sp List overflow!");
                 return;
             }
             else
             {
-                startPoint = startpointList[num2];
+                startPoint = startpointList[aiCount];
                 if (startPoint != null)
                 {
                     traceHostPlayerPlayerCraft.SetPosition(startPoint.GetPoint());
                     traceHostPlayerPlayerCraft.ResetDirection(startPoint.GetRotation());
-                    traceHostPlayerPlayerCraft.CalculateTrace(true, startPoint, num);
+                    traceHostPlayerPlayerCraft.CalculateTrace(true, startPoint, lapCount);
                 }
 
                 traceHostPlayerPlayerCraft.SetWaitForStart(true);
             }
 
-            for (int i = 0; i < num2; i++)
+            for (int i = 0; i < aiCount; i++)
             {
                 AiPlayer aiPlayer = G.PlayerMgr.CreateAiPlayer();
                 // Opponent car ids count down from 12005. For example, i = 0 gives 12005 and i = 4
@@ -193,7 +192,7 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 
                 if (carData == null)
                 {
-                    UnityEngine.Debug.Log((object)("Missing CarParam-" + (12005 - i) + " " + 1));
+                    UnityEngine.Debug.Log("Missing CarParam-" + (12005 - i) + " " + 1);
                     return;
                 }
 
@@ -208,7 +207,7 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
                 {
                     traceAIPlayerCraft.SetPosition(startPoint.GetPoint());
                     traceAIPlayerCraft.ResetDirection(startPoint.GetRotation());
-                    traceAIPlayerCraft.CalculateTrace(false, startPoint, num);
+                    traceAIPlayerCraft.CalculateTrace(false, startPoint, lapCount);
                 }
                 traceAIPlayerCraft.SetWaitForStart(true);
             }
@@ -220,13 +219,13 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
             mWindLineGenerator.BeginShow(traceHostPlayerPlayerCraft);
             G.PlayerMgr.ReadyNewRace();
             G.PlayerRankMgr.ReadyNewRace();
-            G.RaceHandlerMgr.ReadyNewRace(gCTutorial);
+            G.RaceHandlerMgr.ReadyNewRace(this);
             G.RaceHandlerMgr.InitAllPlayerRace();
             G.GameCtrlMgr.OnLapChange();
             G.GameCtrlMgr.OnTotalLapChange();
             // This first wait of 1 s fires code 0, which hides the preload and starts the
             // countdown wait.
-            gCTutorial.SetState(EState.PreCreateEffect);
+            SetState(EState.PreCreateEffect);
             mRaceWaitTimer.Begin(1f, 0);
             mSetting.mCanPause = true;
             mSetting.mShowSpeed = true;
@@ -243,13 +242,13 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
             // Must run after every mSetting field above is set.
             ApplySetting();
             CarEffectManager.Instance().InitEffects();
-            mGameResult = (UipGameResult)(object)G.UiMgr.GetUiPage(typeof(UipGameResult));
+            mGameResult = (UipGameResult)G.UiMgr.GetUiPage(typeof(UipGameResult));
             mUipInGame = G.UiMgr.GetUiPage("UipInGame") as UipInGame;
-            if ((bool)(UnityEngine.Object)mUipInGame)
+            if (mUipInGame)
             {
-                ((UiPage)(object)mUipInGame).Show();
+                mUipInGame.Show();
             }
-            mMatchResult = (UipMatchResult)(object)G.UiMgr.GetUiPage(typeof(UipMatchResult));
+            mMatchResult = (UipMatchResult)G.UiMgr.GetUiPage(typeof(UipMatchResult));
             G.PlayerRankMgr.UpdateUIShow();
         }
     }
@@ -283,28 +282,27 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
     /// </summary>
     private void MatchOver()
     {
-        GCTutorial gCNormalSpeedMode = this;
-        if (gCNormalSpeedMode.GetState() != EState.Playing)
+        if (GetState() != EState.Playing)
         {
-            UnityEngine.Debug.LogError((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("Match mot playing!! Cur State: ", (object)gCNormalSpeedMode.GetState()));
+            UnityEngine.Debug.LogError("Match mot playing!! Cur State: " + GetState());
             return;
         }
-        if ((bool)(UnityEngine.Object)(UnityEngine.Object)mUipInGame && ((UiPage)(object)mUipInGame).IsVisible())
+        if (mUipInGame && mUipInGame.IsVisible())
         {
-            ((UiPage)(object)mUipInGame).Hide();
+            mUipInGame.Hide();
         }
         Player hostPlayer = G.PlayerMgr.GetHostPlayer();
         if (hostPlayer != null)
         {
             hostPlayer.GetPlayerCraft().SetCraftSound(false);
-            ((UiPage)(object)mMatchResult).Show();
+            mMatchResult.Show();
             mMatchResult.ShowSuccess();
         }
         CarEffectManager.Instance().Clear();
         EndRace();
         // While in MatchOver, OnUpdate stops ticking RaceMgr and RaceHandlerMgr but keeps updating
         // players.
-        gCNormalSpeedMode.SetState(EState.MatchOver);
+        SetState(EState.MatchOver);
     }
 
     /// <summary>
@@ -313,10 +311,9 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
     /// </summary>
     private void MatchResult()
     {
-        GCTutorial gCNormalSpeedMode = this;
-        if (gCNormalSpeedMode.GetState() != EState.MatchOver)
+        if (GetState() != EState.MatchOver)
         {
-            UnityEngine.Debug.LogError((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("EState mot MatchOver!! Cur State: ", (object)gCNormalSpeedMode.GetState()));
+            UnityEngine.Debug.LogError("EState mot MatchOver!! Cur State: " + GetState());
             return;
         }
         bool flag = false;
@@ -326,11 +323,11 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
         {
             flag = hostPlayer.GetRaceInfo().IsFinish();
         }
-        if ((bool)(UnityEngine.Object)(UnityEngine.Object)mUipInGame)
+        if (mUipInGame)
         {
-            if (((UiPage)(object)mUipInGame).IsVisible())
+            if (mUipInGame.IsVisible())
             {
-                ((UiPage)(object)mUipInGame).Hide();
+                mUipInGame.Hide();
             }
             mUipInGame.ClearUi();
         }
@@ -343,15 +340,15 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
             G.SoundMgr.PlaySound(ESndGameSound.NotFinish);
         }
         int money = hostPlayer.GetMoney();
-        if ((bool)(UnityEngine.Object)mGameResult)
+        if (mGameResult)
         {
             mGameResult.ShowTutorialResult(hostPlayer.GetRaceInfo().GetTotalFinishTime(), hostPlayerRank, money, -1f);
         }
         WalletManager.Instance().MoneyAddition(money);
-        gCNormalSpeedMode.SetState(EState.Finish);
+        SetState(EState.Finish);
         // Called directly rather than through the timer, so Finish turns into FinishEnd within
         // this same call.
-        gCNormalSpeedMode.OnRaceWaitTimer(2);
+        OnRaceWaitTimer(2);
     }
 
     /// <summary>
@@ -360,8 +357,7 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
     /// </summary>
     private void MatchFinish()
     {
-        GCTutorial gCNormalSpeedMode = this;
-        gCNormalSpeedMode.MatchOver();
+        MatchOver();
         mRaceWaitTimer.Begin(2f, 5);
     }
 
@@ -374,7 +370,6 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 
     public override void OnUpdate(float deltaTime)
     {
-        GCTutorial gCNormalSpeedMode = this;
         if (mRaceWaitTimer != null)
         {
             mRaceWaitTimer.Update(deltaTime);
@@ -385,7 +380,7 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
         }
         // The race and race handler are frozen during the MatchOver pause between the host
         // finishing and the result.
-        if (G.RaceMgr != null && gCNormalSpeedMode.GetState() != EState.MatchOver)
+        if (G.RaceMgr != null && GetState() != EState.MatchOver)
         {
             G.RaceMgr.Update(deltaTime);
         }
@@ -393,7 +388,7 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
         {
             G.PlayerMgr.Update(deltaTime);
         }
-        if (G.RaceHandlerMgr != null && gCNormalSpeedMode.GetState() != EState.MatchOver)
+        if (G.RaceHandlerMgr != null && GetState() != EState.MatchOver)
         {
             G.RaceHandlerMgr.Update(deltaTime);
         }
@@ -401,7 +396,7 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
         {
             mWindLineGenerator.Update();
         }
-        if (gCNormalSpeedMode.GetState() == EState.Playing)
+        if (GetState() == EState.Playing)
         {
             G.PlayerRankMgr.UpdateRankUI();
         }
@@ -429,29 +424,28 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
     /// </summary>
     public override void OnAbortMatch()
     {
-        GCTutorial gCNormalSpeedMode = this;
-        gCNormalSpeedMode.SetState(EState.None);
+        SetState(EState.None);
         ObjectLoader.UnLoad();
         RandomSceneItemManager.Instance().OnGameDestroy();
         GravityManager.Instance().SaveGravity();
-        if ((bool)(UnityEngine.Object)(UnityEngine.Object)mUipInGame)
+        if (mUipInGame)
         {
-            if (((UiPage)(object)mUipInGame).IsVisible())
+            if (mUipInGame.IsVisible())
             {
-                ((UiPage)(object)mUipInGame).Hide();
+                mUipInGame.Hide();
             }
             mUipInGame.ClearUi();
         }
         EndRace();
-        if ((bool)(UnityEngine.Object)(UnityEngine.Object)mGameResult && ((UiPage)(object)mGameResult).IsVisible())
+        if (mGameResult && mGameResult.IsVisible())
         {
-            ((UiPage)(object)mGameResult).Hide();
+            mGameResult.Hide();
         }
         if (mRaceWaitTimer != null && mRaceWaitTimer.IsBegin())
         {
             mRaceWaitTimer.End();
         }
-        if ((bool)(UnityEngine.Object)mUipGameCountDown && mUipGameCountDown.IsBegin())
+        if (mUipGameCountDown && mUipGameCountDown.IsBegin())
         {
             mUipGameCountDown.EndCountDown();
         }
@@ -478,11 +472,10 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
     /// </summary>
     public virtual void OnRaceFinish(Player player)
     {
-        GCTutorial gCNormalSpeedMode = this;
         G.PlayerRankMgr.AddFinishPlayer(player);
         if (player.IsHost())
         {
-            gCNormalSpeedMode.MatchFinish();
+            MatchFinish();
         }
     }
 
@@ -508,7 +501,6 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
     /// </summary>
     public virtual void OnMatchBeginCountDown()
     {
-        GCTutorial gCNormalSpeedMode = this;
         Player[] allPlayerArray = G.PlayerMgr.GetAllPlayerArray();
         for (int i = 0; i < allPlayerArray.Length; i++)
         {
@@ -525,7 +517,7 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
         }
         // The first hint step comes 3 s after the start, then one step every 5 s.
         mRaceWaitTimer.Begin(3f, 6);
-        gCNormalSpeedMode.SetState(EState.Playing);
+        SetState(EState.Playing);
     }
 
     /// <summary>
@@ -542,7 +534,6 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
 
     public virtual void OnRaceWaitTimer(int userData)
     {
-        GCTutorial gCNormalSpeedMode = this;
         int num = userData;
         // Code 0 runs 1 s after load. It fades in, then waits 2.5 s before the countdown.
         if (num == 0)
@@ -550,28 +541,28 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
             ObjectLoader.HidePreLoad();
             G.GameCtrlMgr.EndLoadScene();
             G.CameraMgr.CreatePlayerScreenEffect(new SEFadeOutBlack());
-            gCNormalSpeedMode.ShowTutorialToast();
+            ShowTutorialToast();
             mRaceWaitTimer.Begin(2.5f, 1);
             G.LevelMgr.PlayCurLevelMusic();
-            gCNormalSpeedMode.SetState(EState.WaitCountDown);
+            SetState(EState.WaitCountDown);
         }
         else if (num == 1)
         {
             // Going back is allowed only once the countdown starts.
             G.GameCtrlMgr.SetCanBack(true);
-            if ((bool)(UnityEngine.Object)mUipGameCountDown)
+            if (mUipGameCountDown)
             {
                 mUipGameCountDown.BeginCountDown();
             }
-            gCNormalSpeedMode.InitPos();
+            InitPos();
         }
         else if (num == 2)
         {
-            gCNormalSpeedMode.SetState(EState.FinishEnd);
+            SetState(EState.FinishEnd);
         }
         else if (num == 3)
         {
-            gCNormalSpeedMode.MatchFinish();
+            MatchFinish();
         }
         else if (num == 4)
         {
@@ -591,8 +582,8 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
                 }
                 return true;
             });
-            gCNormalSpeedMode.MatchResult();
-            gCNormalSpeedMode.ShowToast();
+            MatchResult();
+            ShowToast();
         }
         else if (num == 6)
         {
@@ -637,14 +628,12 @@ public class GCTutorial : GameCtrl, INotifyMatchBeginCountDown, INotifyRaceHande
     /// </summary>
     public virtual void OnFinishCountDown()
     {
-        GCTutorial gCNormalSpeedMode = this;
-        gCNormalSpeedMode.MatchOver();
+        MatchOver();
     }
 
     public virtual void OnFinishCountDownProcess()
     {
-        GCTutorial gCNormalSpeedMode = this;
-        gCNormalSpeedMode.MatchResult();
+        MatchResult();
     }
 
     public override void Main()
