@@ -97,7 +97,7 @@ public class GameClient_Dir : OnlineGameClient
 		bool ret = false;
 		switch (cmd)
 		{
-			case 10001:
+			case (int)G2C.SERVER_INFO:
 				ret = Process_GetSvrList(data, msgCode);
 				break;
 		}

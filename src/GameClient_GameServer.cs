@@ -101,25 +101,25 @@ public class GameClient_GameServer : OnlineGameClient
 		bool ret = false;
 		switch (cmd)
 		{
-			case 10002:
+			case (int)G2C.UPLOAD_SCORE:
 				ret = Process_UploadScore(data, msgCode);
 				break;
-			case 10003:
+			case (int)G2C.TOP_LIST:
 				ret = Process_TopList(data, msgCode);
 				break;
-			case 10004:
+			case (int)G2C.GET_LOTTERY_CHEST_INFO:
 				ret = Process_GetChestInfo(data, msgCode);
 				break;
-			case 10005:
+			case (int)G2C.OPEN_LOTTERY_CHEST:
 				ret = Process_OpenChest(data, msgCode);
 				break;
-			case 10006:
+			case (int)G2C.GET_RANK_INFO:
 				ret = Process_RankInfo(data);
 				break;
-			case 10007:
+			case (int)G2C.GET_CLIENT_SWITCH:
 				ret = Process_Switch(data, msgCode);
 				break;
-			case 10009:
+			case (int)G2C.G2C_GET_PROMOTE_MSG:
 				ret = Process_GetGamePush(data, msgCode);
 				break;
 		}

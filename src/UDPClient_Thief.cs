@@ -41,7 +41,7 @@ public class UDPClient_Thief : UDPClient
 		bool ret = false;
 		switch (msgId)
 		{
-			case 10001:
+			case (int)G2C.SERVER_INFO:
 				ret = Process_ServerInfo(data, code);
 				break;
 		}
