@@ -19,7 +19,7 @@ public class CarPhysics
 	/// Mask with only layer 20 set. Every ground ray here and in CarRaycastPick hits that layer
 	/// alone.
 	/// </summary>
-	public static readonly int PICK_LAYER		= 1 << 20;
+	public static readonly int PICK_LAYER		= 1 << Layer.PhsPick;
 	public int MAX_SPEED			= 80;			// 玩家最高速
 	public float ROTATE_TIME		= 0.15f;
 	public float mAngleSpeed		= 0.5f;			// 車跟朝的方向的速度

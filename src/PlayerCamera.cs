@@ -195,7 +195,7 @@ public class PlayerCamera
 	private void Attach(Camera camera, Transform target)
 	{
 		mCamera = camera;
-		mCamera.cullingMask = (int)LayerManager.CreateExclusiveMask(31, 8);
+		mCamera.cullingMask = (int)LayerManager.CreateExclusiveMask(Layer.Gui, Layer.SmallMap);
 		mTargetObject = target;
 		mCameraTransform = mCamera.transform;
 		if ((bool)mTargetObject)

@@ -1134,12 +1134,12 @@ public class RenderTexObject {
 		// One above the main camera so it draws after it. Camera.main, G.RenderTexMgr and
 		// G.CameraMgr must already exist.
 		this.mCamera.depth = Camera.main.depth + 1f;
-		// Sees only layer 31, and the camera object itself is put on that layer.
+		// Sees only the GUI layer, and the camera object itself is put on that layer.
 		this.mCamera.cullingMask = LayerManager.CreateInclusiveMask(new int[]{
-			31
+			Layer.Gui
 		});
 		this.mCamera.enabled = true;
-		LayerManager.PutObj(this.mCamera.gameObject, 31);
+		LayerManager.PutObj(this.mCamera.gameObject, Layer.Gui);
 		this.mCamera.targetTexture = this.mRenderTexture;
 	}
 	public virtual void Destory()

@@ -19,7 +19,7 @@ public class UiObjectManager
         {
         	return null;
         }
-        LayerManager.PutObj(craft.GetNativeObj(), 31);
+        LayerManager.PutObj(craft.GetNativeObj(), Layer.Gui);
         return craft;
     }
 
@@ -30,7 +30,7 @@ public class UiObjectManager
         {
         	return null;
         }
-        LayerManager.PutObj(cha.GetNativeObj(), 31);
+        LayerManager.PutObj(cha.GetNativeObj(), Layer.Gui);
         return cha;
     }
 
@@ -41,7 +41,7 @@ public class UiObjectManager
         {
         	return null;
         }
-        LayerManager.PutObj(pet.GetNativeObj(), 31);
+        LayerManager.PutObj(pet.GetNativeObj(), Layer.Gui);
         return pet;
     }
 

@@ -58,7 +58,7 @@ public class ViewMirrorCamera
         // The aspect matches the viewport rect on an 800x480 screen: 800 * 0.3 / (480 * 0.125) =
         // 240 / 60 = 4.
         mCamera.aspect = 800 * yy / (480 * mCameraHeight);
-        mCamera.cullingMask = (int)LayerManager.CreateInclusiveMask(new int[]{18, 19, 12});
+        mCamera.cullingMask = (int)LayerManager.CreateInclusiveMask(new int[]{Layer.SkyBox, Layer.Shadow, Layer.DynamicObj});
         // This gives a top-centred strip: x = (1 - 0.3) * 0.5 = 0.35 and y = 0.99 - 0.125 = 0.865,
         // 30% wide and 12.5% high.
         mCamera.rect = new Rect((1 - yy) * 0.5f, 0.99f - mCameraHeight, yy, mCameraHeight);
