@@ -78,13 +78,13 @@ public class MsgList : UiControl
     {
         MsgItem msgItem = new MsgItem(this.msgItem);
         msgItem.SetText(rank, title, score);
-        ((UiControl)(object)msgItem).Startup(((UiControl)this).GetParentPage());
+        msgItem.Startup(GetParentPage());
         msgItem.SetId(id);
         if (read)
         {
             msgItem.Read();
         }
-        ((UiControl)this).AddChild((UiControl)(object)msgItem);
+        AddChild(msgItem);
         msgList.Add(msgItem);
         msgItems = msgList.ToArray();
         CalculatePos();
@@ -95,9 +95,9 @@ public class MsgList : UiControl
     {
         MsgItem msgItem = new MsgItem(this.msgItem);
         msgItem.SetTitle(StringEx.FromUnicodeByte(title));
-        ((UiControl)(object)msgItem).Startup(((UiControl)this).GetParentPage());
+        msgItem.Startup(GetParentPage());
         msgItem.SetId(id);
-        ((UiControl)this).AddChild((UiControl)(object)msgItem);
+        AddChild(msgItem);
         msgList.Add(msgItem);
         msgItems = msgList.ToArray();
         CalculatePos();
@@ -121,7 +121,7 @@ public class MsgList : UiControl
         }
         if (msgItem != null)
         {
-            ((UiControl)this).DeleteChild((UiControl)(object)msgItem);
+            DeleteChild(msgItem);
             msgList.Remove(msgItem);
         }
         msgItems = msgList.ToArray();
@@ -132,7 +132,7 @@ public class MsgList : UiControl
     {
         if (msgList.Contains(item))
         {
-            ((UiControl)this).DeleteChild((UiControl)(object)item);
+            DeleteChild(item);
             msgList.Remove(item);
         }
         msgItems = msgList.ToArray();
@@ -142,7 +142,7 @@ public class MsgList : UiControl
     public virtual void Clear()
     {
         msgList.Clear();
-        ((UiControl)this).ClearChild();
+        ClearChild();
         // Automatic ids restart at 0 after a clear.
         mIndex = 0;
         CalculatePos();
@@ -167,7 +167,7 @@ public class MsgList : UiControl
     {
         foreach (MsgItem item in msgList)
         {
-            if (!RuntimeServices.EqualityOperator((object)item, (object)target))
+            if (!RuntimeServices.EqualityOperator(item, target))
             {
                 item.SetClick(false);
             }
@@ -184,7 +184,7 @@ public class MsgList : UiControl
     /// </summary>
     public virtual void SetReadById(int id)
     {
-        for (int i = 0; i < msgList.Count; i = checked((int)checked((int)i + 1)))
+        for (int i = 0; i < msgList.Count; i = checked(i + 1))
         {
             if (msgList[i].GetId() != id)
             {
@@ -205,7 +205,7 @@ public class MsgList : UiControl
         {
             return;
         }
-        UiRect uiRect = ((UiControl)this).GetUiRect();
+        UiRect uiRect = GetUiRect();
         if (Event.current.type == EventType.MouseDrag && uiRect.IsPointInRect(InputManager.GetMousePosition()))
         {
             inputPos = InputManager.GetMousePosition();
@@ -218,23 +218,23 @@ public class MsgList : UiControl
             int num = checked((int)(inputPos.y - mLastPos.y));
             // A jump larger than half the list height is dropped as a fresh touch rather than a
             // drag. With a height of 400, a 250 px jump does not scroll.
-            if (Mathf.Abs(num) > ((UiControl)this).GetHeight() / 2)
+            if (Mathf.Abs(num) > GetHeight() / 2)
             {
                 num = 0;
             }
             // Each pixel of drag scrolls 5 units, so a 12 px drag moves the view by 60.
-            mScrollPosition.y = mScrollPosition.y + checked((float)checked((int)num * 5));
+            mScrollPosition.y = mScrollPosition.y + checked((float)(num * 5));
             mLastPos = inputPos;
         }
-        mScrollPosition = GUI.BeginScrollView(((UiControl)this).GetRect(), mScrollPosition, rectContainRect);
+        mScrollPosition = GUI.BeginScrollView(GetRect(), mScrollPosition, rectContainRect);
         foreach (MsgItem item in msgList)
         {
             // An item is drawn if it starts at or below the scroll top, or if it ends within the
             // visible bottom edge. Items above the top that run past the bottom are skipped.
-            if (!(item._PosY < mScrollPosition.y) || checked(item._PosY + ((UiControl)item).GetHeight()) <= mScrollPosition.y + ((UiControl)this).GetRect().height)
+            if (!(item._PosY < mScrollPosition.y) || checked(item._PosY + item.GetHeight()) <= mScrollPosition.y + GetRect().height)
             {
                 item._ScrollPos = mScrollPosition;
-                ((UiControl)item).Render(renderState);
+                item.Render(renderState);
             }
         }
         GUI.EndScrollView();
@@ -250,19 +250,19 @@ public class MsgList : UiControl
     {
         int num = 0;
         int num2 = 0;
-        for (int i = 0; i < msgList.Count; i = checked((int)checked((int)i + 1)))
+        for (int i = 0; i < msgList.Count; i = checked(i + 1))
         {
-            ((UiControl)msgList[i]).SetY(checked((int)checked((int)num2 + checked((int)checked((int)i * mOffset.y)))));
-            num2 = checked((int)checked((int)num2 + ((UiControl)msgList[i]).GetHeight()));
-            num = checked((int)checked((int)num + checked((int)checked((int)((UiControl)msgList[i]).GetHeight() + mOffset.y))));
-            num2 = checked((int)checked((int)num2 + _ItemSpace));
-            num = checked((int)checked((int)num + _ItemSpace));
+            msgList[i].SetY(checked(num2 + i * mOffset.y));
+            num2 = checked(num2 + msgList[i].GetHeight());
+            num = checked(num + (msgList[i].GetHeight() + mOffset.y));
+            num2 = checked(num2 + _ItemSpace);
+            num = checked(num + _ItemSpace);
         }
         rectContainRect.x = 0f;
         rectContainRect.y = 0f;
         rectContainRect.height = (float)num;
         // The content is as wide as the list, so the list never scrolls horizontally.
-        rectContainRect.width = (float)((UiControl)this).GetWidth();
+        rectContainRect.width = (float)GetWidth();
     }
 
     public override void OnProcessResume()

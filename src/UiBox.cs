@@ -21,8 +21,8 @@ public class UiBox : UiControl
 
     public UiBox()
     {
-        ((UiControl)(object)this).SetPenetrateMouse(true);
-        ((UiControl)(object)this).SetCaptureMouse(false);
+        SetPenetrateMouse(true);
+        SetCaptureMouse(false);
         mNineSlicing = new NineSlicing();
     }
 
@@ -49,8 +49,8 @@ public class UiBox : UiControl
         _texture = tex;
         if ((bool)_texture && _AutoSize)
         {
-            ((UiControl)(object)this).SetWidth(((Texture)_texture).width);
-            ((UiControl)(object)this).SetHeight(((Texture)_texture).height);
+            SetWidth(_texture.width);
+            SetHeight(_texture.height);
         }
     }
 
@@ -87,8 +87,8 @@ public class UiBox : UiControl
     {
         if (_AutoSize && (bool)_texture)
         {
-            ((UiControl)(object)this).SetWidth(((Texture)_texture).width);
-            ((UiControl)(object)this).SetHeight(((Texture)_texture).height);
+            SetWidth(_texture.width);
+            SetHeight(_texture.height);
         }
     }
 
@@ -101,7 +101,7 @@ public class UiBox : UiControl
             return;
         }
         UpdateAlphaBlendState();
-        Rect rect = ((UiControl)(object)this).GetRect();
+        Rect rect = GetRect();
         // Nine-slicing takes precedence over _drawType.
         if (mNineSlicing.mUseNineSlicing)
         {
@@ -112,33 +112,33 @@ public class UiBox : UiControl
             // In Normal mode the texture is never scaled. When the rect size differs, it is drawn
             // at its native size and clipped by the group. A 100x50 rect over a 128x64 texture
             // shows only the top-left 100x50.
-            if (rect.width == (float)((Texture)_texture).width && rect.height == (float)((Texture)_texture).height)
+            if (rect.width == (float)_texture.width && rect.height == (float)_texture.height)
             {
-                GUI.DrawTexture(rect, (Texture)_texture, ScaleMode.StretchToFill, _alphablendState);
+                GUI.DrawTexture(rect, _texture, ScaleMode.StretchToFill, _alphablendState);
             }
             else
             {
                 GUI.BeginGroup(rect);
-                GUI.DrawTexture(new Rect(0f, 0f, (float)((Texture)_texture).width, (float)((Texture)_texture).height), (Texture)_texture, ScaleMode.StretchToFill, _alphablendState);
+                GUI.DrawTexture(new Rect(0f, 0f, (float)_texture.width, (float)_texture.height), _texture, ScaleMode.StretchToFill, _alphablendState);
                 GUI.EndGroup();
             }
         }
         else
         {
-            GUI.DrawTexture(rect, (Texture)_texture, ScaleMode.StretchToFill, _alphablendState);
+            GUI.DrawTexture(rect, _texture, ScaleMode.StretchToFill, _alphablendState);
         }
         // Disabled boxes, and boxes drawn behind a modal, ignore clicks.
-        if (!((UiControl)(object)this).IsEnable() || renderState.mRenderBackModal)
+        if (!IsEnable() || renderState.mRenderBackModal)
         {
             return;
         }
         Vector2 vector = UiManager.ScreenToGUIPoint(InputManager.GetMousePosition());
-        if (((UiControl)(object)this).PointOnThis(vector) && Event.current.type == EventType.MouseDown && Event.current.button == 0)
+        if (PointOnThis(vector) && Event.current.type == EventType.MouseDown && Event.current.button == 0)
         {
-            ((UiManager)(object)G.UiMgr).SetCaptureCtrl((UiControl)(object)this);
+            G.UiMgr.SetCaptureCtrl(this);
             // Consuming the event keeps later controls from handling the same press.
             Event.current.Use();
-            ((UiManager)(object)G.UiMgr).SetCtrlFocus((string)null);
+            G.UiMgr.SetCtrlFocus(null);
             NotifyOnLeftButtonDown();
         }
     }
@@ -150,7 +150,7 @@ public class UiBox : UiControl
         {
             _alphablendState = _alphablendSetting._alphablend;
         }
-        else if ((bool)GuiCtrl.HasAlpha(_texture))
+        else if (GuiCtrl.HasAlpha(_texture))
         {
             _alphablendState = true;
         }
@@ -167,11 +167,11 @@ public class UiBox : UiControl
     {
         try
         {
-            ((UiControl)(object)this).GetMsg().OnBoxPress(this, 0);
+            GetMsg().OnBoxPress(this, 0);
         }
         catch (Exception value)
         {
-            Debug.LogError((object)value);
+            Debug.LogError(value);
         }
     }
 

@@ -124,8 +124,8 @@ public class UiButton : UiControl
     /// </summary>
     public override bool PointOnThis(Vector2 point)
     {
-        point = ((UiControl)(object)this).GetPosTransform().GetVector2(point);
-        Rect globalRect = ((UiControl)(object)this).GetGlobalRect();
+        point = GetPosTransform().GetVector2(point);
+        Rect globalRect = GetGlobalRect();
         if (globalRect.Contains(point))
         {
             if ((bool)_AlphaHitTest)
@@ -136,7 +136,7 @@ public class UiButton : UiControl
                 int y = checked((int)(point.y - globalRect.y));
                 // Texture rows start at the bottom, so y is flipped. For a rect at y=100 and a
                 // 64-tall mask, point y=110 reads row 54.
-                if (_AlphaHitTest.GetPixel(x, checked(((Texture)_AlphaHitTest).height - y)).a == 0f)
+                if (_AlphaHitTest.GetPixel(x, checked(_AlphaHitTest.height - y)).a == 0f)
                 {
                     return false;
                 }
@@ -150,8 +150,8 @@ public class UiButton : UiControl
     {
         if (_AutoFitSize && (bool)mNormalTexture)
         {
-            ((UiControl)(object)this).SetWidth(((Texture)mNormalTexture).width);
-            ((UiControl)(object)this).SetHeight(((Texture)mNormalTexture).height);
+            SetWidth(mNormalTexture.width);
+            SetHeight(mNormalTexture.height);
         }
     }
 
@@ -162,19 +162,19 @@ public class UiButton : UiControl
         {
             return;
         }
-        Rect rect = ((UiControl)(object)this).GetRect();
+        Rect rect = GetRect();
         // Auto-fit overrides only the drawn size. Hit testing still uses the control's own rect.
         if (_AutoFitSize && (bool)mNormalTexture)
         {
-            rect.width = (float)((Texture)mNormalTexture).width;
-            rect.height = (float)((Texture)mNormalTexture).height;
+            rect.width = (float)mNormalTexture.width;
+            rect.height = (float)mNormalTexture.height;
         }
         Texture2D texture2D = mNormalTexture;
         if (renderState.IsFocus() && (bool)mHoverTexture)
         {
             texture2D = mHoverTexture;
         }
-        if (((UiControl)(object)this).IsEnable())
+        if (IsEnable())
         {
             if (!renderState.mRenderBackModal)
             {
@@ -185,9 +185,9 @@ public class UiButton : UiControl
                 {
                     if (Event.current.type == EventType.MouseDown && Event.current.button == 0)
                     {
-                        ((UiManager)(object)G.UiMgr).SetCaptureCtrl((UiControl)(object)this);
+                        G.UiMgr.SetCaptureCtrl(this);
                         Event.current.Use();
-                        ((UiManager)(object)G.UiMgr).SetCtrlFocus((string)null);
+                        G.UiMgr.SetCtrlFocus(null);
                         NotifyOnLeftButtonDown();
                     }
                     if (Event.current.type == EventType.Repaint)
@@ -208,9 +208,9 @@ public class UiButton : UiControl
                     }
                     // A release counts only if this button captured the press. Up fires before
                     // click, and then the event is consumed.
-                    if (Event.current.type == EventType.MouseUp && Event.current.button == 0 && RuntimeServices.EqualityOperator((object)((UiManager)(object)G.UiMgr).GetCaptureCtrl(), (object)this))
+                    if (Event.current.type == EventType.MouseUp && Event.current.button == 0 && RuntimeServices.EqualityOperator(G.UiMgr.GetCaptureCtrl(), this))
                     {
-                        ((UiManager)(object)G.UiMgr).ReleaseCaptureCtrl();
+                        G.UiMgr.ReleaseCaptureCtrl();
                         NotifyOnLeftButtonUp();
                         NotifyOnLeftButtonClick();
                         Event.current.Use();
@@ -240,11 +240,11 @@ public class UiButton : UiControl
             else if (_useShowRect)
             {
                 // Alpha blending is always on for buttons.
-                GUI.DrawTexture(_showRect, (Texture)texture2D, ScaleMode.StretchToFill, true);
+                GUI.DrawTexture(_showRect, texture2D, ScaleMode.StretchToFill, true);
             }
             else
             {
-                GUI.DrawTexture(rect, (Texture)texture2D, ScaleMode.StretchToFill, true);
+                GUI.DrawTexture(rect, texture2D, ScaleMode.StretchToFill, true);
             }
         }
     }
@@ -256,11 +256,11 @@ public class UiButton : UiControl
     {
         try
         {
-            ((UiControl)(object)this).GetMsg().OnButtonClick(this, 0);
+            GetMsg().OnButtonClick(this, 0);
         }
         catch (Exception value)
         {
-            Debug.LogError((object)value);
+            Debug.LogError(value);
         }
     }
 
@@ -268,11 +268,11 @@ public class UiButton : UiControl
     {
         try
         {
-            ((UiControl)(object)this).GetMsg().OnButtonDown(this, 0);
+            GetMsg().OnButtonDown(this, 0);
         }
         catch (Exception value)
         {
-            Debug.LogError((object)value);
+            Debug.LogError(value);
         }
     }
 
@@ -280,11 +280,11 @@ public class UiButton : UiControl
     {
         try
         {
-            ((UiControl)(object)this).GetMsg().OnButtonUp(this, 0);
+            GetMsg().OnButtonUp(this, 0);
         }
         catch (Exception value)
         {
-            Debug.LogError((object)value);
+            Debug.LogError(value);
         }
     }
 
@@ -327,7 +327,7 @@ public class UiButton : UiControl
             {
                 _State = EState.Normal;
             }
-            ((UiManager)(object)G.UiMgr).ReleaseCaptureCtrl();
+            G.UiMgr.ReleaseCaptureCtrl();
             NotifyOnLeftButtonUp();
         }
         return true;

@@ -146,8 +146,8 @@ public class UiButtonEx : UiControl
     {
         if (_autoFitSize && (bool)_normalTexture)
         {
-            ((UiControl)(object)this).SetWidth(((Texture)_normalTexture).width);
-            ((UiControl)(object)this).SetHeight(((Texture)_normalTexture).height);
+            SetWidth(_normalTexture.width);
+            SetHeight(_normalTexture.height);
         }
     }
 
@@ -167,10 +167,10 @@ public class UiButtonEx : UiControl
         Rect screenRect = new Rect((float)_PosX, (float)_PosY, (float)_Width, (float)_Height);
         if (_autoFitSize && (bool)_normalTexture)
         {
-            screenRect.width = (float)((Texture)_normalTexture).width;
-            screenRect.height = (float)((Texture)_normalTexture).height;
+            screenRect.width = (float)_normalTexture.width;
+            screenRect.height = (float)_normalTexture.height;
         }
-        if (((UiControl)(object)this).IsEnable())
+        if (IsEnable())
         {
             if (!renderState.mRenderBackModal)
             {
@@ -213,7 +213,7 @@ public class UiButtonEx : UiControl
         _guiStyle.alignment = _TextAlignment;
         bool flag = GUI.Button(screenRect, _text, _guiStyle);
         // A click reported while disabled is discarded.
-        _click = (((UiControl)(object)this).IsEnable() ? flag : false);
+        _click = (IsEnable() ? flag : false);
         if (_click)
         {
             NotifyOnLeftButtonClick();
@@ -238,14 +238,14 @@ public class UiButtonEx : UiControl
         try
         {
             // A button with no message target still draws, and its clicks are simply not reported.
-            if (((UiControl)(object)this).GetMsg() != null)
+            if (GetMsg() != null)
             {
-                ((UiControl)(object)this).GetMsg().OnButtonExClick(this, 0);
+                GetMsg().OnButtonExClick(this, 0);
             }
         }
         catch (Exception value)
         {
-            Debug.LogError((object)value);
+            Debug.LogError(value);
         }
     }
 
