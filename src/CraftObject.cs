@@ -253,9 +253,7 @@ public class CraftObject : ObjectBase
 
     public virtual void Delete()
     {
-        CraftObject craft = this;
-
-        craft.DeleteAllEffect();
+        DeleteAllEffect();
     }
 
     /// <summary>
@@ -342,11 +340,11 @@ public class CraftObject : ObjectBase
     {
         Renderer[] componentsInChildren = base.GetNativeObj().GetComponentsInChildren<Renderer>();
         Renderer[] array = componentsInChildren;
-        if ((array != null && ((Array)array).Length > 0))
+        if ((array != null && array.Length > 0))
         {
             int i = 0;
             Renderer[] array2 = array;
-            int num = ((Array)array2).Length;
+            int num = array2.Length;
             while (i < num)
             {
                 array2[i].enabled = show;
@@ -378,7 +376,7 @@ public class CraftObject : ObjectBase
     private static void _CreateEffectList(List<Effect> list, string name, Transform[] attachNode)
     {
         Effect effect = null;
-        for (int i = 0; i < ((Array)attachNode).Length; i = checked(i + 1))
+        for (int i = 0; i < attachNode.Length; i = checked(i + 1))
         {
             effect = G.EffectMgr.CreateEffect(name);
             if (effect != null) effect.AttachTo(attachNode[i]);

@@ -48,8 +48,7 @@ public class EffectDataManager
 
     public EffectDataManager()
     {
-        EffectDataManager manager = this;
-        manager.LoadTable();
+        LoadTable();
     }
 
     /// <summary>
@@ -58,7 +57,7 @@ public class EffectDataManager
     /// </summary>
     public virtual EffectData GetData(int id)
     {
-        int num = ((Array)this.mEffectData).Length;
+        int num = this.mEffectData.Length;
         if (num > 0)
         {
             int num2 = 0;
@@ -82,7 +81,7 @@ public class EffectDataManager
     public virtual EffectData GetDataByName(string name)
     {
         int num;
-        for (num = 0; num < ((Array)this.mEffectData).Length; num = num + 1)
+        for (num = 0; num < this.mEffectData.Length; num = num + 1)
             if (mEffectData[num].mName == name) return mEffectData[num];
         return null;
     }

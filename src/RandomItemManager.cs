@@ -33,12 +33,11 @@ public class RandomItemManager
     /// </summary>
     public virtual LevelItemUnit LoadItemData(int levelId)
     {
-        RandomItemManager randomItemManager = this;
         if (mDictLevelSceneItem.ContainsKey(levelId))
         {
             return mDictLevelSceneItem[levelId];
         }
-        if (!randomItemManager.LoadConfig(levelId))
+        if (!LoadConfig(levelId))
         {
             return null;
         }
@@ -51,11 +50,10 @@ public class RandomItemManager
     /// </summary>
     private bool LoadConfig(int levelId)
     {
-        RandomItemManager randomItemManager = this;
         string path = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CONFIG_PATH, (object)levelId), "/"), GOLD_COIN);
-        GoldUnit goldUnit = randomItemManager.LoadGoldConfig(path);
+        GoldUnit goldUnit = LoadGoldConfig(path);
         path = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(CONFIG_PATH, (object)levelId), "/"), ACCELERATE);
-        AccUnit accUnit = randomItemManager.LoadAccConfig(path);
+        AccUnit accUnit = LoadAccConfig(path);
         int num;
         // An entry is stored when at least one file reads. The other part is then null, so callers
         // must check gold and acc separately.
@@ -113,7 +111,7 @@ public class RandomItemManager
         {
             accUnit = new AccUnit();
             accUnit.distance = csv.ReadFloat();
-            UnityEngine.Debug.Log((object)accUnit.distance);
+            UnityEngine.Debug.Log(accUnit.distance);
         }
         csv.Close();
         csv = null;

@@ -88,14 +88,13 @@ public class UiMapBox : UiButton
 
 	public virtual void Setup(UiMapBoxData mapData)
 	{
-		UiMapBox uiMapBox = this;
 		// Null data leaves the current display unchanged.
 		if (mapData == null)
 		{
 			return;
 		}
 		mMapData = mapData;
-		uiMapBox.UpdateUi();
+		UpdateUi();
 	}
 
 	public virtual void ChangeSelect(bool select)

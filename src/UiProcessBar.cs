@@ -114,7 +114,6 @@ public class UiProcessBar : UiControl
 
 	protected override void Draw(UiRenderState renderState)
 	{
-		UiProcessBar self = this;
 		// Only repaint events draw. Layout and input events return early.
 		if (Event.current.type != EventType.Repaint)
 		{
@@ -132,7 +131,7 @@ public class UiProcessBar : UiControl
 		{
 			if (_curValue >= _maxValue)
 			{
-				self.DrawFill((float)1, renderState);
+				DrawFill((float)1, renderState);
 			}
 			else if (_curValue > _minValue)
 			{
@@ -142,7 +141,7 @@ public class UiProcessBar : UiControl
 				float range1 = (cur1 - (float)_minValue) / (float)checked(_maxValue - _minValue);
 				if (range1 > (float)0)
 				{
-					self.DrawFill(range1, renderState);
+					DrawFill(range1, renderState);
 				}
 			}
 		}

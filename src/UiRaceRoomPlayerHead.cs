@@ -23,16 +23,14 @@ public class UiRaceRoomPlayerHead : UiControl
 	{
 		// Both setters re-place the badge, because a new name or a visibility change moves where
 		// the badge belongs.
-		UiRaceRoomPlayerHead uiRaceRoomPlayerHead = this;
 		_PlayerName.SetText(name);
-		uiRaceRoomPlayerHead.UpdateHostIconPos();
+		UpdateHostIconPos();
 	}
 
 	public virtual void SetHost(bool host)
 	{
-		UiRaceRoomPlayerHead uiRaceRoomPlayerHead = this;
 		_RoomHost.SetVisible(host);
-		uiRaceRoomPlayerHead.UpdateHostIconPos();
+		UpdateHostIconPos();
 	}
 
 	/// <summary>

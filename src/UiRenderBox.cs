@@ -51,8 +51,7 @@ public class UiRenderBox : UiControl
 	/// </summary>
 	public virtual bool GetAlphablendState()
 	{
-		UiRenderBox self = this;
-		self.UpdateAlphaBlendState();
+		UpdateAlphaBlendState();
 		return _alphablendState;
 	}
 
@@ -65,7 +64,6 @@ public class UiRenderBox : UiControl
 
 	protected override void Draw(UiRenderState renderState)
 	{
-		UiRenderBox self = this;
 		if (Event.current.type != EventType.Repaint)
 		{
 			return;
@@ -83,7 +81,7 @@ public class UiRenderBox : UiControl
 		bool enableClip = clipEnable;
 		int offX = 0;
 		int offY = 0;
-		self.UpdateAlphaBlendState();
+		UpdateAlphaBlendState();
 		Rect rect = GetRect();
 		GUI.BeginGroup(rect);
 		if (enableClip)

@@ -271,7 +271,6 @@ public class UiRenderTexture : UiControl
 
 	public virtual void ShowCraft(int id)
 	{
-		UiRenderTexture uiRenderTexture = this;
 		// Id 0 means no craft: the current one is hidden and nothing is loaded.
 		if (id == 0)
 		{
@@ -282,7 +281,7 @@ public class UiRenderTexture : UiControl
 		{
 			mCurCraftObject.SetActive(false);
 		}
-		CraftObject craftObject = uiRenderTexture.GetCacheCraft(id);
+		CraftObject craftObject = GetCacheCraft(id);
 		if (craftObject == null)
 		{
 			craftObject = UiObjectManager.CreateCraft(id);
@@ -315,8 +314,7 @@ public class UiRenderTexture : UiControl
 
 	public virtual void ShowCharacter(int id)
 	{
-		UiRenderTexture uiRenderTexture = this;
-		CharacterObject characterObject = uiRenderTexture.GetCacheCharacter(id);
+		CharacterObject characterObject = GetCacheCharacter(id);
 		if (characterObject == null)
 		{
 			characterObject = UiObjectManager.CreateCharacter(id);
@@ -356,8 +354,7 @@ public class UiRenderTexture : UiControl
 	/// </summary>
 	public virtual void ShowHeadOnly(int id)
 	{
-		UiRenderTexture uiRenderTexture = this;
-		CharacterObject characterObject = uiRenderTexture.GetCacheCharacter(id);
+		CharacterObject characterObject = GetCacheCharacter(id);
 		if (characterObject == null)
 		{
 			characterObject = UiObjectManager.CreateCharacter(id);
@@ -403,8 +400,7 @@ public class UiRenderTexture : UiControl
 
 	public virtual void ShowPet(int id)
 	{
-		UiRenderTexture uiRenderTexture = this;
-		PetObject petObject = uiRenderTexture.GetCachePet(id);
+		PetObject petObject = GetCachePet(id);
 		if (petObject == null)
 		{
 			petObject = UiObjectManager.CreatePet(id);

@@ -133,10 +133,9 @@ public class UiScrollBar : UiControl
     /// </summary>
     public override void Init()
     {
-        var self = this;
-        self.CreateLeftTopButton();
-        self.CreateRightBottomButton();
-        self.CreateDragButton();
+        CreateLeftTopButton();
+        CreateRightBottomButton();
+        CreateDragButton();
     
         if (_ScrollType == EType.Vertical)
         {

@@ -30,18 +30,18 @@ public class UipRankList : UiPageValteLin, IRanker
 
 	public override void CreateChild()
 	{
-		((UiPage)this).AddControl((UiControl)(object)mBackground);
-		((UiPage)this).AddControl((UiControl)(object)mB1);
-		((UiPage)this).AddControl((UiControl)(object)mB2);
-		((UiPage)this).AddControl((UiControl)(object)mB3);
-		((UiPage)this).AddControl((UiControl)(object)mBlank);
-		((UiPage)this).AddControl((UiControl)(object)mRenameBtn);
-		((UiPage)this).AddControl((UiControl)(object)mChallengeBtn);
-		((UiPage)this).AddControl((UiControl)(object)mRankList);
-		((UiPage)this).AddControl((UiControl)(object)mMyNicknameLabel);
-		((UiPage)this).AddControl((UiControl)(object)mMyRankLabel);
-		((UiPage)this).AddControl((UiControl)(object)mMyScore);
-		((UiPage)this).AddControl((UiControl)(object)mNoRank);
+		AddControl(mBackground);
+		AddControl(mB1);
+		AddControl(mB2);
+		AddControl(mB3);
+		AddControl(mBlank);
+		AddControl(mRenameBtn);
+		AddControl(mChallengeBtn);
+		AddControl(mRankList);
+		AddControl(mMyNicknameLabel);
+		AddControl(mMyRankLabel);
+		AddControl(mMyScore);
+		AddControl(mNoRank);
 	}
 
 	public override void Init()
@@ -68,14 +68,13 @@ public class UipRankList : UiPageValteLin, IRanker
 
 	private bool DoButtonAction(UiControl button)
 	{
-		UipRankList uipRankList = this;
-		if (button == uipRankList.mRenameBtn)
+		if (button == mRenameBtn)
 		{
-			uipRankList.ChangeName();
+			ChangeName();
 		}
-		else if (button == uipRankList.mChallengeBtn)
+		else if (button == mChallengeBtn)
 		{
-			uipRankList.Chanllenge();
+			Chanllenge();
 		}
 		return false;
 	}
@@ -124,10 +123,9 @@ public class UipRankList : UiPageValteLin, IRanker
 
 	public override void OnButtonClick(UiButton button, int type)
 	{
-		UipRankList uipRankList = this;
 		if (type == 0)
 		{
-			uipRankList.DoButtonAction(button);
+			DoButtonAction(button);
 		}
 	}
 
@@ -144,22 +142,22 @@ public class UipRankList : UiPageValteLin, IRanker
 			// in the list, the scroll stays at zero.
 			if (lisr.unRank == i + 1)
 			{
-				((UiControl)msgItem).Enable(false);
-				scrollPosition.y = ((UiControl)msgItem).GetY();
+				msgItem.Enable(false);
+				scrollPosition.y = msgItem.GetY();
 			}
 		}
 		// Only ranks 1 to 30 are shown as a number. Zero, or anything above 30, shows the no-rank
 		// box.
 		if ((int)lisr.unRank > 30 || (int)lisr.unRank <= 0)
 		{
-			((UiControl)mNoRank).Show();
-			((UiControl)mMyRankLabel).Hide();
+			mNoRank.Show();
+			mMyRankLabel.Hide();
 		}
 		else
 		{
-			((UiControl)mNoRank).Hide();
+			mNoRank.Hide();
 			mMyRankLabel.SetCurValue((int)lisr.unRank);
-			((UiControl)mMyRankLabel).Show();
+			mMyRankLabel.Show();
 		}
 		mRankList.mScrollPosition = scrollPosition;
 		mMyScore.SetCurValue((int)PlayerRankerManager.Instance().GetBestScore());

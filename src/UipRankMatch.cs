@@ -22,13 +22,13 @@ public class UipRankMatch : UiPageValteLin, IRanker
 
 	public override void CreateChild()
 	{
-		((UiPage)this).AddControl((UiControl)(object)mBackground);
-		((UiPage)this).AddControl((UiControl)(object)mBitch);
-		((UiPage)this).AddControl((UiControl)(object)mBox);
-		((UiPage)this).AddControl((UiControl)(object)mB1);
-		((UiPage)this).AddControl((UiControl)(object)mContext);
-		((UiPage)this).AddControl((UiControl)(object)mConfirmBtn);
-		((UiPage)this).AddControl((UiControl)(object)mRankInfo);
+		AddControl(mBackground);
+		AddControl(mBitch);
+		AddControl(mBox);
+		AddControl(mB1);
+		AddControl(mContext);
+		AddControl(mConfirmBtn);
+		AddControl(mRankInfo);
 	}
 
 	public override void Init()
@@ -38,7 +38,7 @@ public class UipRankMatch : UiPageValteLin, IRanker
 	public override void OnShow()
 	{
 		PlayerRankerManager.Instance().RegisterNotify(this);
-		mUipRankList = (UipRankList)(object)G.UiMgr.GetUiPage(typeof(UipRankList));
+		mUipRankList = (UipRankList)G.UiMgr.GetUiPage(typeof(UipRankList));
 		// The reply comes back through UpdateRankerText.
 		PlayerRankerManager.Instance().RequestInfo();
 	}
@@ -50,10 +50,9 @@ public class UipRankMatch : UiPageValteLin, IRanker
 
 	private bool DoButtonAction(UiControl button)
 	{
-		UipRankMatch uipRankMatch = this;
-		if (button == uipRankMatch.mConfirmBtn)
+		if (button == mConfirmBtn)
 		{
-			uipRankMatch.doConfirm();
+			doConfirm();
 		}
 		return false;
 	}
@@ -73,20 +72,19 @@ public class UipRankMatch : UiPageValteLin, IRanker
 
 	public override void OnButtonClick(UiButton button, int type)
 	{
-		UipRankMatch uipRankMatch = this;
 		if (type == 0)
 		{
-			uipRankMatch.DoButtonAction(button);
+			DoButtonAction(button);
 		}
 	}
 
 	public void UpdateRanker(G2C_TopList lisr)
 	{
 		// Swap to the list page only if it exists and is not already visible.
-		if ((bool)mUipRankList && !((UiPage)mUipRankList).IsVisible())
+		if ((bool)mUipRankList && !mUipRankList.IsVisible())
 		{
-			((UiPage)this).Hide();
-			((UiPage)mUipRankList).Show();
+			Hide();
+			mUipRankList.Show();
 		}
 	}
 
