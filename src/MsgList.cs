@@ -241,26 +241,26 @@ public class MsgList : UiControl
     }
 
     /// <summary>
-    /// Lays out the items from top to bottom and sizes the scroll content. num2 stacks heights plus
-    /// spacing, and each y adds i * mOffset.y on top of that. With heights of 50, mOffset.y 10 and
-    /// _ItemSpace 4, the items sit at y 0, 64 and 128, and the content is 192 tall. An empty list
-    /// gives height 0.
+    /// Lays out the items from top to bottom and sizes the scroll content. stackHeight stacks
+    /// heights plus spacing, and each y adds i * mOffset.y on top of that. With heights of 50,
+    /// mOffset.y 10 and _ItemSpace 4, the items sit at y 0, 64 and 128, and the content is 192
+    /// tall. An empty list gives height 0.
     /// </summary>
     private void CalculatePos()
     {
-        int num = 0;
-        int num2 = 0;
+        int contentHeight = 0;
+        int stackHeight = 0;
         for (int i = 0; i < msgList.Count; i = checked(i + 1))
         {
-            msgList[i].SetY(checked(num2 + i * mOffset.y));
-            num2 = checked(num2 + msgList[i].GetHeight());
-            num = checked(num + (msgList[i].GetHeight() + mOffset.y));
-            num2 = checked(num2 + _ItemSpace);
-            num = checked(num + _ItemSpace);
+            msgList[i].SetY(checked(stackHeight + i * mOffset.y));
+            stackHeight = checked(stackHeight + msgList[i].GetHeight());
+            contentHeight = checked(contentHeight + (msgList[i].GetHeight() + mOffset.y));
+            stackHeight = checked(stackHeight + _ItemSpace);
+            contentHeight = checked(contentHeight + _ItemSpace);
         }
         rectContainRect.x = 0f;
         rectContainRect.y = 0f;
-        rectContainRect.height = (float)num;
+        rectContainRect.height = (float)contentHeight;
         // The content is as wide as the list, so the list never scrolls horizontally.
         rectContainRect.width = (float)GetWidth();
     }

@@ -92,15 +92,15 @@ public class SceneObjectPointReader
 					{
 						break;
 					}
-					int num2 = ReadInt();
+					int id = ReadInt();
 					// Ids must run 0, 1, 2 in file order. A line whose id is not the next expected
 					// index is skipped.
-					if (num2 != i)
+					if (id != i)
 					{
 						continue;
 					}
 					array[i] = new SceneObjectPoint();
-					array[i].mID = num2;
+					array[i].mID = id;
 					array[i].mName = string.Copy(ReadString());
 					array[i].mPoint = ReadVector();
 					array[i].mRotation = ReadQuaternion();

@@ -93,14 +93,14 @@ public class StartPointReader
 					{
 						break;
 					}
-					int num2 = ReadInt();
+					int id = ReadInt();
 					// Ids must appear in order from 0. Lines out of sequence are skipped.
-					if (num2 != i)
+					if (id != i)
 					{
 						continue;
 					}
 					array[i] = new StartPoint();
-					array[i].mID = num2;
+					array[i].mID = id;
 					array[i].mName = string.Copy(ReadString());
 					array[i].mPoint = ReadVector();
 					array[i].mRotation = ReadQuaternion();
