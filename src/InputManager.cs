@@ -755,6 +755,20 @@ public class InputManager
 		return Input.touches;
 	}
 
+	/// <summary>
+	/// Input.GetTouch takes an index, not a finger id. This gives the index of the current touch
+	/// with that finger id, or -1 when none has it.
+	/// </summary>
+	public static int GetTouchIndex(int fingerId)
+	{
+		for (int i = 0; i < Input.touchCount; ++i)
+		{
+			if (Input.GetTouch(i).fingerId == fingerId)
+				return i;
+		}
+		return -1;
+	}
+
 	public virtual bool IsAnyKeyPressed()
 	{
 		if (mBlockInput)

@@ -191,15 +191,7 @@ public class UiScrollTouch
 
 		// GetTouch takes an index, so the held finger is looked up by its id, and the touch ends
 		// when no current touch has that id.
-		int touchIndex = -1;
-		for( int i = 0; i < Input.touchCount; ++i )
-		{
-			if( Input.GetTouch( i ).fingerId == mCurTouchID )
-			{
-				touchIndex = i;
-				break;
-			}
-		}
+		int touchIndex = InputManager.GetTouchIndex( mCurTouchID );
 		if( touchIndex == -1 )
 		{
 			EndTouch();

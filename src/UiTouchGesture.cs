@@ -94,15 +94,7 @@ public class UiTouchGesture
         {
             // Input.GetTouch takes an index, not a finger id. The tracked touch is therefore
             // looked up by its finger id and dropped when it is no longer present.
-            int index = -1;
-            for (int i = 0; i < Input.touchCount; ++i)
-            {
-                if (Input.GetTouch(i).fingerId == this.mCurTouchID)
-                {
-                    index = i;
-                    break;
-                }
-            }
+            int index = InputManager.GetTouchIndex(this.mCurTouchID);
             if (-1 == index)
             {
                 EndTouch();
