@@ -29,7 +29,6 @@ public class WESceneParticle : WeatherEffect
     protected override void InternalStart()
     {
         mGameObject = ObjectLoader.LoadGameObject(mSource);
-        mPrePosition = mGameObject.transform.position;
         mHasPrePosition = false;
         mDeltaPos = Vector3.zero;
 
