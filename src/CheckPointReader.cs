@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Reads a header containing "CheckPointNum = N", ended by a "FinalCheckPointId" line. Then comes
@@ -256,9 +257,9 @@ public class CheckPointReader
 		
 		try
 		{
-			val.x = Convert.ToSingle(strArr[0], System.Globalization.CultureInfo.InvariantCulture);
-			val.y = Convert.ToSingle(strArr[1], System.Globalization.CultureInfo.InvariantCulture);
-			val.z = Convert.ToSingle(strArr[2], System.Globalization.CultureInfo.InvariantCulture);
+			val.x = Convert.ToSingle(strArr[0], CultureInfo.InvariantCulture);
+			val.y = Convert.ToSingle(strArr[1], CultureInfo.InvariantCulture);
+			val.z = Convert.ToSingle(strArr[2], CultureInfo.InvariantCulture);
 		}
 		catch(Exception e)
 		{
@@ -285,10 +286,10 @@ public class CheckPointReader
 		
 		try
 		{
-			val.x = Convert.ToSingle(strArr[0], System.Globalization.CultureInfo.InvariantCulture);
-			val.y = Convert.ToSingle(strArr[1], System.Globalization.CultureInfo.InvariantCulture);
-			val.z = Convert.ToSingle(strArr[2], System.Globalization.CultureInfo.InvariantCulture);
-			val.w = Convert.ToSingle(strArr[3], System.Globalization.CultureInfo.InvariantCulture);
+			val.x = Convert.ToSingle(strArr[0], CultureInfo.InvariantCulture);
+			val.y = Convert.ToSingle(strArr[1], CultureInfo.InvariantCulture);
+			val.z = Convert.ToSingle(strArr[2], CultureInfo.InvariantCulture);
+			val.w = Convert.ToSingle(strArr[3], CultureInfo.InvariantCulture);
 		}
 		catch(Exception e)
 		{
