@@ -166,9 +166,7 @@ public class EffectManager
 		for( int i = delID.Count - 1 ; i >= 0 ; --i )
 		{
 			Effect effect = mLifeTimeEffectList[delID[i]];
-			// RemoveAt drops it from the lifetime list; DeleteEffect then destroys the object and
-			// drops it from mEffectList.
-			mLifeTimeEffectList.RemoveAt( delID[i] );
+			// This destroys the object and drops it from mEffectList and the lifetime list.
 			DeleteEffect( effect );
 		}
 
