@@ -411,6 +411,7 @@ public class GCEliminate : GameCtrl,
 
     public override void OnAbortMatch()
     {
+        EState curState = GetState();
         SetState(EState.None);
 
 		ObjectLoader.UnLoad();
@@ -423,7 +424,6 @@ public class GCEliminate : GameCtrl,
             mUipInGame.ClearUi();
         }
 
-        EState curState = GetState();
         if (curState == EState.Playing)
             EndRace();
         if (mGameResult && mGameResult.IsVisible())
