@@ -135,7 +135,7 @@ public class NetMessage
 			return null;
         }
         
-        if (totalSize + beginIndex > maxSize)
+        if (totalSize > maxSize)
 			return null;
 
 		int dataSize = totalSize - HEAD_SIZE;
@@ -252,6 +252,7 @@ public class NetPacketBase : NetMessage
 		}
 
 		UnPackUpdateBackData();
+		mState = ENetPacketState.Ready;
 
 		return true;
 	}

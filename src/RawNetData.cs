@@ -571,14 +571,14 @@ public class RawNetData{
 		}
 	}
 
-	public static double Raw_SetBytes_Int64(byte[] data, int start, RtVal size)
+	public static long Raw_SetBytes_Int64(byte[] data, int start, RtVal size)
 	{
 		size.mSize = 8;
 		return (System.BitConverter.ToInt64(data, start));
 	}
-	public static double Raw_SetBytes_Int64(byte[] data, SetBytesParam param)
+	public static long Raw_SetBytes_Int64(byte[] data, SetBytesParam param)
 	{
-		double val = Raw_SetBytes_Int64 (data, param.mStart, param.mRtVal);
+		long val = Raw_SetBytes_Int64 (data, param.mStart, param.mRtVal);
 		param.EndSetBytes ();
 		return val;
 	}
@@ -597,14 +597,14 @@ public class RawNetData{
 		}
 	}
 	
-	public static double Raw_SetBytes_UInt64(byte[] data, int start, RtVal size)
+	public static ulong Raw_SetBytes_UInt64(byte[] data, int start, RtVal size)
 	{
 		size.mSize = 8;
 		return (System.BitConverter.ToUInt64(data, start));
 	}
-	public static double Raw_SetBytes_UInt64(byte[] data, SetBytesParam param)
+	public static ulong Raw_SetBytes_UInt64(byte[] data, SetBytesParam param)
 	{
-		double val = Raw_SetBytes_UInt64 (data, param.mStart, param.mRtVal);
+		ulong val = Raw_SetBytes_UInt64 (data, param.mStart, param.mRtVal);
 		param.EndSetBytes ();
 		return val;
 	}

@@ -259,12 +259,20 @@ public class OnlineTests : IDisposable
 		byte[] frame = Frame(10006, info);
 		Assert.Equal(frame.Length, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(frame, 0)));
 		Assert.True(frame.AsSpan().IndexOf(System.Text.Encoding.Unicode.GetBytes("Rank match")) < 0);
+		byte[] behind = new byte[frame.Length + 3];
+		frame.CopyTo(behind, 3);
+		Assert.NotNull(NetMessage.UnPackMessage(behind, 3, frame.Length));
 		OnlinePacket q = new OnlinePacket(NetMessage.UnPackMessage(frame, 0, frame.Length));
 		Assert.True(q.Decode() && q.UnPack());
+		Assert.True(q.IsReady());
+		Assert.False(q.UnPack());
 		Assert.Equal((10006, "device-1", 3u, 1004u), (q.GetMsgId(), q.GetIMEICode(), q.GetSPId(), q.GetCode()));
 		Assert.Equal(DataEncoder.CGameEncode.CheckSum(q.GetBackData(), q.GetBackDataSize()), q.GetKeyCode());
 		G2C_RequestRankInfo back = new G2C_RequestRankInfo();
 		back.SetBytes(q.GetBackData());
 		Assert.Equal("Rank match", back.GetTitle());
+		long[] big = new long[1];
+		RawNetData.Raw_SetBytes(BitConverter.GetBytes((1L << 53) + 1), new RawNetData.SetBytesParam(0), big);
+		Assert.Equal((1L << 53) + 1, big[0]);
 	}
 }
