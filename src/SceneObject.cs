@@ -105,14 +105,14 @@ public class SceneObject{
                 mActor.transform.rotation = desc.mInitRotation;
         }
 
-        // A component already on the loaded object is reused but not bound here. Only a newly
-        // added one is bound to this object.
+        // A component already on the loaded object is reused; either way it is bound to this
+        // object.
         mSOBehaviour = mActor.GetComponent<SceneObjectBehaviour>();
         if (mSOBehaviour == null)
         {
             mSOBehaviour = mActor.AddComponent<SceneObjectBehaviour>();
-            mSOBehaviour.Initialize(this);
         }
+        mSOBehaviour.Initialize(this);
         mUserParam = desc.mUserParam;
         return true;
     }
