@@ -52,10 +52,11 @@ public class UiControl : IUiCtrlMsg
             if (!mPlay)
             {
                 mCurScale = mBeginScale;
+                mTimePass = 0;
                 return;
             }
             // Passing mTotalTime clears mPlay, but this frame still updates; the next Update snaps
-            // back to mBeginScale.
+            // back to mBeginScale and rewinds the time, so a later play starts over.
             if (mTimePass > mTotalTime)
             {
                 mPlay = false;
@@ -784,7 +785,12 @@ public class UiControl : IUiCtrlMsg
             _ChildList[i].DoUpdate(deltaTime);
         }
 
+        bool fading = !_FadeAnimInfo.mStop;
         _FadeAnimInfo.Update(deltaTime);
+        // A fade that stops in this update hands over its final value here, since Render copies
+        // only while it plays.
+        if (fading && _FadeAnimInfo.mStop)
+            SetAlpha(_FadeAnimInfo.GetCurAlpha());
         _AutoRotate.Update(deltaTime);
 
         mScaleAnim.Update(deltaTime);

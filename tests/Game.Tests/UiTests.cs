@@ -58,4 +58,16 @@ public class UiTests
 		Assert.Equal(Money().ToString().Length, cells.Count);
 		Assert.Equal(field.x + 16 * (cells.Count - 1), cells[cells.Count - 1].rect.x);
 	}
+
+	[Fact]
+	public void AFlashThatEndsLeavesItsTargetAlphaOnTheControl()
+	{
+		UiControl box = new UiControl();
+		box._FadeAnimInfo.mAnimType = UiControl.EFADE_ANIMATION.Flash;
+		box._FadeAnimInfo.mTo = 0;
+		box._FadeAnimInfo.Init();
+		box.PlayFadeAnim();
+		box.DoUpdate(1.1f);
+		Assert.Equal(0, box._Alpha);
+	}
 }
