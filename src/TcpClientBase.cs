@@ -995,6 +995,8 @@ public class TcpClientBase
         catch( System.Exception e )
         {
             DebugLog.Error(e);
+            // The head block is still queued, so it is retried as after a failed BeginSend.
+            AddEvent_NoLock(EEventType.Resend, new PDTable());
         }
         mSocketLock.Unlock();
     }
@@ -1387,8 +1389,8 @@ public class TcpClientBase
         mSocketLock.Unlock();
     }
     /// <summary>
-    /// Retries the head block after a failed BeginSend. If it fails again, another Resend is
-    /// queued, so retries repeat once per pump while blocks remain.
+    /// Retries the head block after a failed BeginSend or EndSend. If it fails again, another
+    /// Resend is queued, so retries repeat once per pump while blocks remain.
     /// </summary>
     private void ProcessNotify_Resend( EventInfo notifyInfo )
     {
