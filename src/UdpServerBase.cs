@@ -629,16 +629,18 @@ public class UdpServerBase
     }
     
     /// <summary>
-    /// Unpacks messages from the front of the process buffer until UnPackMessage returns null; the
-    /// remaining bytes stay for a later datagram.
+    /// Unpacks the messages of this notification's datagram, which leads the process buffer, until
+    /// UnPackMessage returns null; its bytes left after the last whole message are dropped.
     /// </summary>
     void ProcessNotify_ReceiveData(NotifyInfo notifyInfo)
     {
         BeginWriteProcessBuffer();
-        NetMessage message = NetMessage.UnPackMessage(mProcessBuff, 0, mCurProcessFillSize);
+        int datagramSize = (int)notifyInfo.GetParam().GetObject("size");
+        NetMessage message = NetMessage.UnPackMessage(mProcessBuff, 0, datagramSize);
 		while (message != null)
 		{
             int totalSize = message.GetTotalMessageSize();
+            datagramSize -= totalSize;
             // Consumed bytes are removed by shifting: fill 300, message 120 → 180 bytes moved to
             // offset 0, fill becomes 180.
             if (mCurProcessFillSize - totalSize > 0)
@@ -654,8 +656,8 @@ public class UdpServerBase
 
 			try
 			{
-                // Every message unpacked in this pass gets the sender of the datagram that queued
-                // this notification.
+                // Every message unpacked in this pass came in the datagram that queued this
+                // notification, so it gets that datagram's sender.
                 EndPoint endPnt = notifyInfo.GetParam().GetObject("sender") as EndPoint;
                 message.SetSender(endPnt);
 
@@ -666,10 +668,15 @@ public class UdpServerBase
 				DebugLog.Error(ex);
 			}
             BeginWriteProcessBuffer();
-			if (mCurProcessFillSize > 0)
-				message = NetMessage.UnPackMessage(mProcessBuff, 0, mCurProcessFillSize);
+			if (datagramSize > 0)
+				message = NetMessage.UnPackMessage(mProcessBuff, 0, datagramSize);
 			else
 				message = null;
+		}
+		if (datagramSize > 0)
+		{
+			Buffer.BlockCopy(mProcessBuff, datagramSize, mProcessBuff, 0, mCurProcessFillSize - datagramSize);
+			mCurProcessFillSize -= datagramSize;
 		}
 		EndWriteProcessBuffer();
     }
