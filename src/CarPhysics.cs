@@ -109,12 +109,12 @@ public class CarPhysics
 			Debug.Log("No rigid");
 			return;
 		}
-		// Above MAX_SPEED the power is reset to MAX_SPEED. Below it, power grows by 20 per second,
-		// e.g. 1 after 0.05 s.
+		// Above MAX_SPEED the power is reset to MAX_SPEED. Below it, power grows by 20 per second
+		// up to MAX_SPEED, e.g. 1 after 0.05 s.
 		if (mRigidBody.velocity.magnitude > MAX_SPEED)	//最高速度
 			mCurPower = MAX_SPEED;
 		else
-			mCurPower += (int)20 * deltaTime;
+			mCurPower = Mathf.Min(mCurPower + (int)20 * deltaTime, MAX_SPEED);
 		
 		// Force is multiplied by mass, so the acceleration does not depend on the Rigidbody's
 		// mass.
